@@ -1,0 +1,7 @@
+public class DevSingleMonsterSpawner : BaseMonsterSpawner
+{
+	public DevSingleMonsterSpawner(string prefabName) : base(1)
+	{
+		SpawnMonster(prefabName, 1);
+	}
+}

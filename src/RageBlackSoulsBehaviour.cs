@@ -1,0 +1,73 @@
+using UnityEngine;
+
+/// <summary>
+/// Black soul that flies from above the screen to the duck and turns it into a demon on arrival.
+/// </summary>
+public class RageBlackSoulsBehaviour : BaseActorBehaviour
+{
+    private const float StartOffset = 500;
+
+    [SerializeField]
+    private float _speed;
+
+    [SerializeField]
+    private GameObject _poofEffect;
+
+    private bool _stopped;
+
+    protected override void Move()
+    {
+        base.Move();
+
+        if (!_stopped)
+        {
+            var duck = DuckBehaviour.Instance;
+            if (!duck)
+            {
+                // Without a duck the soul just stops and never enables rage.
+                _stopped = true;
+            }
+            else
+            {
+                Vector2 pos;
+                // The soul stops once MoveVector returns false; that frame also sets the poof and
+                // rage.
+                var reached = MathUtils.MoveVector(Origin.Pos, duck.Origin.Pos, _speed * Time.deltaTime, out pos);
+                if (!reached)
+                {
+                    _stopped = true;
+                }
+
+                Origin.Pos = pos;
+
+                if (_stopped)
+                {
+                    // выпускаем облако
+                    var pos3 = duck.Origin.Transform.position;
+                    pos3.z -= 0.1f;
+                    UGameObject.Instantiate(_poofEffect, pos3, 0f);
+                    // включаем ярость
+                    duck.InRage = true;
+                    SoundManager.PlaySound("duck_to_demon");
+                }
+
+            }
+
+        }
+        
+    }
+
+
+    public static void Spawn()
+    {
+        var duck = DuckBehaviour.Instance;
+        if (duck)
+        {
+            // Spawned StartOffset units above the camera top at the duck's X, and at z -50 to draw
+            // in front.
+            UGameObject.Instantiate("Effects/BlackSoulEffect",
+                                    new Vector3(duck.Origin.Pos.x, GameCamera.Instance.Top + StartOffset, -50),
+                                    0f);
+        }
+    }
+}

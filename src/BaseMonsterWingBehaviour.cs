@@ -12,7 +12,7 @@ public abstract class BaseMonsterWingBehaviour : MonsterSplineBehaviour
 		base.Awake();
 		if (_wingAnimator)
 		{
-			_wingAnimator.AttachSoundTrigger();
+			USprite.AttachSoundTrigger(_wingAnimator);
 		}
 	}
 
@@ -23,7 +23,7 @@ public abstract class BaseMonsterWingBehaviour : MonsterSplineBehaviour
 			float departure = 0;
 			if (_wingAnimator.CurrentClip != null)
 			{
-				departure = _wingAnimator.GetCurrentPos();
+				departure = tk2dAnimatorUtils.GetCurrentPos(_wingAnimator);
 			}
 			// The wing animation position (0..1) bobs the body one full sine wave per cycle, up to
 			// 10 units.

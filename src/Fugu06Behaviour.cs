@@ -110,7 +110,7 @@ public class Fugu06Behaviour : MonsterSplineBehaviour
 
 			foreach(var proto in _shieldPartsProto)
 			{
-				MonsterFallingPartBehaviour.Clone(proto).StartFalling();
+				MonsterFallingPartBehaviour.Clone(proto, Origin.IsFlipped).StartFalling();
 			}
 		}
 		else

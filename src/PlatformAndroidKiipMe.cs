@@ -32,4 +32,14 @@ public class PlatformAndroidKiipMe : IPlatform
     {
         OpenExternalUrl("https://play.google.com/store/apps/developer?id=MivaTro+Games");
     }
+
+    public override void OpenGamePage()
+    {
+        OpenExternalUrl(AndroidPlatformMivaTro.GameUrl);
+    }
+
+    protected override InitAdsData PrepareAdsData()
+    {
+        return new InitAdsData();
+    }
 }

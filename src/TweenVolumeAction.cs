@@ -1,0 +1,45 @@
+using UnityEngine;
+
+/// <summary>
+/// Moves an audio source's volume towards a target at a fixed speed (volume per second).
+/// </summary>
+public class TweenVolumeAction : ITimeAction
+{
+	private readonly float _speed;
+	private readonly AudioSource _source;
+	private readonly float _volume;
+	private bool _active = true;
+
+	public TweenVolumeAction(float speed, AudioSource source, float volume)
+	{
+		_speed = speed;
+		_source = source;
+		_volume = volume;
+	}
+
+	public bool IsActive()
+	{
+		return _active;
+	}
+
+	public void Update(float deltaTime)
+	{
+		if (!_source)
+		{
+			_active = false;
+			return;
+		}
+		float volume = _source.volume;
+		float step = _speed * deltaTime;
+		if (Mathf.Abs(_volume - volume) <= step)
+		{
+			volume = _volume;
+			_active = false;
+		}
+		else
+		{
+			volume += volume < _volume ? step : -step;
+		}
+		_source.volume = volume;
+	}
+}

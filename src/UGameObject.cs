@@ -1,0 +1,127 @@
+using UnityEngine;
+
+/// <summary>
+/// Cloning helpers. Every clone comes back active, even from a deactivated prototype, except
+/// InstantiateAsset's. A string names a Resources prototype; an angle is the z rotation.
+/// </summary>
+public static class UGameObject
+{
+	public static GameObject Instantiate(string path)
+	{
+		return Instantiate(Load(path));
+	}
+
+	public static GameObject Instantiate(string path, Vector3 pos)
+	{
+		return Instantiate(Load(path), pos);
+	}
+
+	public static GameObject Instantiate(string path, Vector3 pos, float angle)
+	{
+		return Instantiate(Load(path), pos, angle);
+	}
+
+	public static GameObject Instantiate(GameObject proto)
+	{
+		return Activate((GameObject)Object.Instantiate(proto));
+	}
+
+	public static GameObject Instantiate(GameObject proto, Vector3 pos)
+	{
+		return Activate((GameObject)Object.Instantiate(proto, pos, proto.transform.rotation));
+	}
+
+	public static GameObject Instantiate(GameObject proto, Vector3 pos, float angle)
+	{
+		return Activate((GameObject)Object.Instantiate(proto, pos, Quaternion.Euler(0, 0, angle)));
+	}
+
+	/// <summary>
+	/// At the place of t (position and rotation), not parented.
+	/// </summary>
+	public static GameObject Instantiate(GameObject proto, Transform t)
+	{
+		return Activate((GameObject)Object.Instantiate(proto, t.position, t.rotation));
+	}
+
+	/// <summary>
+	/// An inactive clone; the caller places it and activates it.
+	/// </summary>
+	public static GameObject InstantiateAsset(string path)
+	{
+		var clone = (GameObject)Object.Instantiate(Load(path));
+		clone.SetActive(false);
+		return clone;
+	}
+
+	/// <summary>
+	/// Under parent, at the prototype's local position.
+	/// </summary>
+	public static GameObject InstantiateInParent(GameObject proto, Transform parent)
+	{
+		return CloneUnder(proto, parent, proto.transform.localPosition);
+	}
+
+	public static GameObject InstantiateInParent(GameObject proto, Transform parent, Vector3 localPos)
+	{
+		return CloneUnder(proto, parent, localPos);
+	}
+
+	public static GameObject InstantiateInParent(string path, Transform parent, Vector3 localPos)
+	{
+		return CloneUnder(Load(path), parent, localPos);
+	}
+
+	/// <summary>
+	/// A sibling of the prototype, with its local position, rotation and scale.
+	/// </summary>
+	public static GameObject CloneInParent(GameObject proto)
+	{
+		return CloneUnder(proto, proto.transform.parent, proto.transform.localPosition);
+	}
+
+	public static GameObject CloneInParentWithPos(GameObject proto)
+	{
+		return CloneUnder(proto, proto.transform.parent, proto.transform.localPosition);
+	}
+
+	/// <summary>
+	/// A root object at the prototype's world position and rotation.
+	/// </summary>
+	public static GameObject CloneWithPos(this GameObject proto)
+	{
+		Transform t = proto.transform;
+		return Activate((GameObject)Object.Instantiate(proto, t.position, t.rotation));
+	}
+
+	private static GameObject Load(string path)
+	{
+		var proto = Resources.Load(path) as GameObject;
+		if (proto == null)
+		{
+			Log.Waning("can't load " + path);
+		}
+		return proto;
+	}
+
+	private static GameObject CloneUnder(GameObject proto, Transform parent, Vector3 localPos)
+	{
+		Transform t = proto.transform;
+		var clone = (GameObject)Object.Instantiate(proto, t.position, t.rotation);
+		Transform ct = clone.transform;
+		ct.parent = parent;
+		ct.localPosition = localPos;
+		ct.localEulerAngles = t.localEulerAngles;
+		ct.localScale = t.localScale;
+		return Activate(clone);
+	}
+
+	private static GameObject Activate(GameObject clone)
+	{
+		if (!clone.activeSelf)
+		{
+			clone.SetActive(true);
+		}
+		return clone;
+	}
+}

@@ -1,0 +1,59 @@
+// Stand-in for UnityEngine.Animator: no drawing. Play/CrossFade start a state (always from its start) whose
+// animation events come from the view ("states": {"name": {"length": 1.0, "events": [[0.5, "Method"], ...]}});
+// the engine ticks it each frame after Update on deltaTime x speed, and each event whose time is reached
+// calls SendMessage(method) on the GameObject, in order of time. A state not listed has no events.
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+    public class Animator : Behaviour
+    {
+        [SerializeField]
+        private JsonElement states;
+
+        private string _state;
+        private float _time;
+        private List<KeyValuePair<float, string>> _events = new List<KeyValuePair<float, string>>();
+        private int _nextEvent;
+        private int _generation;
+
+        public float speed { get; set; } = 1f;
+
+        public void Play(string stateName) => StartState(stateName);
+
+        public void CrossFade(string stateName, float transitionDuration) => StartState(stateName);
+
+        private void StartState(string stateName)
+        {
+            _generation++;
+            _state = stateName;
+            _time = 0;
+            _nextEvent = 0;
+            _events.Clear();
+            JsonElement state, events;
+            if (states.ValueKind == JsonValueKind.Object && states.TryGetProperty(stateName, out state)
+                && state.ValueKind == JsonValueKind.Object && state.TryGetProperty("events", out events))
+            {
+                _events = events.EnumerateArray().Select(e => new KeyValuePair<float, string>((float)e[0].GetDouble(), e[1].GetString()))
+                    .OrderBy(e => e.Key).ToList();
+            }
+        }
+
+        internal void Tick(float dt)
+        {
+            if (_state == null) return;
+            float end = _time + dt;
+            int generation = _generation;
+            while (_nextEvent < _events.Count && _events[_nextEvent].Key <= end)
+            {
+                KeyValuePair<float, string> e = _events[_nextEvent++];
+                _time = e.Key;
+                _gameObject.SendMessage(e.Value);
+                if (generation != _generation || _destroyed) return;
+            }
+            _time = end;
+        }
+    }
+}

@@ -1,0 +1,64 @@
+// Stand-in for UnityEngine.ParticleSystem: no particles, only the timing the callers read back.
+// It plays from its creation when playOnAwake is set (as the engine does), a play lasts `duration`
+// seconds unless `loop` is set, and after Stop the last particles live `duration` seconds more.
+using System;
+
+namespace UnityEngine
+{
+    public class ParticleSystem : Component
+    {
+        public float duration = 1f;
+        public bool loop;
+        public bool playOnAwake = true;
+        public bool enableEmission = true;
+
+        // Until Play or Stop is called, the system follows playOnAwake from its creation.
+        [NonSerialized]
+        private bool _controlled;
+        [NonSerialized]
+        private bool _stopped;
+        [NonSerialized]
+        private float _playTime = Time.time;
+        [NonSerialized]
+        private float _stopTime;
+
+        public bool isPlaying
+        {
+            get
+            {
+                if (_controlled ? _stopped : !playOnAwake)
+                {
+                    return false;
+                }
+                return loop || Time.time < _playTime + duration;
+            }
+        }
+
+        public void Play()
+        {
+            _controlled = true;
+            _stopped = false;
+            _playTime = Time.time;
+        }
+
+        public void Stop()
+        {
+            if (isPlaying)
+            {
+                _stopTime = Time.time;
+            }
+            _controlled = true;
+            _stopped = true;
+        }
+
+        /// <summary>True while playing, and for `duration` seconds after a Stop.</summary>
+        public bool IsAlive()
+        {
+            if (isPlaying)
+            {
+                return true;
+            }
+            return _stopped && Time.time < _stopTime + duration;
+        }
+    }
+}

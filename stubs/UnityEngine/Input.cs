@@ -1,0 +1,76 @@
+// Stand-in for UnityEngine.Input: keys, mouse button 0, one touch and the accelerometer, all set by the host
+// (SetKey, SetTouch, SetAcceleration). A key pressed since the last frame is down (GetKeyDown) for one frame.
+// Key names are the engine's: "a", "1", "space", "backspace", "left ctrl", "page up".
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class Input
+    {
+        private static readonly HashSet<KeyCode> _held = new HashSet<KeyCode>();
+        private static readonly HashSet<KeyCode> _pressed = new HashSet<KeyCode>();
+        private static HashSet<KeyCode> _down = new HashSet<KeyCode>();
+        private static bool _touching;
+        private static Vector2 _touchPosition;
+
+        public static bool GetKey(KeyCode key) => _held.Contains(key);
+        public static bool GetKeyDown(KeyCode key) => _down.Contains(key);
+        public static bool GetKey(string name) => TryParseKey(name, out KeyCode key) && GetKey(key);
+        public static bool GetKeyDown(string name) => TryParseKey(name, out KeyCode key) && GetKeyDown(key);
+        public static bool GetMouseButton(int button) => button == 0 && _touching;
+        public static Vector3 mousePosition { get; private set; }
+        public static Vector3 acceleration { get; private set; }
+        public static int touchCount => _touching ? 1 : 0;
+
+        public static Touch GetTouch(int index)
+        {
+            if (!_touching || index != 0) throw new ArgumentException("Index out of bounds.");
+            Touch touch = new Touch();
+            touch.position = _touchPosition;
+            return touch;
+        }
+
+        /// <summary>Host side: hold or release a key.</summary>
+        public static void SetKey(KeyCode key, bool down)
+        {
+            if (!down) _held.Remove(key);
+            else if (_held.Add(key)) _pressed.Add(key);
+        }
+
+        /// <summary>Host side: the accelerometer reading.</summary>
+        public static void SetAcceleration(Vector3 a) => acceleration = a;
+
+        /// <summary>Host side: one finger at a screen position, or none; also mouse button 0 and mousePosition.</summary>
+        public static void SetTouch(bool down, Vector2 screenPos)
+        {
+            _touching = down;
+            _touchPosition = screenPos;
+            mousePosition = new Vector3(screenPos.x, screenPos.y, 0);
+        }
+
+        internal static void BeginFrame()
+        {
+            _down = new HashSet<KeyCode>(_pressed);
+            _pressed.Clear();
+        }
+
+        internal static void Reset()
+        {
+            _held.Clear();
+            _pressed.Clear();
+            _down.Clear();
+            SetTouch(false, new Vector2(0, 0));
+            acceleration = new Vector3(0, 0, 0);
+        }
+
+        private static bool TryParseKey(string name, out KeyCode key)
+        {
+            string n = name.Trim().ToLowerInvariant();
+            if (n.Length == 1 && char.IsDigit(n[0])) n = "alpha" + n;
+            else if (n == "up" || n == "down" || n == "left" || n == "right") n += "arrow";
+            n = n.Replace("ctrl", "control").Replace("cmd", "command").Replace(" ", "");
+            return Enum.TryParse(n, true, out key) && !char.IsDigit(n[0]);
+        }
+    }
+}

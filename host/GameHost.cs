@@ -63,13 +63,14 @@ public class GameHost
     }
 
     /// <summary>
-    /// Clicks the active button whose method or object has that name, else sends the message to
-    /// the scene's root, as its button would.
+    /// Clicks the active button whose method, object or label has that name, else sends the message
+    /// to the scene's root, as its button would.
     /// </summary>
     public void Click(string name)
     {
-        var button = UnityEngine.Object.FindObjectsOfType<tk2dUIItem>()
-            .FirstOrDefault(b => b.SendMessageOnClickMethodName == name || b.gameObject.name == name);
+        var buttons = UnityEngine.Object.FindObjectsOfType<tk2dUIItem>();
+        var button = buttons.FirstOrDefault(b => b.SendMessageOnClickMethodName == name || b.gameObject.name == name)
+            ?? buttons.FirstOrDefault(b => b.GetComponentsInChildren<tk2dTextMesh>().Any(t => t.text == name));
         if (button != null)
         {
             button.SimulateClick();
@@ -93,18 +94,28 @@ public class GameHost
             .GroupBy(o => o.name)
             .Select(g => g.Count() > 1 ? g.Key + " x" + g.Count() : g.Key + " " + Position(g.First()));
         text.AppendLine("objects: " + string.Join(", ", objects));
+        if (Engine.LoadedLevelName == "GameScene")
+        {
+            // What the status bar and the life indicator show, in numbers.
+            var session = GameSession.Instance;
+            text.AppendLine(string.Format(CultureInfo.InvariantCulture, "session: distance {0}m, kills {1}, lives {2}/{3}, food {4:0}%, souls {5}, time {6:0.0}s",
+                GameBalance.UnitsToMeters(session.Distance), session.TotalKills, session.LifesLeft, session.TotalLifes,
+                session.GetFoodPercent() * 100, session.RageState.Souls, session.FlyTime));
+        }
         foreach (var mesh in UnityEngine.Object.FindObjectsOfType<tk2dTextMesh>())
         {
             if (!string.IsNullOrEmpty(mesh.text))
             {
-                text.AppendLine("text: " + mesh.gameObject.name + " = " + mesh.text.Replace("\n", " | "));
+                var parent = mesh.transform.parent;
+                text.AppendLine("text: " + (parent != null ? parent.gameObject.name + "/" : "") + mesh.gameObject.name + " = " + mesh.text.Replace("\n", " | "));
             }
         }
         foreach (var source in UnityEngine.Object.FindObjectsOfType<AudioSource>())
         {
             if (source.isPlaying)
             {
-                text.AppendLine("playing: " + (source.clip != null ? source.clip.name : source.clipName) + (source.loop ? " (loop)" : "") + (source.mute ? " (muted)" : ""));
+                text.AppendLine("playing: " + (source.clip != null ? source.clip.name : source.clipName) + (source.loop ? " (loop)" : "") +
+                    (source.mute ? " (muted)" : "") + (source.volume < 1 ? string.Format(CultureInfo.InvariantCulture, " volume {0:0.00}", source.volume) : ""));
             }
         }
         text.AppendLine("prefs: " + string.Join(", ", PlayerPrefs.Entries.Select(p => p.Key + "=" + p.Value)));

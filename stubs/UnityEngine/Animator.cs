@@ -2,6 +2,7 @@
 // animation events come from the view ("states": {"name": {"length": 1.0, "events": [[0.5, "Method"], ...]}});
 // the engine ticks it each frame after Update on deltaTime x speed, and each event whose time is reached
 // calls SendMessage(method) on the GameObject, in order of time. A state not listed has no events.
+// "defaultState" starts when the animator is enabled; a state with "loop": true starts again after its "length".
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
@@ -12,14 +13,23 @@ namespace UnityEngine
     {
         [SerializeField]
         private JsonElement states;
+        [SerializeField]
+        private string defaultState;
 
         private string _state;
         private float _time;
         private List<KeyValuePair<float, string>> _events = new List<KeyValuePair<float, string>>();
         private int _nextEvent;
         private int _generation;
+        private float _length;
+        private bool _loop;
 
         public float speed { get; set; } = 1f;
+
+        private void OnEnable()
+        {
+            if (!string.IsNullOrEmpty(defaultState)) StartState(defaultState);
+        }
 
         public void Play(string stateName) => StartState(stateName);
 
@@ -32,7 +42,13 @@ namespace UnityEngine
             _time = 0;
             _nextEvent = 0;
             _events.Clear();
-            JsonElement state, events;
+            _loop = false;
+            JsonElement state, events, value;
+            if (states.ValueKind == JsonValueKind.Object && states.TryGetProperty(stateName, out state) && state.ValueKind == JsonValueKind.Object)
+            {
+                _length = state.TryGetProperty("length", out value) ? (float)value.GetDouble() : 0;
+                _loop = state.TryGetProperty("loop", out value) && value.GetBoolean() && _length > 0;
+            }
             if (states.ValueKind == JsonValueKind.Object && states.TryGetProperty(stateName, out state)
                 && state.ValueKind == JsonValueKind.Object && state.TryGetProperty("events", out events))
             {
@@ -54,6 +70,12 @@ namespace UnityEngine
                 if (generation != _generation || _destroyed) return;
             }
             _time = end;
+            if (_loop && _time >= _length)
+            {
+                float rest = _time - _length;
+                StartState(_state);
+                Tick(rest);
+            }
         }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.ParticleSystem: no particles, only the timing the callers read back.
-// It plays from its creation when playOnAwake is set (as the engine does), a play lasts `duration`
+// It plays from its activation when playOnAwake is set (as the engine does), a play lasts `duration`
 // seconds unless `loop` is set, and after Stop the last particles live `duration` seconds more.
 using System;
 
@@ -12,7 +12,7 @@ namespace UnityEngine
         public bool playOnAwake = true;
         public bool enableEmission = true;
 
-        // Until Play or Stop is called, the system follows playOnAwake from its creation.
+        // Until Play or Stop is called, the system follows playOnAwake from its activation.
         [NonSerialized]
         private bool _controlled;
         [NonSerialized]
@@ -31,6 +31,14 @@ namespace UnityEngine
                     return false;
                 }
                 return loop || Time.time < _playTime + duration;
+            }
+        }
+
+        private void OnEnable()
+        {
+            if (!_controlled)
+            {
+                _playTime = Time.time;
             }
         }
 

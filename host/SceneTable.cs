@@ -64,7 +64,7 @@ public static class SceneTable
         { "TestScene", new[] { Camera, """{ "name": "Test", "components": [ { "type": "TestSceneBehaviour" } ] }""" } },
         { "TestMessagePopupScene", new[] { Camera, """{ "name": "Test", "components": [ { "type": "TestMessagePopup" } ] }""" } },
         { "TestRandomListScene", new[] { Camera, """{ "name": "Test", "components": [ { "type": "TestRandomList" } ] }""" } },
-        { "BloodTestScene", new[] { Camera, """{ "name": "Test", "components": [ { "type": "BloodTestBehaviour", "_isHit": false } ] }""" } },
+        { "BloodTestScene", new[] { Camera, """{ "name": "Test", "position": [384, 512, 0], "components": [ { "type": "BloodTestBehaviour", "_isHit": false } ] }""" } },
     };
 
     public static readonly string[] Names = new List<string>(Scenes.Keys).ToArray();

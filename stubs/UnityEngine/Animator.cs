@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Animator: no drawing. Play/CrossFade start a state (always from its start) whose
 // animation events come from the view ("states": {"name": {"length": 1.0, "events": [[0.5, "Method"], ...]}});
-// the engine ticks it each frame after Update on deltaTime x speed, and each event whose time is reached
+// the engine ticks it each frame after Update on deltaTime x speed (unscaledDeltaTime with updateMode UnscaledTime), and each event whose time is reached
 // calls SendMessage(method) on the GameObject, in order of time. A state not listed has no events.
 // "defaultState" starts when the animator is enabled; a state with "loop": true starts again after its "length".
 using System.Collections.Generic;
@@ -9,12 +9,16 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
+    public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
+
     public class Animator : Behaviour
     {
         [SerializeField]
         private JsonElement states;
         [SerializeField]
         private string defaultState;
+        [SerializeField]
+        private AnimatorUpdateMode _updateMode;
 
         private string _state;
         private float _time;
@@ -25,6 +29,9 @@ namespace UnityEngine
         private bool _loop;
 
         public float speed { get; set; } = 1f;
+
+        /// <summary>UnscaledTime animates on real time, so an animator in a popup plays while the game is paused.</summary>
+        public AnimatorUpdateMode updateMode { get => _updateMode; set => _updateMode = value; }
 
         private void OnEnable()
         {

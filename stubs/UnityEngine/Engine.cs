@@ -75,7 +75,7 @@ namespace UnityEngine
                 if (!a._running || a._destroyed) continue;
                 try
                 {
-                    a.Tick(Time.deltaTime * a.speed);
+                    a.Tick((a.updateMode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledDeltaTime : Time.deltaTime) * a.speed);
                 }
                 catch (Exception e)
                 {

@@ -44,6 +44,12 @@ public class GameHost
             case "untouch":
                 Input.SetTouch(false, Vector2.zero);
                 break;
+            case "touch2":
+                Input.SetSecondTouch(true, new Vector2(Number(parts[1]), Number(parts[2])));
+                break;
+            case "untouch2":
+                Input.SetSecondTouch(false, Vector2.zero);
+                break;
             case "background":
                 foreach (var root in Engine.Roots.ToList())
                 {

@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.Input: keys, mouse button 0, one touch and the accelerometer, all set by the host
-// (SetKey, SetTouch, SetAcceleration). A key pressed since the last frame is down (GetKeyDown) for one frame.
+// Stand-in for UnityEngine.Input: keys, mouse button 0, up to two touches and the accelerometer, all set by the host
+// (SetKey, SetTouch, SetSecondTouch, SetAcceleration). A key pressed since the last frame is down (GetKeyDown) for one frame.
 // Key names are the engine's: "a", "1", "space", "backspace", "left ctrl", "page up".
 using System;
 using System.Collections.Generic;
@@ -13,6 +13,8 @@ namespace UnityEngine
         private static HashSet<KeyCode> _down = new HashSet<KeyCode>();
         private static bool _touching;
         private static Vector2 _touchPosition;
+        private static bool _secondTouching;
+        private static Vector2 _secondTouchPosition;
 
         public static bool GetKey(KeyCode key) => _held.Contains(key);
         public static bool GetKeyDown(KeyCode key) => _down.Contains(key);
@@ -21,13 +23,14 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) => button == 0 && _touching;
         public static Vector3 mousePosition { get; private set; }
         public static Vector3 acceleration { get; private set; }
-        public static int touchCount => _touching ? 1 : 0;
+        public static int touchCount => _touching ? (_secondTouching ? 2 : 1) : 0;
 
         public static Touch GetTouch(int index)
         {
-            if (!_touching || index != 0) throw new ArgumentException("Index out of bounds.");
+            if (index < 0 || index >= touchCount) throw new ArgumentException("Index out of bounds.");
             Touch touch = new Touch();
-            touch.position = _touchPosition;
+            touch.fingerId = index;
+            touch.position = index == 0 ? _touchPosition : _secondTouchPosition;
             return touch;
         }
 
@@ -47,6 +50,14 @@ namespace UnityEngine
             _touching = down;
             _touchPosition = screenPos;
             mousePosition = new Vector3(screenPos.x, screenPos.y, 0);
+            if (!down) _secondTouching = false;
+        }
+
+        /// <summary>Host side: a second finger at a screen position while the first is down, or none.</summary>
+        public static void SetSecondTouch(bool down, Vector2 screenPos)
+        {
+            _secondTouching = down;
+            _secondTouchPosition = screenPos;
         }
 
         internal static void BeginFrame()

@@ -1,0 +1,295 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// A run in the game scene, jobs 1 to 6: start, sensors, attack and eating, spawning, damage, food and distance.
+/// </summary>
+public class PlayTests
+{
+    static GameSession Session { get { return GameSession.Instance; } }
+    static DuckBehaviour Duck { get { return DuckBehaviour.Instance; } }
+
+    static void SetLevels(int attack, int life, int speed, int food)
+    {
+        var profile = new PlayerProfile();
+        var levels = new[] { attack, life, speed, food };
+        for (int i = 0; i < 4; i++)
+        {
+            new PersistedInt(profile.Upgrades[i].PersistentName, 0).Value = levels[i];
+        }
+    }
+
+    /// <summary>Enters the game scene with a sensor chosen and closes the first-time help if it opens.</summary>
+    static void StartRun(int sensor)
+    {
+        TestGame.Run("untouch", "tilt 0");
+        SensorManager.Instance.ActiveIndex = sensor;
+        TestGame.Run("seed 1", "load GameScene", "wait 3.5");
+        for (int i = 0; i < 3 && PopupManager.Instance.IsActive; i++)
+        {
+            TestGame.Run("click OnClickNext");
+        }
+    }
+
+    static void Key(string key)
+    {
+        TestGame.Run("key " + key + " down", "wait 0.05", "key " + key + " up");
+    }
+
+    static bool Until(Func<bool> done, float seconds)
+    {
+        for (int i = 0; i < seconds * 60 && !done(); i++)
+        {
+            Engine.Step(1 / 60f);
+        }
+        return done();
+    }
+
+    static T[] All<T>() where T : UnityEngine.Object
+    {
+        return UnityEngine.Object.FindObjectsOfType<T>();
+    }
+
+    static string F(float v)
+    {
+        return v.ToString("0", CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>
+    /// Plays the touch and release sensor as a player would: the finger drags the duck under the nearest
+    /// monster it picks, and lifts to attack once the duck is below it.
+    /// </summary>
+    static bool Hunt(Func<MonsterBehaviour, bool> pick, Func<bool> done, float seconds)
+    {
+        for (int i = 0; i < seconds * 60 && !done(); i++)
+        {
+            var duck = Duck;
+            var target = duck == null ? null : All<MonsterBehaviour>().Where(m => pick(m) && m.Origin.GlobalPos.y > 300 &&
+                m.Origin.GlobalPos.y < 1000 && m.Origin.GlobalPos.x > 90 && m.Origin.GlobalPos.x < 678)
+                .OrderBy(m => Mathf.Abs(m.Origin.GlobalPos.x - duck.Origin.Pos.x)).FirstOrDefault();
+            if (target != null)
+            {
+                var x = target.Origin.GlobalPos.x;
+                TestGame.Run(Input.touchCount > 0 && Mathf.Abs(duck.Origin.Pos.x - x) < 20 ? "untouch" : "touch " + F(x) + " 500");
+            }
+            Engine.Step(1 / 60f);
+        }
+        TestGame.Run("untouch");
+        return done();
+    }
+
+    [Fact]
+    public void RunStartsWithProfileUpgradesCauldronJumpAndHelpOnce()
+    {
+        SetLevels(1, 1, 0, 0);
+        var before = Session;
+        TestGame.Mark();
+        TestGame.Run("untouch", "tilt 0", "load GameScene", "wait 0.5");
+        Assert.NotSame(before, Session);
+        Assert.Equal(3, Session.TotalLifes);
+        Assert.Equal(3, Session.LifesLeft);
+        Assert.Equal(2, Session.DuckAttack);
+        Assert.Equal(153.6f, Duck.Origin.PosY, 1);
+        Assert.Equal(0, Session.DuckSpeed);
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<CouldronBehaviour>());
+
+        TestGame.Run("wait 1");
+        Assert.True(Duck.Origin.PosY > 250);
+        Assert.True(Session.DuckSpeed > 400);
+        TestGame.Run("wait 2");
+        var helps = TestGame.LogSinceMark.Split("open popup: UI/HelpPopup").Length - 1;
+        Assert.True(helps <= 1);
+        Assert.Contains("open popup: UI/HelpPopup", TestGame.Log);
+        for (int i = 0; i < 3 && PopupManager.Instance.IsActive; i++)
+        {
+            TestGame.Run("click OnClickNext");
+        }
+        Assert.False(PopupManager.Instance.IsActive);
+        Assert.Equal(153.6f, Duck.Origin.PosY, 1);
+        var distance = Session.Distance;
+        TestGame.Run("wait 1");
+        Assert.True(Session.Distance > distance + 400);
+
+        TestGame.Mark();
+        TestGame.Run("load GameScene", "wait 3.5");
+        Assert.DoesNotContain("open popup: UI/HelpPopup", TestGame.LogSinceMark);
+        Assert.False(PopupManager.Instance.IsActive);
+        SetLevels(0, 0, 0, 0);
+    }
+
+    [Theory]
+    [InlineData(0, "tilt -0.4", "touch 384 500", "untouch")]
+    [InlineData(1, "touch 100 500", "touch 384 500", "untouch")]
+    [InlineData(2, "touch 100 500", "touch2 384 500", "untouch")]
+    [InlineData(3, "touch 100 500", "untouch", "touch 100 500")]
+    [InlineData(4, "touch 384 500|wait 0.05|touch 250 500", "touch2 384 500", "untouch")]
+    [InlineData(5, "touch 100 500", "touch 384 500", "untouch")]
+    public void EachSensorSteersInsideTheStageAndAttacksOnThePressOnly(int sensor, string steer, string attack, string release)
+    {
+        StartRun(sensor);
+        TestGame.Run(steer.Split('|'));
+        TestGame.Run("wait 1");
+        Assert.Equal(100f, Duck.Origin.PosX, 0);
+        Assert.Equal(153.6f, Duck.Origin.PosY, 1);
+
+        TestGame.Run(attack, "wait 0.3");
+        Assert.True(Duck.Origin.PosY > 400);
+        // Held past the whole attack: the duck is back at flying height and does not attack again.
+        TestGame.Run("wait 1.2");
+        Assert.Equal(153.6f, Duck.Origin.PosY, 1);
+        TestGame.Run(release, "untouch", "tilt 0");
+        SensorManager.Instance.ActiveIndex = 0;
+    }
+
+    [Fact]
+    public void AttackLowersLifeByDuckAttackKillsDropAndFuelAndRageWork()
+    {
+        SetLevels(1, 0, 0, 0);
+        StartRun(3);
+        Key("Q");
+        Assert.True(Until(() => All<MonsterBehaviour>().Any(m => m.IsBoss), 6));
+        Key("G");
+        var boss = All<MonsterBehaviour>().First(m => m.IsBoss);
+        Assert.True(Hunt(m => m.IsBoss, () => boss.LifespanLeft < boss.TotalLife, 15));
+        Assert.Equal(boss.TotalLife - 2, boss.LifespanLeft);
+
+        Assert.True(Hunt(m => m.IsBoss, () => boss == null, 20));
+        TestGame.Run("wait 0.05");
+        Assert.Equal(1, Session.TotalKills);
+        Assert.True(All<MonsterFallingPartBehaviour>().Length >= 2);
+        Assert.NotEmpty(All<BloodAlphaTestBehaviour>());
+        Assert.InRange(All<SoulBehaviour>().Length, 4, 6);
+
+        // A killed FlySlave drops its fuel; the duck eats it and gains a food portion.
+        Key("Alpha1");
+        TestGame.Run("wait 4");
+        Key("G");
+        Assert.True(Hunt(m => m is FlySlaveBehaviour, () => All<FuelBehaviour>().Any(f => f.transform.parent == null), 40));
+        var fuel = All<FuelBehaviour>().First(f => f.transform.parent == null);
+        Key("F");
+        var food = Session.GetFoodPercent();
+        for (int i = 0; i < 180 && fuel; i++)
+        {
+            TestGame.Run("touch " + F(fuel.Origin.GlobalPos.x) + " 500", "wait 0.0167");
+        }
+        Assert.True(fuel == null);
+        Assert.InRange(Session.GetFoodPercent() - food, 0.1f, 0.2f);
+
+        // Rage: the black soul turns the duck demon, and its attack sends the rage projectile.
+        TestGame.Run("untouch", "wait 1.5");
+        Key("J");
+        Assert.True(Until(() => Duck.InRage, 5));
+        TestGame.Run("touch 384 500", "wait 0.05", "untouch");
+        Assert.True(Until(() => All<RageAttackBehaviour>().Any(), 1));
+        SetLevels(0, 0, 0, 0);
+    }
+
+    [Fact]
+    public void CircleSpawnsItsMonstersThenBossThenNextCircleAndLaterCirclesHaveTheirViews()
+    {
+        SetLevels(0, 0, 10, 10);
+        StartRun(3);
+        Key("G");
+        Key("X");
+        TestGame.Run("wait 8");
+        var circle1 = new[] { "Fly", "FlySlave", "SimpleFrog01", "Fugu01", "Shooter01" };
+        var names = All<MonsterBehaviour>().Select(m => m.name.Replace("(Clone)", "")).Distinct().ToArray();
+        Assert.NotEmpty(names);
+        Assert.All(names, n => Assert.Contains(n, circle1));
+        Assert.DoesNotContain(All<MonsterBehaviour>(), m => m.IsBoss);
+
+        Assert.True(Until(() => All<MonsterBehaviour>().Any(m => m.IsBoss), 30));
+        Assert.True(Session.Distance >= GameBalance.ComputeCircleDistance(0));
+        TestGame.Run("wait 3.5");
+        Assert.Contains("playing: game1 (loop) volume 0.80", GameHost.Show());
+        Assert.True(Hunt(m => m.IsBoss, () => !All<MonsterBehaviour>().Any(m => m.IsBoss), 20));
+        TestGame.Run("wait 1.9");
+        Assert.Equal(0, Session.MonsterSpawner.Index);
+        TestGame.Run("wait 0.2");
+        Assert.Equal(1, Session.MonsterSpawner.Index);
+        Assert.Contains("Title = " + GameBalance.LevelNames[1], GameHost.Show());
+        TestGame.Run("wait 5");
+        var color = All<BackgroundTileScroller>().First(s => !(s is CircleEnterScroller)).Color;
+        Assert.Equal(GameBalance.BackColors[1].g, color.g, 3);
+        Assert.Equal(GameBalance.BackColors[1].b, color.b, 3);
+        Assert.Contains("playing: game1 (loop) volume 0.00", GameHost.Show());
+
+        foreach (var circle in new[] { 7, 8, 9 })
+        {
+            Key("Alpha" + circle);
+            TestGame.Run("wait 12");
+            Assert.Equal(circle - 1, Session.MonsterSpawner.Index);
+            var own = All<MonsterBehaviour>().Select(m => m.name).Where(n => n.Contains("0" + circle)).ToArray();
+            Assert.NotEmpty(own);
+        }
+        SetLevels(0, 0, 0, 0);
+    }
+
+    [Fact]
+    public void BulletsTakeLivesUnlessShieldResurrectionOrGodBlockThem()
+    {
+        SetLevels(0, 0, 0, 0);
+        StartRun(0);
+        Func<int> shot = () =>
+        {
+            var lives = Session.LifesLeft;
+            DownShotBehaviour.Create(Duck.Origin.Pos + new Vector2(0, 250), 180f, 500);
+            TestGame.Run("wait 0.7");
+            return lives - Session.LifesLeft;
+        };
+        Func<int> shown = () => All<LifeIndicatorBehaviour>()[0].GetComponentsInChildren<tk2dSprite>().Count(s => s.color.a == 1);
+
+        Assert.Equal(2, shown());
+        // A soul caught on the spot does not stay there to shield the duck.
+        UGameObject.Instantiate("Items/Soul", Duck.Origin.Pos, 0f);
+        TestGame.Run("wait 0.1");
+        Assert.Equal(1, Session.RageState.Souls);
+        Assert.Equal(1, shot());
+        Assert.Equal(1, shown());
+
+        BonusManager.Instance.CreateBonus(BonusShieldPolicy.Create(), Duck.Origin.Pos + new Vector2(0, 250));
+        Assert.True(Until(() => Session.Bonuses.IsPresent("shield"), 3));
+        Assert.Equal(0, shot());
+
+        BonusManager.Instance.CreateBonus(BonusResurrectionPolicy.Create(), Duck.Origin.Pos + new Vector2(0, 250));
+        Assert.True(Until(() => Session.Bonuses.IsPresent("resurrection"), 3));
+        Assert.True(Until(() => !Session.Bonuses.IsPresent("shield"), 30));
+        // The last life goes; the stored resurrection brings a new duck that no bullet hurts while it rises.
+        Assert.Equal(1, shot());
+        Assert.True(Until(() => Duck != null, 5));
+        Assert.Equal(2, Session.LifesLeft);
+        Assert.Equal(2, shown());
+        Assert.Equal(0, shot());
+
+        Assert.True(Until(() => Duck.Origin.PosY == Duck.FlyVerticalPos, 10));
+        TestGame.Run("wait 3");
+        Key("G");
+        Assert.Equal(0, shot());
+        Assert.Equal(2, shown());
+    }
+
+    [Fact]
+    public void FoodDrainsSpeedFollowsFoodAndUpgradeDistanceGrowsAndFly10Logged()
+    {
+        foreach (var speedLevel in new[] { 0, 5 })
+        {
+            SetLevels(0, 0, speedLevel, 0);
+            StartRun(0);
+            var profile = Session.Profile;
+            var food = Session.GetFoodPercent();
+            var distance = Session.Distance;
+            var time = Time.time;
+            TestGame.Run("wait 2");
+            time = Time.time - time;
+            Assert.Equal(food - profile.UpgradeFoodSpeed.ComputeValue() * time / 100, Session.GetFoodPercent(), 3);
+            var expected = Mathf.Lerp(GameBalance.LowestDuckSpeed, profile.UpgradeSpeed.ComputeValue(), Session.GetFoodPercent());
+            Assert.InRange(Session.DuckSpeed, expected * 0.97f, expected * 1.03f);
+            Assert.InRange(Session.Distance - distance, expected * time * 0.97f, expected * time * 1.05f);
+            Assert.Equal(GameBalance.UnitsToMeters(Session.Distance) / 10, PlayerPrefs.GetInt("Achievement.fly_4.Count"));
+        }
+        SetLevels(0, 0, 0, 0);
+    }
+}

@@ -32,6 +32,7 @@ public class PlayTests
         {
             TestGame.Run("click OnClickNext");
         }
+        TestGame.Run("wait 1");
     }
 
     static void Key(string key)

@@ -45,7 +45,8 @@ public class GameHost
                 Input.SetTouch(false, Vector2.zero);
                 break;
             case "background":
-                foreach (var root in Engine.Roots.ToList())
+                foreach (var root in Engine.Roots.ToList().Where(r => r.GetComponents<MonoBehaviour>().Any(b => b.GetType().GetMethod("OnApplicationPause",
+                    System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic) != null)))
                 {
                     root.SendMessage("OnApplicationPause", parts.Length < 2 || parts[1] != "off");
                 }

@@ -49,6 +49,7 @@ public class RageBlackSoulsBehaviour : BaseActorBehaviour
                     // включаем ярость
                     duck.InRage = true;
                     SoundManager.PlaySound("duck_to_demon");
+                    Destroy(TheObject);
                 }
 
             }

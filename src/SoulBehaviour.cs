@@ -99,5 +99,6 @@ public class SoulBehaviour : CollidedActorBehaviour
 		// Unparented first so the catch effect is not affected by the soul's own object.
 		_catchEffect.transform.parent = null;
 		_catchEffect.gameObject.SetActive(true);
+		Destroy(TheObject);
 	}
 }

@@ -1,0 +1,225 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// A run in the game scene, jobs 7 to 11 of the play issue: bonuses, rage, death, pause and analytics.
+/// </summary>
+public class PlayTests2
+{
+    // A fresh run: upgrades at level 0 (two lives), the duck flying, the first-time help closed.
+    static GameSession StartRun(int seed)
+    {
+        var host = TestGame.Host;
+        PlayerPrefs.SetInt(new PlayerProfile().UpgradeLife.PersistentName, 0);
+        TestGame.Run("seed " + seed, "load GameScene", "wait 4");
+        for (int i = 0; i < 5 && PopupManager.Instance.IsActive; i++)
+        {
+            TestGame.Run("click OnClickNext", "wait 0.3");
+        }
+        Assert.False(PopupManager.Instance.IsActive);
+        return GameSession.Instance;
+    }
+
+    // A bubble with the bonus right above the duck; runs until the duck has eaten it, then one more frame.
+    static void Eat(IBonusPolicy policy)
+    {
+        BonusManager.Instance.CreateBonus(policy, DuckBehaviour.Instance.Origin.Pos + new Vector2(0, 60));
+        var bubble = Object.FindObjectsOfType<BubbleBonusBehaviour>().Last();
+        for (int frame = 0; bubble && frame < 120; frame++)
+        {
+            Engine.Step(1 / 60f);
+        }
+        Assert.False(bubble, "bubble not eaten: " + policy.Id);
+        Engine.Step(1 / 60f);
+    }
+
+    static MonsterBehaviour Spawn(string prefab)
+    {
+        return UGameObject.Instantiate(prefab).GetComponent<MonsterBehaviour>();
+    }
+
+    static int BonusIcons()
+    {
+        return Object.FindObjectsOfType<BonusViewBehaviour>().Count(v => v.gameObject.activeInHierarchy);
+    }
+
+    [Fact]
+    public void BonusesApplyShowOnTheStatusBarAndEnd()
+    {
+        var session = StartRun(7);
+        session.MonsterSpawner = new CircleTestBonusesSpawner();
+        var duck = DuckBehaviour.Instance;
+
+        Assert.True(duck.Damage(1));
+        Eat(BonusHealthPolicy.Create());
+        Assert.Equal(session.TotalLifes, session.LifesLeft);
+
+        Eat(BonusShieldPolicy.Create());
+        Assert.False(duck.Damage(1));
+        Eat(BonusAttackPolicy.Create());
+        Assert.Equal(2 * session.DuckBaseAttack, session.DuckAttack);
+        var speed = session.DuckSpeed;
+        Eat(BonusSpeedPolicy.Create());
+        Eat(BonusSlowPolicy.Create());
+        Eat(BonusResurrectionPolicy.Create());
+        TestGame.Run("wait 1.5");
+        Assert.True(session.DuckSpeed > speed * 2);
+        Assert.Equal(0.6f, Time.timeScale, 2);
+        Assert.Equal(5, BonusIcons());
+
+        var frog = Spawn("Characters/SimpleFrog01");
+        Eat(BonusIcePolicy.Create());
+        Assert.False(frog.IsMoving);
+        Assert.Equal(6, BonusIcons());
+
+        TestGame.Run("wait 11");
+        Assert.True(frog.IsMoving);
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(session.DuckBaseAttack, session.DuckAttack);
+        Assert.Equal(new[] { "resurrection" }, new[] { "shield", "attack", "speed", "slow", "ice", "resurrection" }.Where(session.Bonuses.IsPresent));
+        Assert.Equal(1, BonusIcons());
+
+        Eat(BonusPolymorphPolicy.Create());
+        Assert.False(frog);
+        Assert.NotEmpty(Object.FindObjectsOfType<FlyPolymorphBehaviour>());
+
+        var kills = session.TotalKills;
+        var others = Object.FindObjectsOfType<MonsterBehaviour>().Length;
+        var boss = Spawn("Characters/Boss01");
+        Eat(BonusBombPolicy.Create());
+        Assert.NotEqual(Vector2.zero, GameCamera.Instance.Origin.Pos);
+        Assert.Equal(kills + others, session.TotalKills);
+        Assert.True(boss);
+        Object.Destroy(boss.gameObject);
+
+        // The bonus test circle sends flies; a killed one drops a bubble.
+        TestGame.Run("wait 3");
+        foreach (var fly in Object.FindObjectsOfType<FlyBonusBehaviour>())
+        {
+            fly.Damage(100, fly.Origin.Pos, 0);
+        }
+        TestGame.Run("wait 0.1");
+        Assert.NotEmpty(Object.FindObjectsOfType<BubbleBonusBehaviour>());
+    }
+
+    [Fact]
+    public void CaughtSoulsFillTheRageBarThenTheBlackSoulMakesADemonUntilTheSoulsDrain()
+    {
+        var session = StartRun(8);
+        TestGame.Run("key G down", "wait 0.1", "key G up");
+        var frog = Spawn("Characters/SimpleFrog01");
+        frog.Damage(100, frog.Origin.Pos, 0);
+        TestGame.Run("wait 4");
+        var rageBar = Object.FindObjectsOfType<SlicedIndicatorBehaviour>().Single(i => i.name == "RageIndicator");
+        Assert.True(session.RageState.Souls > 0);
+        Assert.Empty(Object.FindObjectsOfType<SoulBehaviour>());
+        Assert.Equal(session.RageState.Souls / 67f, rageBar.Percent, 3);
+
+        TestGame.Run("key J down", "wait 0.1", "key J up");
+        Assert.True(session.RageState.InRage);
+        Assert.NotEmpty(Object.FindObjectsOfType<RageBlackSoulsBehaviour>());
+        TestGame.Run("wait 1.5");
+        Assert.True(DuckBehaviour.Instance.InRage);
+        Assert.Empty(Object.FindObjectsOfType<RageBlackSoulsBehaviour>());
+        TestGame.Run("touch 384 500", "wait 0.1", "untouch", "wait 0.3");
+        Assert.NotEmpty(Object.FindObjectsOfType<RageAttackBehaviour>());
+
+        TestGame.Run("wait 14");
+        Assert.False(session.RageState.InRage);
+        Assert.Equal(0, session.RageState.Souls);
+        Assert.False(DuckBehaviour.Instance.InRage);
+    }
+
+    [Fact]
+    public void DeathUsesTheResurrectionBonusThenTheAdOfferOnceThenGameOver()
+    {
+        var session = StartRun(9);
+        Eat(BonusResurrectionPolicy.Create());
+        Assert.True(DuckBehaviour.Instance.Damage(1));
+        Assert.True(DuckBehaviour.Instance.Damage(1));
+        Assert.False(DuckBehaviour.Instance);
+        TestGame.Run("wait 3");
+        Assert.True(DuckBehaviour.Instance);
+        Assert.False(PopupManager.Instance.IsActive);
+        Assert.False(session.Bonuses.IsPresent("resurrection"));
+
+        TestGame.Mark();
+        TestGame.Run("wait 2", "key K down", "wait 0.1", "key K up", "wait 2");
+        Assert.Contains("RESURRECT the duck", GameHost.Show());
+        TestGame.Run("click Yes", "wait 1", "click OK", "wait 3");
+        Assert.Contains("stand-in: video watched", TestGame.LogSinceMark);
+        Assert.True(DuckBehaviour.Instance);
+
+        TestGame.Run("wait 2", "key K down", "wait 0.1", "key K up", "wait 2");
+        Assert.False(PopupManager.Instance.IsActive);
+        TestGame.Run("wait 3");
+        Assert.Equal("GameOverScene", Engine.LoadedLevelName);
+        Assert.NotNull(Object.FindObjectOfType<GatesBehaviour>());
+        TestGame.Run("wait 3");
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    static PausePopup OpenPause(params string[] lines)
+    {
+        TestGame.Run(lines);
+        TestGame.Run("wait 0.5");
+        var popup = Object.FindObjectOfType<PausePopup>();
+        Assert.NotNull(popup);
+        var time = Time.time;
+        TestGame.Run("wait 1");
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal(time, Time.time);
+        return popup;
+    }
+
+    [Fact]
+    public void PauseOpensFromKeyButtonAndBackgroundAndItsButtonsWork()
+    {
+        var session = StartRun(10);
+        var openers = new[] { new[] { "key P down", "wait 0.1", "key P up" }, new[] { "click OnClickPause" }, new[] { "background", "background off" } };
+        foreach (var opener in openers)
+        {
+            OpenPause(opener);
+            TestGame.Run("click ButtonResume", "wait 0.5");
+            Assert.False(PopupManager.Instance.IsActive);
+            Assert.Equal(1, Time.timeScale);
+        }
+
+        OpenPause("click OnClickPause");
+        TestGame.Run("click OnClickSettings", "wait 0.5");
+        Assert.NotNull(Object.FindObjectOfType<SettingsPopup>());
+        TestGame.Run("click ButtonClose", "wait 0.5", "click OnClickHelp", "wait 0.5");
+        Assert.Null(Object.FindObjectOfType<PausePopup>());
+        Assert.NotNull(Object.FindObjectOfType<HelpPopup>());
+        TestGame.Run("click OnClickNext", "click OnClickNext", "click OnClickNext", "wait 0.5");
+        Assert.Equal(1, Time.timeScale);
+
+        OpenPause("click OnClickPause");
+        TestGame.Run("click OnClickDev", "wait 0.5");
+        Assert.NotNull(Object.FindObjectOfType<DevPopup>());
+        TestGame.Run("click ButtonClose", "wait 0.5");
+        Assert.Equal(1, Time.timeScale);
+
+        OpenPause("click OnClickPause");
+        TestGame.Run("click OnClickRestart", "wait 3");
+        Assert.Equal("GameScene", Engine.LoadedLevelName);
+        Assert.NotSame(session, GameSession.Instance);
+        OpenPause("click OnClickPause");
+        TestGame.Run("click OnClickStartMenu", "wait 3");
+        Assert.Equal("StartMenuScene", Engine.LoadedLevelName);
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact]
+    public void StartDieGameOverAndBossKillEventsReachStatAgent()
+    {
+        TestGame.Mark();
+        StartRun(11);
+        var boss = Spawn("Characters/Boss01");
+        boss.Damage(1000, boss.Origin.Pos, 0);
+        TestGame.Run("key K down", "wait 0.1", "key K up", "wait 2", "click No", "wait 4", "wait 3");
+        var events = TestGame.LogSinceMark.Split('\n').Where(l => l.StartsWith("StatAgent: ")).Select(l => l.Trim().Substring(11));
+        Assert.Equal(new[] { "start_game", "kill_boss_0", "die", "game_over" }, events);
+    }
+}

@@ -38,6 +38,7 @@ public class LevelDirector
 			return;
 		}
 		Log.Info("run level: " + name);
+		TimeManager.Instance.ResetScales();
 
 		if (_level == null)
 		{

@@ -35,6 +35,18 @@ public class TimeManager
 		return _pauseCount > 0;
 	}
 
+	/// <summary>
+	/// Sets every scale item back to 1 for a new level: what set them (a slow bonus, a circle
+	/// entry) ends with the old level and never sets them back.
+	/// </summary>
+	public void ResetScales()
+	{
+		foreach (TimeScale item in _scales.Values)
+		{
+			item.Scale = 1;
+		}
+	}
+
 	public TimeScale GetScaleItem(string name)
 	{
 		TimeScale scale;

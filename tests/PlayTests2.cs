@@ -201,10 +201,14 @@ public class PlayTests2
         TestGame.Run("click ButtonClose", "wait 0.5");
         Assert.Equal(1, Time.timeScale);
 
+        // A slow bonus still running when the run restarts does not slow the next run.
+        Eat(BonusSlowPolicy.Create());
+        TestGame.Run("wait 1.5");
         OpenPause("click OnClickPause");
         TestGame.Run("click OnClickRestart", "wait 3");
         Assert.Equal("GameScene", Engine.LoadedLevelName);
         Assert.NotSame(session, GameSession.Instance);
+        Assert.Equal(1, Time.timeScale);
         OpenPause("click OnClickPause");
         TestGame.Run("click OnClickStartMenu", "wait 3");
         Assert.Equal("StartMenuScene", Engine.LoadedLevelName);

@@ -71,18 +71,19 @@ public class GameHost
 
     /// <summary>
     /// Clicks the active button whose method, object or label has that name, else sends the message
-    /// to the scene's root, as its button would.
+    /// to the scene's root, as its button would. An open popup's overlay covers the scene's buttons.
     /// </summary>
     public void Click(string name)
     {
-        var buttons = UnityEngine.Object.FindObjectsOfType<tk2dUIItem>();
+        var popups = PopupManager.Instance;
+        var buttons = UnityEngine.Object.FindObjectsOfType<tk2dUIItem>().Where(b => !popups.IsActive || b.transform.root == popups.transform).ToArray();
         var button = buttons.FirstOrDefault(b => b.SendMessageOnClickMethodName == name || b.gameObject.name == name)
             ?? buttons.FirstOrDefault(b => b.GetComponentsInChildren<tk2dTextMesh>().Any(t => t.text == name));
         if (button != null)
         {
             button.SimulateClick();
         }
-        else if (SceneTable.Root != null)
+        else if (SceneTable.Root != null && !popups.IsActive)
         {
             SceneTable.Root.SendMessage(name);
         }

@@ -59,8 +59,7 @@ public static class SceneTable
             Text("Gold", 384, 950) + "," +
             """{ "name": "Item", "position": [384, 750, 0], "components": [ { "type": "ShopItemBehaviour", "_desc": "Item/Desc", "_buttonLabel": "Item/OnBuyClick/Label" } ], """ +
             """ "children": [ { "name": "Desc", "components": [ { "type": "tk2dTextMesh" } ] }, """ + Button("OnBuyClick", "Buy", "Item") + " ] }, " +
-            Button("OnClickBuySmall", "Small pack") + "," + Button("OnClickBuyBig", "Big pack") + "," + Button("OnAdsClick", "Video") + "," +
-            Button("OnFacebookClick", "Facebook") + "," + Button("OnTwitterClick", "Twitter") + "," + Button("OnClickGift", "Gift") + "," + Button("Close", "Close") + " ] }" } },
+            Button("OnClickGift", "Gift") + "," + Button("Close", "Close") + " ] }" } },
         { "TestScene", new[] { Camera, """{ "name": "Test", "components": [ { "type": "TestSceneBehaviour" } ] }""" } },
         { "TestMessagePopupScene", new[] { Camera, """{ "name": "Test", "components": [ { "type": "TestMessagePopup" } ] }""" } },
         { "TestRandomListScene", new[] { Camera, """{ "name": "Test", "components": [ { "type": "TestRandomList" } ] }""" } },

@@ -206,7 +206,10 @@ public class MenuTests
     [Fact]
     public void PopupsStackOverTheirOverlaysPauseTimeAndClearOnLoad()
     {
-        TestGame.Run("load StartMenuScene", "wait 0.5", "click OnClickSettings", "click OnClickHelp", "wait 0.5");
+        // The overlay covers the menu's buttons, so the second popup is opened as a popup's button would.
+        TestGame.Run("load StartMenuScene", "wait 0.5", "click OnClickSettings");
+        HelpPopup.Open();
+        TestGame.Run("wait 0.5");
         float time = Time.time;
         var layers = PopupManager.Instance.transform.Cast<Transform>().ToList();
         Assert.Equal(new[] { "PopupOverlay(Clone)", "SettingsPopup(Clone)", "PopupOverlay(Clone)", "HelpPopup(Clone)" },

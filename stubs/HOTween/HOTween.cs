@@ -13,19 +13,6 @@ namespace Holoville.HOTween.Core
     {
         internal bool completed;
         internal bool killed;
-
-        public bool isComplete
-        {
-            get { return completed; }
-        }
-
-        public bool IsComplete
-        {
-            get { return completed; }
-        }
-
-        /// <summary>Stops the tween for good: its OnComplete never runs.</summary>
-        public abstract void Kill();
     }
 }
 
@@ -53,17 +40,6 @@ namespace Holoville.HOTween
                     Remove(tweener);
                     count++;
                 }
-            }
-            return count;
-        }
-
-        /// <summary>Kills every tween.</summary>
-        public static int Kill()
-        {
-            var count = _tweens.Count;
-            foreach (var tweener in _tweens.ToArray())
-            {
-                Remove(tweener);
             }
             return count;
         }
@@ -147,11 +123,6 @@ namespace Holoville.HOTween
 
         public object target { get; private set; }
 
-        public override void Kill()
-        {
-            HOTween.Remove(this);
-        }
-
         internal bool TargetGone()
         {
             if (target == null)
@@ -192,10 +163,6 @@ namespace Holoville.HOTween
             if (_parms.onComplete != null)
             {
                 _parms.onComplete();
-            }
-            else if (_parms.onCompleteWParms != null)
-            {
-                _parms.onCompleteWParms(new TweenEvent(this, _parms.onCompleteParms));
             }
         }
 

@@ -1,4 +1,4 @@
-// Stand-in for HOTween's TweenParms, EaseType, UpdateType, TweenDelegate and TweenEvent (Holoville.HOTween):
+// Stand-in for HOTween's TweenParms, EaseType, UpdateType and TweenDelegate (Holoville.HOTween):
 // the fluent description of a tween that HOTween.To takes, with the members the game's callers use.
 using System.Collections.Generic;
 
@@ -28,26 +28,12 @@ namespace Holoville.HOTween
     }
 
     /// <summary>
-    /// The callback types. HOTween keeps this in Holoville.HOTween.Core; the callers (GatesBehaviour.cs)
+    /// The callback type. HOTween keeps this in Holoville.HOTween.Core; the callers (GatesBehaviour.cs)
     /// look for it in Holoville.HOTween, so it lives here.
     /// </summary>
     public class TweenDelegate
     {
         public delegate void TweenCallback();
-        public delegate void TweenCallbackWParms(TweenEvent p_callbackData);
-    }
-
-    /// <summary>What a TweenCallbackWParms receives: the tween and the parameters given with the callback.</summary>
-    public class TweenEvent
-    {
-        public readonly Tweener tween;
-        public readonly object[] parms;
-
-        internal TweenEvent(Tweener tween, object[] parms)
-        {
-            this.tween = tween;
-            this.parms = parms;
-        }
     }
 
     public class TweenParms
@@ -69,8 +55,6 @@ namespace Holoville.HOTween
         internal EaseType easeType = EaseType.EaseOutQuad;
         internal UpdateType updateType;
         internal TweenDelegate.TweenCallback onComplete;
-        internal TweenDelegate.TweenCallbackWParms onCompleteWParms;
-        internal object[] onCompleteParms;
 
         /// <summary>Adds a property to tween to the given absolute end value.</summary>
         public TweenParms Prop(string p_propName, object p_endVal)
@@ -101,15 +85,6 @@ namespace Holoville.HOTween
         public TweenParms OnComplete(TweenDelegate.TweenCallback p_function)
         {
             onComplete = p_function;
-            onCompleteWParms = null;
-            return this;
-        }
-
-        public TweenParms OnComplete(TweenDelegate.TweenCallbackWParms p_function, params object[] p_funcParms)
-        {
-            onCompleteWParms = p_function;
-            onCompleteParms = p_funcParms;
-            onComplete = null;
             return this;
         }
     }

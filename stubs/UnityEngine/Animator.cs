@@ -9,7 +9,7 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
+    public enum AnimatorUpdateMode { Normal, UnscaledTime }
 
     public class Animator : Behaviour
     {

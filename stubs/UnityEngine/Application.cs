@@ -6,16 +6,6 @@ namespace UnityEngine
     {
         public static int targetFrameRate { get; set; } = -1;
 
-        public static int loadedLevel
-        {
-            get { return Engine.LoadedLevelIndex; }
-        }
-
-        public static string loadedLevelName
-        {
-            get { return Engine.LoadedLevelName; }
-        }
-
         public static void LoadLevel(string name)
         {
             Engine.RequestLoad(name);

@@ -84,7 +84,6 @@ namespace UnityEngine
                     Engine.Report(e, "creating " + c.GetType().Name);
                     continue;
                 }
-                if (c is Behaviour) ((Behaviour)copy)._enabled = ((Behaviour)c)._enabled;
                 go.Attach(copy);
                 map[c] = copy;
                 pairs.Add(new KeyValuePair<Component, Component>(c, copy));

@@ -1,6 +1,5 @@
-// Stand-in for UnityEngine.Component: a part of a GameObject; forwards the component lookups and
-// SendMessage to its GameObject. Also holds the engine's lifecycle flags.
-using System;
+// Stand-in for UnityEngine.Component: a part of a GameObject; forwards the component lookups to its
+// GameObject. Also holds the engine's lifecycle flags.
 
 namespace UnityEngine
 {
@@ -22,14 +21,7 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => _gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => _gameObject.GetComponent(type);
-        public T[] GetComponents<T>() => _gameObject.GetComponents<T>();
         public T GetComponentInChildren<T>() => _gameObject.GetComponentInChildren<T>(false);
-        public T GetComponentInChildren<T>(bool includeInactive) => _gameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>() => _gameObject.GetComponentsInChildren<T>(false);
-        public T[] GetComponentsInChildren<T>(bool includeInactive) => _gameObject.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInParent<T>() => _gameObject.GetComponentInParent<T>();
-        public void SendMessage(string methodName) => _gameObject.SendMessage(methodName);
-        public void SendMessage(string methodName, object value) => _gameObject.SendMessage(methodName, value);
     }
 }

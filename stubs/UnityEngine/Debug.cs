@@ -26,11 +26,6 @@ namespace UnityEngine
             Write("ERROR: " + Text(message));
         }
 
-        public static void LogException(Exception exception)
-        {
-            Engine.Report(exception, null);
-        }
-
         public static void DrawLine(Vector3 start, Vector3 end)
         {
         }

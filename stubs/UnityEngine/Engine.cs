@@ -12,7 +12,7 @@ namespace UnityEngine
     {
         /// <summary>Set by the host: builds the objects of the named scene; false if it has no such scene.</summary>
         public static Func<string, bool> SceneBuilder;
-        /// <summary>Set by the host: Application.loadedLevel is the position of the scene's name here.</summary>
+        /// <summary>Set by the host: OnLevelWasLoaded gets the position of the scene's name here.</summary>
         public static string[] SceneNames = new string[0];
         /// <summary>Optional: receives every line Debug writes.</summary>
         public static Action<string> LogSink;
@@ -147,24 +147,6 @@ namespace UnityEngine
             foreach (Component c in queue) TryActivate(c);
         }
 
-        /// <summary>For tests: destroys every object (OnDestroy runs), clears the prototypes, resets time, input and the pending load.</summary>
-        public static void Reset()
-        {
-            _building = 0;
-            _buildQueue.Clear();
-            foreach (GameObject root in Roots) DestroyNow(root);
-            _pendingDestroy.Clear();
-            _objects.Clear();
-            _components.Clear();
-            Resources.ClearCache();
-            Time.Reset();
-            Input.Reset();
-            Screen.Reset();
-            _pendingLoad = null;
-            LoadedLevelName = "";
-            LoadedLevelIndex = -1;
-        }
-
         internal static void RegisterObject(GameObject go) => _objects.Add(go);
         internal static void RegisterComponent(Component c) => _components.Add(c);
 
@@ -192,7 +174,7 @@ namespace UnityEngine
                 Call(c, Awake, null);
                 if (c._destroyed || !go.activeInHierarchy) return;
             }
-            if (c._running || (c is Behaviour && !((Behaviour)c)._enabled)) return;
+            if (c._running) return;
             c._running = true;
             Call(c, OnEnable, null);
         }

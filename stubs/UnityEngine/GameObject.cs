@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.GameObject: a named node with its Transform and components, an active flag,
-// component lookups (the ...InChildren/InParent ones skip inactive objects) and SendMessage by reflection.
+// component lookups (the ...InChildren ones skip inactive objects) and SendMessage by reflection.
 // Objects made while a view is loaded are prototypes: not in the scene, never awoken or updated.
 using System;
 using System.Collections.Generic;
@@ -14,10 +14,6 @@ namespace UnityEngine
         internal readonly bool _inScene;
         internal bool _dontDestroyOnLoad;
         internal bool _pendingDestroy;
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name)
         {
@@ -114,16 +110,6 @@ namespace UnityEngine
             foreach (Transform child in go._transform._children)
                 if ((includeInactive || child._gameObject._activeSelf) && Collect(child._gameObject, includeInactive, firstOnly, found)) return true;
             return false;
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = _transform; !(t is null); t = t._parent)
-            {
-                T c = t._gameObject.activeInHierarchy ? t._gameObject.GetComponent<T>() : default(T);
-                if (c != null) return c;
-            }
-            return default(T);
         }
 
         public void SendMessage(string methodName) => Engine.SendMessage(this, methodName, false, null);

@@ -18,7 +18,6 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key) => _held.Contains(key);
         public static bool GetKeyDown(KeyCode key) => _down.Contains(key);
-        public static bool GetKey(string name) => TryParseKey(name, out KeyCode key) && GetKey(key);
         public static bool GetKeyDown(string name) => TryParseKey(name, out KeyCode key) && GetKeyDown(key);
         public static bool GetMouseButton(int button) => button == 0 && _touching;
         public static Vector3 mousePosition { get; private set; }
@@ -29,7 +28,6 @@ namespace UnityEngine
         {
             if (index < 0 || index >= touchCount) throw new ArgumentException("Index out of bounds.");
             Touch touch = new Touch();
-            touch.fingerId = index;
             touch.position = index == 0 ? _touchPosition : _secondTouchPosition;
             return touch;
         }
@@ -64,15 +62,6 @@ namespace UnityEngine
         {
             _down = new HashSet<KeyCode>(_pressed);
             _pressed.Clear();
-        }
-
-        internal static void Reset()
-        {
-            _held.Clear();
-            _pressed.Clear();
-            _down.Clear();
-            SetTouch(false, new Vector2(0, 0));
-            acceleration = new Vector3(0, 0, 0);
         }
 
         private static bool TryParseKey(string name, out KeyCode key)

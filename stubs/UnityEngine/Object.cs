@@ -15,8 +15,6 @@ namespace UnityEngine
 
         public virtual string name { get => _name; set => _name = value; }
 
-        public int GetInstanceID() => _id;
-
         public override string ToString() => name + " (" + GetType().FullName + ")";
 
         public override int GetHashCode() => _id;
@@ -42,7 +40,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => Alive(o);
 
         public static void Destroy(Object obj) => Engine.DestroyLater(obj);
-        public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -62,7 +59,6 @@ namespace UnityEngine
         }
 
         public static T[] FindObjectsOfType<T>() where T : Object => Engine.FindLive(typeof(T)).ConvertAll(o => (T)o).ToArray();
-        public static Object[] FindObjectsOfType(Type type) => Engine.FindLive(type).ToArray();
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
 
         public static Object FindObjectOfType(Type type)

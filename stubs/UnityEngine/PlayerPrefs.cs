@@ -1,7 +1,7 @@
-// Stand-in for UnityEngine.PlayerPrefs: int, float and string values kept in a JSON file so that they
-// survive between runs: the file named by the environment variable PLAYERPREFS_FILE (default
-// playerprefs.json in the working folder), read on first use, written on every change and on Save.
-// Ints are JSON integers, floats always carry a decimal point. UseFile(path) switches file (null: memory only).
+// Stand-in for UnityEngine.PlayerPrefs: int values kept in a JSON file so that they survive between
+// runs: the file named by the environment variable PLAYERPREFS_FILE (default playerprefs.json in the
+// working folder), read on first use, written on every change. Ints are JSON integers; a float or string
+// the file holds is kept (floats always carry a decimal point). UseFile(path) switches file (null: memory only).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -87,23 +87,12 @@ namespace UnityEngine
         }
 
         public static int GetInt(string key, int defaultValue = 0) => Get(key, defaultValue);
-        public static float GetFloat(string key, float defaultValue = 0f) => Get(key, defaultValue);
-        public static string GetString(string key, string defaultValue = "") => Get(key, defaultValue);
         public static void SetInt(string key, int value) => Set(key, value);
-        public static void SetFloat(string key, float value) => Set(key, value);
-        public static void SetString(string key, string value) => Set(key, value ?? "");
         public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void Save() => Write();
 
         public static void DeleteKey(string key)
         {
             Values.Remove(key);
-            Write();
-        }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
             Write();
         }
     }

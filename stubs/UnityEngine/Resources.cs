@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Resources: Load(path) reads the view Resources/<path>.json (next to the game
-// assembly, or under Resources.Root) and returns its prototype GameObject, built once per path; prototypes
+// assembly) and returns its prototype GameObject, built once per path; prototypes
 // are outside the scene, Instantiate copies them. There is no audio data: Load<AudioClip>(path) gives a
 // silent clip named after the path's last part (one per path).
 using System;
@@ -10,20 +10,11 @@ namespace UnityEngine
 {
     public static class Resources
     {
-        private static string _root;
         private static readonly Dictionary<string, GameObject> _cache = new Dictionary<string, GameObject>();
         private static readonly Dictionary<string, AudioClip> _clips = new Dictionary<string, AudioClip>();
 
-        /// <summary>The folder of the views; by default Resources next to the running program.</summary>
-        public static string Root
-        {
-            get => _root ?? Path.Combine(AppContext.BaseDirectory, "Resources");
-            set
-            {
-                _root = value;
-                ClearCache();
-            }
-        }
+        /// <summary>The folder of the views: Resources next to the running program.</summary>
+        public static string Root => Path.Combine(AppContext.BaseDirectory, "Resources");
 
         public static Object Load(string path)
         {
@@ -52,12 +43,6 @@ namespace UnityEngine
             if (loaded is T) return (T)loaded;
             GameObject go = loaded as GameObject;
             return go is null || !typeof(Component).IsAssignableFrom(typeof(T)) ? null : go.GetComponent<T>();
-        }
-
-        internal static void ClearCache()
-        {
-            _cache.Clear();
-            _clips.Clear();
         }
     }
 }

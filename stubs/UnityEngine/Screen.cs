@@ -12,11 +12,5 @@ namespace UnityEngine
             Screen.width = width;
             Screen.height = height;
         }
-
-        internal static void Reset()
-        {
-            width = 768;
-            height = 1024;
-        }
     }
 }

@@ -49,7 +49,6 @@ namespace UnityEngine
 
         public Vector3 lossyScale => HasParent ? Mul(_parent.lossyScale, _localScale) : _localScale;
         public Vector3 up => rotation * new Vector3(0, 1, 0);
-        public Vector3 right => rotation * new Vector3(1, 0, 0);
 
         private static Vector3 Mul(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
         private static float Div(float a, float b) => b == 0 ? 0 : a / b;
@@ -68,9 +67,6 @@ namespace UnityEngine
         }
 
         public Transform parent { get => _parent; set => SetParent(value, true); }
-        public Transform root => HasParent ? _parent.root : this;
-
-        public void SetParent(Transform parent) => SetParent(parent, true);
 
         public void SetParent(Transform parent, bool worldPositionStays)
         {

@@ -23,7 +23,6 @@ public class tk2dSpriteAnimationClip
         Once
     }
 
-    public string name;
     public float fps = 30;
     public tk2dSpriteAnimationFrame[] frames = new tk2dSpriteAnimationFrame[0];
     public WrapMode wrapMode = WrapMode.Once;
@@ -33,7 +32,7 @@ public class tk2dSpriteAnimator : MonoBehaviour
 {
     /// <summary>The view's clip table (see the file comment).</summary>
     public JsonElement clips;
-    /// <summary>Clip played by Play() and by playAutomatically; the first clip of the table when unset.</summary>
+    /// <summary>Clip played by playAutomatically; the first clip of the table when unset.</summary>
     public string defaultClipName;
     public bool playAutomatically;
 
@@ -74,21 +73,10 @@ public class tk2dSpriteAnimator : MonoBehaviour
     }
 
     public bool Playing { get { return _playing && !_paused; } }
-    public bool Paused { get { return _paused; } }
 
     public float ClipFps { get { return _currentClip != null ? _currentClip.fps : 0f; } }
 
     public float ClipTimeSeconds { get { return ClipFps > 0 ? _clipTime / ClipFps : 0f; } }
-
-    public bool IsPlaying(string clipName)
-    {
-        return Playing && _currentClip != null && _currentClip.name == clipName;
-    }
-
-    public bool IsPlaying(tk2dSpriteAnimationClip clip)
-    {
-        return Playing && _currentClip == clip;
-    }
 
     /// <summary>The clip of that name from the view; an empty one when the view has none.</summary>
     public tk2dSpriteAnimationClip GetClipByName(string clipName)
@@ -100,7 +88,7 @@ public class tk2dSpriteAnimator : MonoBehaviour
         tk2dSpriteAnimationClip clip;
         if (!_clipCache.TryGetValue(clipName, out clip))
         {
-            clip = new tk2dSpriteAnimationClip { name = clipName };
+            clip = new tk2dSpriteAnimationClip();
             JsonElement data;
             if (clips.ValueKind == JsonValueKind.Object && clips.TryGetProperty(clipName, out data))
             {
@@ -159,18 +147,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
         _playing = true;
         _paused = false;
         TriggerFrame(0);
-    }
-
-    /// <summary>Plays the current clip, or the default clip when none was played.</summary>
-    public void Play()
-    {
-        Play(_currentClip ?? DefaultClip);
-    }
-
-    public void Stop()
-    {
-        _playing = false;
-        _paused = false;
     }
 
     public void Pause()

@@ -19,7 +19,7 @@ public class tk2dBaseSprite : MonoBehaviour
 
     public tk2dSpriteDefinition GetCurrentSpriteDef()
     {
-        return new tk2dSpriteDefinition(spriteName, size);
+        return new tk2dSpriteDefinition(size);
     }
 }
 
@@ -46,16 +46,10 @@ public class tk2dClippedSprite : tk2dBaseSprite
 
 public class tk2dSpriteDefinition
 {
-    public string name;
     public Vector2 size;
 
-    public tk2dSpriteDefinition()
+    public tk2dSpriteDefinition(Vector2 size)
     {
-    }
-
-    public tk2dSpriteDefinition(string name, Vector2 size)
-    {
-        this.name = name;
         this.size = size;
     }
 
@@ -64,8 +58,4 @@ public class tk2dSpriteDefinition
     {
         return new Bounds(Vector3.zero, new Vector3(size.x, size.y, 0));
     }
-}
-
-public class tk2dSpriteCollectionData : MonoBehaviour
-{
 }

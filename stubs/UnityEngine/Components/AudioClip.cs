@@ -7,10 +7,6 @@ namespace UnityEngine
         /// <summary>Seconds a non-looping play of this clip lasts.</summary>
         public float length = 1f;
 
-        public AudioClip()
-        {
-        }
-
         public AudioClip(string clipName)
         {
             name = clipName;

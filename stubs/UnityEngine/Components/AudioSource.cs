@@ -10,7 +10,6 @@ namespace UnityEngine
         /// <summary>Name of the clip, as a track view gives it; also set when clip is assigned.</summary>
         public string clipName;
         public float volume = 1f;
-        public float pitch = 1f;
         public bool loop;
         public bool mute;
         public bool playOnAwake;
@@ -20,8 +19,6 @@ namespace UnityEngine
 
         [NonSerialized]
         private bool _playing;
-        [NonSerialized]
-        private bool _paused;
         [NonSerialized]
         private float _playedTime;
         [NonSerialized]
@@ -37,14 +34,7 @@ namespace UnityEngine
             }
         }
 
-        public bool isPlaying { get { return _playing && !_paused; } }
-
-        /// <summary>Seconds played since Play (the position in the clip).</summary>
-        public float time
-        {
-            get { return _playedTime; }
-            set { _playedTime = value; }
-        }
+        public bool isPlaying { get { return _playing; } }
 
         /// <summary>The position in samples, at 44100 samples a second.</summary>
         public int timeSamples
@@ -58,41 +48,15 @@ namespace UnityEngine
             StartPlaying(_clip != null ? _clip.length : 1f);
         }
 
-        public void PlayOneShot(AudioClip oneShotClip)
-        {
-            PlayOneShot(oneShotClip, 1f);
-        }
-
-        public void PlayOneShot(AudioClip oneShotClip, float volumeScale)
-        {
-            // A one-shot does not loop and does not replace the source's clip.
-            if (!_playing || !loop)
-            {
-                StartPlaying(oneShotClip != null ? oneShotClip.length : 1f);
-            }
-        }
-
         public void Stop()
         {
             _playing = false;
-            _paused = false;
             _playedTime = 0;
-        }
-
-        public void Pause()
-        {
-            _paused = true;
-        }
-
-        public void UnPause()
-        {
-            _paused = false;
         }
 
         private void StartPlaying(float length)
         {
             _playing = true;
-            _paused = false;
             _playedTime = 0;
             _length = length;
         }
@@ -108,7 +72,7 @@ namespace UnityEngine
         // Sound runs on real time, whatever Time.timeScale is.
         private void Update()
         {
-            if (!_playing || _paused)
+            if (!_playing)
             {
                 return;
             }

@@ -5,7 +5,6 @@ namespace UnityEngine
 {
     public class Collider : Component
     {
-        public bool enabled = true;
     }
 
     public class BoxCollider : Collider

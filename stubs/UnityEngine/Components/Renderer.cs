@@ -1,14 +1,10 @@
-// Stand-in for UnityEngine.Renderer and UnityEngine.Material: nothing is drawn; the material keeps the
-// shader values set on it.
-using System;
-using System.Collections.Generic;
+// Stand-in for UnityEngine.Renderer and UnityEngine.Material: nothing is drawn; the material takes the
+// shader values set on it and drops them (nothing reads them back).
 
 namespace UnityEngine
 {
     public class Renderer : Component
     {
-        public bool enabled = true;
-
         [SerializeField]
         private Material _material;
 
@@ -22,24 +18,13 @@ namespace UnityEngine
                 }
                 return _material;
             }
-            set { _material = value; }
         }
     }
 
     public class Material : Object
     {
-        [NonSerialized]
-        private readonly Dictionary<string, float> _floats = new Dictionary<string, float>();
-
         public void SetFloat(string propertyName, float value)
         {
-            _floats[propertyName] = value;
-        }
-
-        public float GetFloat(string propertyName)
-        {
-            float value;
-            return _floats.TryGetValue(propertyName, out value) ? value : 0f;
         }
     }
 }

@@ -9,19 +9,11 @@ namespace UnityEngine
         // 2^24 steps, so 0 and 1 can both come out.
         private const int Steps = 1 << 24;
 
-        private static int _seed = Environment.TickCount;
-        private static System.Random _random = new System.Random(_seed);
+        private static System.Random _random = new System.Random(Environment.TickCount);
 
         public static void InitState(int seed)
         {
-            _seed = seed;
             _random = new System.Random(seed);
-        }
-
-        public static int seed
-        {
-            get { return _seed; }
-            set { InitState(value); }
         }
 
         /// <summary>A number in [0, 1], both ends included.</summary>
@@ -48,16 +40,6 @@ namespace UnityEngine
                 return min;
             }
             return _random.Next(max + 1, min + 1);
-        }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                double angle = _random.NextDouble() * Math.PI * 2;
-                double radius = Math.Sqrt(_random.NextDouble());
-                return new Vector2((float)(Math.Cos(angle) * radius), (float)(Math.Sin(angle) * radius));
-            }
         }
     }
 }

@@ -1,20 +1,9 @@
-// Stand-in for UnityEngine.Touch and UnityEngine.TouchPhase: one finger on the screen, in screen pixels.
+// Stand-in for UnityEngine.Touch: one finger on the screen, in screen pixels.
 
 namespace UnityEngine
 {
-    public enum TouchPhase
-    {
-        Began = 0,
-        Moved = 1,
-        Stationary = 2,
-        Ended = 3,
-        Canceled = 4
-    }
-
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public TouchPhase phase { get; set; }
     }
 }

@@ -68,6 +68,8 @@ namespace UnityEngine
 
         public Transform parent { get => _parent; set => SetParent(value, true); }
 
+        public Transform root => HasParent ? _parent.root : this;
+
         public void SetParent(Transform parent, bool worldPositionStays)
         {
             if (ReferenceEquals(parent, _parent)) return;

@@ -6,28 +6,14 @@ using UnityEngine;
 /// Base of the moving game objects: sprite and animator, action queues on game time, and a move
 /// step that stops while the game is paused or the actor is held (IsMoving false).
 /// </summary>
-public class BaseActorBehaviour : MonoBehaviour
+public class BaseActorBehaviour : BaseBehaviour
 {
-	private Transform2D _origin;
 	private tk2dSprite _sprite;
 	private tk2dSpriteAnimator _animator;
 	private AnimationQueue _animQueue;
 	private bool _isMoving = true;
 	private readonly TimeActionsQueue _actionsQueue = new TimeActionsQueue();
 	private readonly TimeActions _timeActions = new TimeActions();
-
-	/// <summary>
-	/// Created on first use, so it also works before Awake.
-	/// </summary>
-	public Transform2D Origin
-	{
-		get { return _origin ?? (_origin = new Transform2D(gameObject)); }
-	}
-
-	public GameObject TheObject
-	{
-		get { return gameObject; }
-	}
 
 	public tk2dSprite Sprite
 	{
@@ -69,8 +55,9 @@ public class BaseActorBehaviour : MonoBehaviour
 		get { return _animQueue ?? (_animQueue = new AnimationQueue(_animator)); }
 	}
 
-	protected virtual void Awake()
+	protected override void Awake()
 	{
+		base.Awake();
 		_sprite = PrepareSprite();
 		_animator = PrepareAnimator();
 	}
@@ -85,12 +72,9 @@ public class BaseActorBehaviour : MonoBehaviour
 		return GetComponent<tk2dSpriteAnimator>();
 	}
 
-	protected virtual void Start()
+	protected override void Update()
 	{
-	}
-
-	protected virtual void Update()
-	{
+		base.Update();
 		if (_isMoving && !TimeManager.Instance.IsPaused())
 		{
 			_actionsQueue.Update(Time.deltaTime);
@@ -102,10 +86,6 @@ public class BaseActorBehaviour : MonoBehaviour
 	}
 
 	protected virtual void LateUpdate()
-	{
-	}
-
-	protected virtual void OnDestroy()
 	{
 	}
 
@@ -139,7 +119,7 @@ public class BaseActorBehaviour : MonoBehaviour
 		/// <summary>
 		/// Plays the clip at once if nothing is queued, else after the queued ones.
 		/// </summary>
-		public void Add(string clip, Action onCompleted = null)
+		public void Add(string clip, Action onCompleted)
 		{
 			_clips.Add(clip);
 			_callbacks.Add(onCompleted);
@@ -168,10 +148,7 @@ public class BaseActorBehaviour : MonoBehaviour
 			{
 				_animator.Play(_clips[0]);
 			}
-			if (callback != null)
-			{
-				callback();
-			}
+			callback();
 		}
 	}
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Base of the game's plain behaviours: the 2D transform helper and overridable engine messages.
+/// Base of the game's behaviours: the 2D transform helper and overridable engine messages.
 /// </summary>
 public class BaseBehaviour : MonoBehaviour
 {

@@ -15,11 +15,11 @@ public class BaseDeferredAction : ITimeAction
 	}
 
 	/// <summary>
-	/// Elapsed share of the time, 0..1; a zero time counts as done.
+	/// Elapsed share of the time, 0..1.
 	/// </summary>
 	protected float Progress
 	{
-		get { return _time > 0 ? Mathf.Clamp01(_elapsed / _time) : 1; }
+		get { return Mathf.Clamp01(_elapsed / _time); }
 	}
 
 	public bool IsActive()
@@ -29,10 +29,6 @@ public class BaseDeferredAction : ITimeAction
 
 	public virtual void Update(float deltaTime)
 	{
-		if (!_active)
-		{
-			return;
-		}
 		_elapsed += deltaTime;
 		if (_elapsed >= _time)
 		{

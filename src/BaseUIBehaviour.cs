@@ -5,21 +5,10 @@ using UnityEngine;
 /// Base of the UI behaviours. Its delayed calls run on unscaled time, so they go on while the game
 /// is paused.
 /// </summary>
-public class BaseUIBehaviour : MonoBehaviour
+public class BaseUIBehaviour : BaseBehaviour
 {
-	private Transform2D _origin;
 	private readonly TimeActions _calls = new TimeActions(false);
 	private readonly TimeActionsQueue _queuedCalls = new TimeActionsQueue();
-
-	public Transform2D Origin
-	{
-		get { return _origin ?? (_origin = new Transform2D(gameObject)); }
-	}
-
-	public GameObject TheObject
-	{
-		get { return gameObject; }
-	}
 
 	/// <summary>
 	/// Calls the action after delay seconds, independently of other calls.
@@ -37,25 +26,14 @@ public class BaseUIBehaviour : MonoBehaviour
 		_queuedCalls.AddAction(new TimeActionDeferred(delay, action));
 	}
 
-	protected virtual void Awake()
+	protected override void Update()
 	{
-	}
-
-	protected virtual void Start()
-	{
-	}
-
-	protected virtual void Update()
-	{
+		base.Update();
 		_calls.Update();
 		_queuedCalls.Update(Time.unscaledDeltaTime);
 	}
 
 	protected virtual void LateUpdate()
-	{
-	}
-
-	protected virtual void OnDestroy()
 	{
 	}
 }

@@ -9,7 +9,6 @@ public interface IPopupConfig
 	float StartDepth();
 	float PopupDepthStep();
 	Vector2 ScreenCenter();
-	Vector2 ScreenSize();
 	GameObject CreateWindowBack();
 	void OnActivate();
 	void OnDeactivate();

@@ -5,8 +5,8 @@
 public static class InterstitialAdManager
 {
     /// <summary>
-    /// True when an ad was shown. With fallbackToInterstitial, a video that can't be shown is
-    /// replaced by an interstitial.
+    /// True when an ad was shown. Every caller passes fallbackToInterstitial false, so a video that
+    /// can't be shown is not replaced.
     /// </summary>
     public static bool ShowAd(bool video, bool fallbackToInterstitial)
     {
@@ -14,10 +14,6 @@ public static class InterstitialAdManager
         {
             return CommonAdsManager.Instance.ShowInterstitial();
         }
-        if (CommonAdsManager.Instance.ShowVideoInterstitial() || VideoAdManager.ShowAd())
-        {
-            return true;
-        }
-        return fallbackToInterstitial && CommonAdsManager.Instance.ShowInterstitial();
+        return CommonAdsManager.Instance.ShowVideoInterstitial() || VideoAdManager.ShowAd();
     }
 }

@@ -12,7 +12,7 @@ public class JoystickSensor : BasePositionSensor {
   private bool _moved;
   private float _stickX;
 
-  public JoystickSensor(float padding, float targetPointSpeed) 
+  public JoystickSensor(float padding, float targetPointSpeed)
     : base(padding, targetPointSpeed)
   {
   }

@@ -8,11 +8,8 @@ using UnityEngine;
 public class PopupManager : MonoBehaviour
 {
 	private static PopupManager _instance;
-	/// <summary>
-	/// Static, so the configuration outlives the manager's object.
-	/// </summary>
-	private static IPopupConfig _config;
 
+	private IPopupConfig _config;
 	private readonly List<PopupEntry> _popups = new List<PopupEntry>();
 
 	public static PopupManager Instance
@@ -21,9 +18,7 @@ public class PopupManager : MonoBehaviour
 		{
 			if (_instance == null)
 			{
-				var go = new GameObject("PopupManager");
-				DontDestroyOnLoad(go);
-				_instance = go.AddComponent<PopupManager>();
+				_instance = UGameObject.CreatePersistent<PopupManager>("PopupManager");
 			}
 			return _instance;
 		}
@@ -46,22 +41,14 @@ public class PopupManager : MonoBehaviour
 	{
 		Log.Info("open popup: " + path);
 		var entry = new PopupEntry();
-		if (_config != null)
-		{
-			float step = _config.PopupDepthStep();
-			float depth = _config.StartDepth() - _popups.Count * 2 * step;
-			entry.Back = _config.CreateWindowBack();
-			Place(entry.Back, depth);
-			entry.Popup = UGameObject.Instantiate(path);
-			Place(entry.Popup, depth - step);
-		}
-		else
-		{
-			entry.Popup = UGameObject.Instantiate(path);
-			entry.Popup.transform.parent = transform;
-		}
+		float step = _config.PopupDepthStep();
+		float depth = _config.StartDepth() - _popups.Count * 2 * step;
+		entry.Back = _config.CreateWindowBack();
+		Place(entry.Back, depth);
+		entry.Popup = UGameObject.Instantiate(path);
+		Place(entry.Popup, depth - step);
 		_popups.Add(entry);
-		if (_popups.Count == 1 && _config != null)
+		if (_popups.Count == 1)
 		{
 			_config.OnActivate();
 		}
@@ -77,7 +64,7 @@ public class PopupManager : MonoBehaviour
 			{
 				_popups.RemoveAt(i);
 				entry.Destroy();
-				if (_popups.Count == 0 && _config != null)
+				if (_popups.Count == 0)
 				{
 					_config.OnDeactivate();
 				}
@@ -97,10 +84,7 @@ public class PopupManager : MonoBehaviour
 			entry.Destroy();
 		}
 		_popups.Clear();
-		if (_config != null)
-		{
-			_config.OnDeactivate();
-		}
+		_config.OnDeactivate();
 	}
 
 	private void Place(GameObject obj, float depth)
@@ -110,14 +94,6 @@ public class PopupManager : MonoBehaviour
 		obj.transform.localPosition = new Vector3(center.x, center.y, depth);
 	}
 
-	private void Awake()
-	{
-		if (_instance == null)
-		{
-			_instance = this;
-		}
-	}
-
 	private class PopupEntry
 	{
 		public GameObject Popup;
@@ -125,14 +101,8 @@ public class PopupManager : MonoBehaviour
 
 		public void Destroy()
 		{
-			if (Popup)
-			{
-				Object.Destroy(Popup);
-			}
-			if (Back)
-			{
-				Object.Destroy(Back);
-			}
+			Object.Destroy(Popup);
+			Object.Destroy(Back);
 		}
 	}
 }

@@ -1,40 +1,33 @@
 using UnityEngine;
 
 /// <summary>
-/// A touch on the left or right half of the screen steers that way; a touch in the middle strip or
-/// a second finger attacks.
+/// Three buttons with a narrow middle strip: a touch on the left or right of it steers that way; a
+/// touch in the strip or a second finger attacks.
 /// </summary>
-public class SideButtonsSensor : BasePositionSensor {
+public class SideButtonsSensor : ThreeButtonsSensor {
   private const float MiddleHalfWidth = 64f;
 
-  public SideButtonsSensor(float padding, float targetPointSpeed) 
+  public SideButtonsSensor(float padding, float targetPointSpeed)
     : base(padding, targetPointSpeed)
   {
   }
 
-  private static float TouchOffset(int index) {
+  protected override int ZoneOf(float x) {
     // Offset from the screen centre: negative on the left half.
-    var worldPos = tk2dCamera.Instance.ScreenCamera.ScreenToWorldPoint(Input.GetTouch(index).position);
-    return worldPos.x - DuckLogic.HalfStageWidth;
+    float offset = x - DuckLogic.HalfStageWidth;
+    if (Mathf.Abs(offset) <= MiddleHalfWidth) {
+      return 0;
+    }
+    return offset < 0 ? -1 : 1;
   }
 
   protected override float ComputeDirection() {
     // Steers only with one finger, since two fingers attack.
-    if (Input.touchCount != 1) {
-      return 0;
-    }
-    float offset = TouchOffset(0);
-    if (Mathf.Abs(offset) <= MiddleHalfWidth) {
-      return 0;
-    }
-    return offset / Mathf.Abs(offset);
+    return Input.touchCount == 1 ? base.ComputeDirection() : 0;
   }
 
   protected override bool IsAttackPressed() {
-    if (Input.touchCount >= 2) {
-      return true;
-    }
-    return Input.touchCount == 1 && Mathf.Abs(TouchOffset(0)) <= MiddleHalfWidth;
+    return Input.touchCount >= 2 || base.IsAttackPressed();
   }
 
   public override string Name {

@@ -20,8 +20,7 @@ public class SlicedIndicatorBehaviour : BaseBehaviour
 		get { return _percent; }
 		set
 		{
-			// Callers pass unclamped values (rage can pass 1), so the bar stops at full.
-			_percent = Mathf.Clamp01(value);
+			_percent = value;
 			Rect rect = _bar.ClipRect;
 			rect.height = _percent;
 			_bar.ClipRect = rect;

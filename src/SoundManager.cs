@@ -26,9 +26,7 @@ public class SoundManager : MonoBehaviour
         {
             if (_instance == null)
             {
-                var go = new GameObject("SoundManager");
-                DontDestroyOnLoad(go);
-                _instance = go.AddComponent<SoundManager>();
+                _instance = UGameObject.CreatePersistent<SoundManager>("SoundManager");
             }
             return _instance;
         }

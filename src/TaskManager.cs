@@ -15,9 +15,7 @@ public class TaskManager : MonoBehaviour
 		{
 			if (_instance == null)
 			{
-				var go = new GameObject("TaskManager");
-				DontDestroyOnLoad(go);
-				_instance = go.AddComponent<TaskManager>();
+				_instance = UGameObject.CreatePersistent<TaskManager>("TaskManager");
 			}
 			return _instance;
 		}

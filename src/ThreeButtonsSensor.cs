@@ -14,7 +14,7 @@ public class ThreeButtonsSensor : BasePositionSensor {
     return tk2dCamera.Instance.ScreenCamera.ScreenToWorldPoint(Input.GetTouch(index).position).x;
   }
 
-  private static int ZoneOf(float x) {
+  protected virtual int ZoneOf(float x) {
     // -1 left, 0 middle, 1 right.
     float third = DuckLogic.HalfStageWidth * 2.0f / 3.0f;
     if (x < third) {

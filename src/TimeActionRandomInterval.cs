@@ -28,10 +28,6 @@ public class TimeActionRandomInterval : ITimeAction
 
 	public void Update(float deltaTime)
 	{
-		if (_callsLeft <= 0)
-		{
-			return;
-		}
 		_elapsed += deltaTime;
 		if (_elapsed >= _interval)
 		{

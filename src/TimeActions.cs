@@ -32,11 +32,11 @@ public class TimeActions
 			return;
 		}
 		float deltaTime = _scaledTime ? Time.deltaTime : Time.unscaledDeltaTime;
-		// A copy is walked, because completions may add actions or clear the list.
+		// A copy is walked, because completions may add actions.
 		_updating.AddRange(_actions);
 		foreach (ITimeAction action in _updating)
 		{
-			if (action.IsActive() && _actions.Contains(action))
+			if (action.IsActive())
 			{
 				action.Update(deltaTime);
 			}

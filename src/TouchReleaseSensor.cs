@@ -1,16 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// The finger drags the duck; lifting it attacks.
+/// The finger drags the duck, as with DoubleTouchSensor; lifting it attacks.
 /// </summary>
-public class TouchReleaseSensor : BasePositionSensor {
-  private float _lastPos;
+public class TouchReleaseSensor : DoubleTouchSensor {
   private bool _touched;
 
-  public TouchReleaseSensor(float padding, float targetPointSpeed) 
+  public TouchReleaseSensor(float padding, float targetPointSpeed)
     : base(padding, targetPointSpeed)
   {
-    _lastPos = DuckLogic.HalfStageWidth;
   }
 
   protected override bool IsAttackPressed() {
@@ -21,28 +19,6 @@ public class TouchReleaseSensor : BasePositionSensor {
       return false;
     }
     return _touched;
-  }
-
-  public override float GetPosition() {
-    // With no touch, the last position is kept.
-    if (Input.touchCount == 0) {
-      return _lastPos;
-    }
-    var worldPos = 
-      tk2dCamera.Instance.ScreenCamera.ScreenToWorldPoint(
-          Input.GetTouch(0).position);
-    _lastPos = Mathf.Clamp(worldPos.x, 
-        _padding, 
-        DuckLogic.HalfStageWidth * 2.0f - _padding);
-    return _lastPos;
-  }
-
-  protected override float ComputeDirection() {
-    var diff = _lastPos - GetCurrentPos();
-    if (Mathf.Abs(diff) > 1f) {
-      return diff / Mathf.Abs(diff);
-    }
-    return 0;
   }
 
   public override string Name {

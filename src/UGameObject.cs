@@ -59,52 +59,13 @@ public static class UGameObject
 	/// </summary>
 	public static GameObject InstantiateInParent(GameObject proto, Transform parent)
 	{
-		return CloneUnder(proto, parent, proto.transform.localPosition);
+		return InstantiateInParent(proto, parent, proto.transform.localPosition);
 	}
 
+	/// <summary>
+	/// Under parent at localPos, with the prototype's local rotation and scale.
+	/// </summary>
 	public static GameObject InstantiateInParent(GameObject proto, Transform parent, Vector3 localPos)
-	{
-		return CloneUnder(proto, parent, localPos);
-	}
-
-	public static GameObject InstantiateInParent(string path, Transform parent, Vector3 localPos)
-	{
-		return CloneUnder(Load(path), parent, localPos);
-	}
-
-	/// <summary>
-	/// A sibling of the prototype, with its local position, rotation and scale.
-	/// </summary>
-	public static GameObject CloneInParent(GameObject proto)
-	{
-		return CloneUnder(proto, proto.transform.parent, proto.transform.localPosition);
-	}
-
-	public static GameObject CloneInParentWithPos(GameObject proto)
-	{
-		return CloneUnder(proto, proto.transform.parent, proto.transform.localPosition);
-	}
-
-	/// <summary>
-	/// A root object at the prototype's world position and rotation.
-	/// </summary>
-	public static GameObject CloneWithPos(this GameObject proto)
-	{
-		Transform t = proto.transform;
-		return Activate((GameObject)Object.Instantiate(proto, t.position, t.rotation));
-	}
-
-	private static GameObject Load(string path)
-	{
-		var proto = Resources.Load(path) as GameObject;
-		if (proto == null)
-		{
-			Log.Waning("can't load " + path);
-		}
-		return proto;
-	}
-
-	private static GameObject CloneUnder(GameObject proto, Transform parent, Vector3 localPos)
 	{
 		Transform t = proto.transform;
 		var clone = (GameObject)Object.Instantiate(proto, t.position, t.rotation);
@@ -114,6 +75,47 @@ public static class UGameObject
 		ct.localEulerAngles = t.localEulerAngles;
 		ct.localScale = t.localScale;
 		return Activate(clone);
+	}
+
+	public static GameObject InstantiateInParent(string path, Transform parent, Vector3 localPos)
+	{
+		return InstantiateInParent(Load(path), parent, localPos);
+	}
+
+	/// <summary>
+	/// A sibling of the prototype, with its local position, rotation and scale.
+	/// </summary>
+	public static GameObject CloneInParent(GameObject proto)
+	{
+		return InstantiateInParent(proto, proto.transform.parent);
+	}
+
+	public static GameObject CloneInParentWithPos(GameObject proto)
+	{
+		return CloneInParent(proto);
+	}
+
+	/// <summary>
+	/// A root object at the prototype's world position and rotation.
+	/// </summary>
+	public static GameObject CloneWithPos(this GameObject proto)
+	{
+		return Instantiate(proto, proto.transform);
+	}
+
+	/// <summary>
+	/// A new object that survives scene loads, holding a T.
+	/// </summary>
+	public static T CreatePersistent<T>(string name) where T : Component
+	{
+		var go = new GameObject(name);
+		Object.DontDestroyOnLoad(go);
+		return go.AddComponent<T>();
+	}
+
+	private static GameObject Load(string path)
+	{
+		return (GameObject)Resources.Load(path);
 	}
 
 	private static GameObject Activate(GameObject clone)

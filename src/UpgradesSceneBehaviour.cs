@@ -42,10 +42,7 @@ public class UpgradesSceneBehaviour : BaseUIBehaviour
 
     protected override void OnDestroy()
     {
-        if (_profile != null)
-        {
-            _profile.TotalMoney.ChangeHandlers -= UpdateFieldMoney;
-        }
+        _profile.TotalMoney.ChangeHandlers -= UpdateFieldMoney;
         base.OnDestroy();
     }
 

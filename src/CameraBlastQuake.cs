@@ -23,7 +23,7 @@ public class CameraBlastQuake : ICameraQuake
 			return Vector2.zero;
 		}
 		float offset = _maxOffset * (1f - _elapsed / _time);
-		return new Vector2(Random.Range(-offset, offset), Random.Range(-offset, offset));
+		return new Vector2(MathUtils.RandomRange(offset), MathUtils.RandomRange(offset));
 	}
 
 	public bool IsActive()

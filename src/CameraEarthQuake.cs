@@ -26,7 +26,7 @@ public class CameraEarthQuake : ICameraQuake
 		{
 			return Vector2.zero;
 		}
-		return new Vector2(Random.Range(-_offset, _offset), Random.Range(-_offset, _offset));
+		return new Vector2(MathUtils.RandomRange(_offset), MathUtils.RandomRange(_offset));
 	}
 
 	public bool IsActive()

@@ -161,7 +161,7 @@ public class SoundManager : MonoBehaviour
     /// </summary>
     public MusicTrack PlayTrack(string name, float volume)
     {
-        var view = (GameObject)Instantiate(Resources.Load(name));
+        var view = UGameObject.Instantiate(name);
         view.transform.parent = transform;
         var track = new MusicTrack(name, view);
         track.Source.volume = volume;

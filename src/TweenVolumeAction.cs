@@ -29,17 +29,8 @@ public class TweenVolumeAction : ITimeAction
 			_active = false;
 			return;
 		}
-		float volume = _source.volume;
-		float step = _speed * deltaTime;
-		if (Mathf.Abs(_volume - volume) <= step)
-		{
-			volume = _volume;
-			_active = false;
-		}
-		else
-		{
-			volume += volume < _volume ? step : -step;
-		}
+		float volume = MathUtils.Move(_source.volume, _volume, _source.volume, _speed * deltaTime);
 		_source.volume = volume;
+		_active = volume != _volume;
 	}
 }

@@ -48,8 +48,8 @@ public class BetweenRunsTests
         TestGame.Run("wait 0.1");
         Assert.Equal(1000 + (int)(200 * IPlatform.Instance.MetersToGoldFactor()), profile.TotalMoney.Value);
         Assert.Contains("text: GameOver/Money = 1000", Screen);
-        Assert.Contains("AdMob: show banner", TestGame.LogSinceMark);
-        Assert.Contains("AdMob: interstitial requested", TestGame.LogSinceMark);
+        Assert.Contains("StubAdsManager->ShowBanner", TestGame.LogSinceMark);
+        Assert.Contains("StubAdsManager->ShowInterstitial", TestGame.LogSinceMark);
         TestGame.Run("wait 5.9");
         var counting = Screen;
         Assert.Contains("playing: gold_collect (loop)", counting);

@@ -18,8 +18,8 @@ public class MenuTests
         var money = GameSession.Instance.Profile.TotalMoney;
         money.Value = 0;
 
-        Assert.Contains("AdMob: show banner", TestGame.LogSinceMark);
-        Assert.Contains("AdMob: interstitial requested", TestGame.LogSinceMark);
+        Assert.Contains("StubAdsManager->ShowBanner", TestGame.LogSinceMark);
+        Assert.Contains("StubAdsManager->ShowInterstitial", TestGame.LogSinceMark);
         IPlatform.AchivSystem.DebugUnlocked();
         TestGame.Run("click OnClickGift", "wait 0.5");
         Assert.Contains("MessagePopup(Clone)/Caption = Gold", GameHost.Show());

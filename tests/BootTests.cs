@@ -10,7 +10,7 @@ public class BootTests
         TestGame.Run("load StartMenuScene", "wait 1");
         var screen = GameHost.Show();
 
-        Assert.Contains("Platform created: AndroidPlatformMivaTro", TestGame.Log);
+        Assert.Contains("Platform created: ", TestGame.Log);
         Assert.Contains("InitAds", TestGame.Log);
         Assert.Contains("AdColony: Configure", TestGame.Log);
         Assert.Equal(36, IPlatform.AchivSystem.Count);

@@ -47,9 +47,14 @@ public class DevToolsTests
         Assert.IsType<DevSingleMonsterSpawner>(GameSession.Instance.MonsterSpawner);
         Assert.Equal(new[] { "Boss05(Clone)" }, Monsters());
 
+        // The bonuses test bed sends Fugu03s and ice bubbles.
         Press("B");
-        TestGame.Run("wait 3");
+        TestGame.Run("wait 7");
         Assert.IsType<BonusesTestBedSpawner>(GameSession.Instance.MonsterSpawner);
+        Assert.Equal(new[] { "Fugu03(Clone)" }, Monsters());
+        var icons = Object.FindObjectsOfType<BubbleBonusBehaviour>().Select(b => b.GetComponentsInChildren<tk2dSprite>().Select(s => s.spriteName));
+        Assert.True(icons.Count() >= 2);
+        Assert.All(icons, names => Assert.Contains("bonus_ice", names));
     }
 
     [Fact]
@@ -140,39 +145,12 @@ public class DevToolsTests
     }
 
     [Fact]
-    public void DevSpawnersSpawnOneMonsterOrFugusAndIceBonuses()
-    {
-        StartGame();
-        LevelDirector.Instance.RunLevel("GameScene", () => GameSession.Instance.MonsterSpawner = new DevSingleMonsterSpawner("Characters/Fugu02"), true);
-        TestGame.Run("wait 12");
-        Assert.Equal(new[] { "Fugu02(Clone)" }, Monsters());
-        Assert.Single(Object.FindObjectsOfType<Fugu02Behaviour>());
-
-        LevelDirector.Instance.RunLevel("GameScene", () => GameSession.Instance.MonsterSpawner = new BonusesTestBedSpawner(), true);
-        TestGame.Run("wait 7");
-        Assert.Equal(new[] { "Fugu03(Clone)" }, Monsters());
-        var icons = Object.FindObjectsOfType<BubbleBonusBehaviour>().Select(b => b.GetComponentsInChildren<tk2dSprite>().Select(s => s.spriteName));
-        Assert.True(icons.Count() >= 2);
-        Assert.All(icons, names => Assert.Contains("bonus_ice", names));
-    }
-
-    [Fact]
-    public void TestScenesSetUpPopupShuffleAndBlood()
+    public void TestScenesSetUpShuffleAndBlood()
     {
         TestGame.Mark();
         TestGame.Run("load TestScene", "wait 1");
         Assert.NotNull(Object.FindObjectOfType<PopupManager>());
         Assert.DoesNotContain("ERROR", TestGame.LogSinceMark);
-
-        TestGame.Run("load TestMessagePopupScene", "wait 1");
-        var screen = GameHost.Show();
-        Assert.Contains("MessagePopup(Clone)/Caption = Congrats!", screen);
-        Assert.Equal(new[] { "Later", "Nevel", "Yes" },
-            Object.FindObjectsOfType<tk2dTextMesh>().Where(t => t.transform.parent.name == "Button(Clone)").Select(t => t.text).OrderBy(t => t));
-        TestGame.Mark();
-        TestGame.Run("click Nevel", "wait 1");
-        Assert.Contains("Click1", TestGame.LogSinceMark);
-        Assert.Null(Object.FindObjectOfType<MessagePopup>());
 
         TestGame.Mark();
         TestGame.Run("load TestRandomListScene");

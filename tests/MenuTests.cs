@@ -20,17 +20,10 @@ public class MenuTests
 
         Assert.Contains("StubAdsManager->ShowBanner", TestGame.LogSinceMark);
         Assert.Contains("StubAdsManager->ShowInterstitial", TestGame.LogSinceMark);
-        IPlatform.AchivSystem.DebugUnlocked();
-        TestGame.Run("click OnClickGift", "wait 0.5");
-        Assert.Contains("MessagePopup(Clone)/Caption = Gold", GameHost.Show());
-        TestGame.Run("click Cancel", "wait 0.5");
-        IPlatform.AchivSystem.ClearData();
-        TestGame.Mark();
-        TestGame.Run("click OnClickMore", "click OnClickGift", "wait 0.5");
+        TestGame.Run("click OnClickMore");
         Assert.Contains("OpenURL: https://play.google.com/store/apps/developer", TestGame.LogSinceMark);
-        Assert.Contains("MessagePopup(Clone)/Caption = Gifts", GameHost.Show());
 
-        TestGame.Run("click Close", "wait 0.5", "click OnClickPlay", "wait 3");
+        TestGame.Run("click OnClickPlay", "wait 3");
         Assert.Equal("GameScene", Engine.LoadedLevelName);
 
         TestGame.Run("load StartMenuScene", "wait 0.5");

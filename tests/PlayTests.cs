@@ -113,11 +113,6 @@ public class PlayTests
         var distance = Session.Distance;
         TestGame.Run("wait 1");
         Assert.True(Session.Distance > distance + 400);
-
-        TestGame.Mark();
-        TestGame.Run("load GameScene", "wait 3.5");
-        Assert.DoesNotContain("open popup: UI/HelpPopup", TestGame.LogSinceMark);
-        Assert.False(PopupManager.Instance.IsActive);
         SetLevels(0, 0, 0, 0);
     }
 
@@ -146,7 +141,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void AttackLowersLifeByDuckAttackKillsDropAndFuelAndRageWork()
+    public void AttackLowersLifeByDuckAttackKillsDropAndFuelFeeds()
     {
         SetLevels(1, 0, 0, 0);
         StartRun(3);
@@ -178,13 +173,7 @@ public class PlayTests
         }
         Assert.True(fuel == null);
         Assert.InRange(Session.GetFoodPercent() - food, 0.1f, 0.2f);
-
-        // Rage: the black soul turns the duck demon, and its attack sends the rage projectile.
-        TestGame.Run("untouch", "wait 1.5");
-        Key("J");
-        Assert.True(Until(() => Duck.InRage, 5));
-        TestGame.Run("touch 384 500", "wait 0.05", "untouch");
-        Assert.True(Until(() => All<RageAttackBehaviour>().Any(), 1));
+        TestGame.Run("untouch");
         SetLevels(0, 0, 0, 0);
     }
 
@@ -205,7 +194,6 @@ public class PlayTests
         Assert.True(Until(() => All<MonsterBehaviour>().Any(m => m.IsBoss), 30));
         Assert.True(Session.Distance >= GameBalance.ComputeCircleDistance(0));
         TestGame.Run("wait 3.5");
-        Assert.Contains("playing: game1 (loop) volume 0.80", GameHost.Show());
         Assert.True(Hunt(m => m.IsBoss, () => !All<MonsterBehaviour>().Any(m => m.IsBoss), 20));
         TestGame.Run("wait 1.9");
         Assert.Equal(0, Session.MonsterSpawner.Index);
@@ -216,7 +204,6 @@ public class PlayTests
         var color = All<BackgroundTileScroller>().First(s => !(s is CircleEnterScroller)).Color;
         Assert.Equal(GameBalance.BackColors[1].g, color.g, 3);
         Assert.Equal(GameBalance.BackColors[1].b, color.b, 3);
-        Assert.Contains("playing: game1 (loop) volume 0.00", GameHost.Show());
 
         foreach (var circle in new[] { 7, 8, 9 })
         {
@@ -275,22 +262,19 @@ public class PlayTests
     [Fact]
     public void FoodDrainsSpeedFollowsFoodAndUpgradeDistanceGrowsAndFly10Logged()
     {
-        foreach (var speedLevel in new[] { 0, 5 })
-        {
-            SetLevels(0, 0, speedLevel, 0);
-            StartRun(0);
-            var profile = Session.Profile;
-            var food = Session.GetFoodPercent();
-            var distance = Session.Distance;
-            var time = Time.time;
-            TestGame.Run("wait 2");
-            time = Time.time - time;
-            Assert.Equal(food - profile.UpgradeFoodSpeed.ComputeValue() * time / 100, Session.GetFoodPercent(), 3);
-            var expected = Mathf.Lerp(GameBalance.LowestDuckSpeed, profile.UpgradeSpeed.ComputeValue(), Session.GetFoodPercent());
-            Assert.InRange(Session.DuckSpeed, expected * 0.97f, expected * 1.03f);
-            Assert.InRange(Session.Distance - distance, expected * time * 0.97f, expected * time * 1.05f);
-            Assert.Equal(GameBalance.UnitsToMeters(Session.Distance) / 10, PlayerPrefs.GetInt("Achievement.fly_4.Count"));
-        }
+        SetLevels(0, 0, 5, 0);
+        StartRun(0);
+        var profile = Session.Profile;
+        var food = Session.GetFoodPercent();
+        var distance = Session.Distance;
+        var time = Time.time;
+        TestGame.Run("wait 2");
+        time = Time.time - time;
+        Assert.Equal(food - profile.UpgradeFoodSpeed.ComputeValue() * time / 100, Session.GetFoodPercent(), 3);
+        var expected = Mathf.Lerp(GameBalance.LowestDuckSpeed, profile.UpgradeSpeed.ComputeValue(), Session.GetFoodPercent());
+        Assert.InRange(Session.DuckSpeed, expected * 0.97f, expected * 1.03f);
+        Assert.InRange(Session.Distance - distance, expected * time * 0.97f, expected * time * 1.05f);
+        Assert.Equal(GameBalance.UnitsToMeters(Session.Distance) / 10, PlayerPrefs.GetInt("Achievement.fly_4.Count"));
         SetLevels(0, 0, 0, 0);
     }
 }

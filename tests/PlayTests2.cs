@@ -222,7 +222,7 @@ public class PlayTests2
         StartRun(11);
         var boss = Spawn("Characters/Boss01");
         boss.Damage(1000, boss.Origin.Pos, 0);
-        TestGame.Run("key K down", "wait 0.1", "key K up", "wait 2", "click No", "wait 4", "wait 3");
+        TestGame.Run("key K down", "wait 0.1", "key K up", "wait 2", "click No", "wait 7");
         var events = TestGame.LogSinceMark.Split('\n').Where(l => l.StartsWith("StatAgent: ")).Select(l => l.Trim().Substring(11));
         Assert.Equal(new[] { "start_game", "kill_boss_0", "die", "game_over" }, events);
     }

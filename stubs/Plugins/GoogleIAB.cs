@@ -45,35 +45,12 @@ public static class GoogleIABManager
     public static event Action<GooglePurchase> consumePurchaseSucceededEvent;
     public static event Action<string> consumePurchaseFailedEvent;
 
-    internal static void RaiseBillingSupported()
-    {
-        if (billingSupportedEvent != null) billingSupportedEvent();
-    }
-
-    internal static void RaiseQueryInventorySucceeded(List<GooglePurchase> purchases, List<GoogleSkuInfo> skus)
-    {
-        if (queryInventorySucceededEvent != null) queryInventorySucceededEvent(purchases, skus);
-    }
-
-    internal static void RaisePurchaseSucceeded(GooglePurchase purchase)
-    {
-        if (purchaseSucceededEvent != null) purchaseSucceededEvent(purchase);
-    }
-
-    internal static void RaisePurchaseFailed(string error, int response)
-    {
-        if (purchaseFailedEvent != null) purchaseFailedEvent(error, response);
-    }
-
-    internal static void RaiseConsumeSucceeded(GooglePurchase purchase)
-    {
-        if (consumePurchaseSucceededEvent != null) consumePurchaseSucceededEvent(purchase);
-    }
-
-    internal static void RaiseConsumeFailed(string error)
-    {
-        if (consumePurchaseFailedEvent != null) consumePurchaseFailedEvent(error);
-    }
+    internal static void RaiseBillingSupported() => billingSupportedEvent?.Invoke();
+    internal static void RaiseQueryInventorySucceeded(List<GooglePurchase> purchases, List<GoogleSkuInfo> skus) => queryInventorySucceededEvent?.Invoke(purchases, skus);
+    internal static void RaisePurchaseSucceeded(GooglePurchase purchase) => purchaseSucceededEvent?.Invoke(purchase);
+    internal static void RaisePurchaseFailed(string error, int response) => purchaseFailedEvent?.Invoke(error, response);
+    internal static void RaiseConsumeSucceeded(GooglePurchase purchase) => consumePurchaseSucceededEvent?.Invoke(purchase);
+    internal static void RaiseConsumeFailed(string error) => consumePurchaseFailedEvent?.Invoke(error);
 
     /// <summary>Test hook only (GoogleIABTestHooks.Reset): drops every subscriber.</summary>
     internal static void ClearSubscribers()

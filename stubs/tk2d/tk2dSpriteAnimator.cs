@@ -32,9 +32,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
 {
     /// <summary>The view's clip table (see the file comment).</summary>
     public JsonElement clips;
-    /// <summary>Clip played by playAutomatically; the first clip of the table when unset.</summary>
-    public string defaultClipName;
-    public bool playAutomatically;
 
     public event Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip> AnimationCompleted;
     public event Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip, int> AnimationEventTriggered;
@@ -52,25 +49,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
     private bool _paused;
 
     public tk2dSpriteAnimationClip CurrentClip { get { return _currentClip; } }
-
-    public tk2dSpriteAnimationClip DefaultClip
-    {
-        get
-        {
-            if (!string.IsNullOrEmpty(defaultClipName))
-            {
-                return GetClipByName(defaultClipName);
-            }
-            if (clips.ValueKind == JsonValueKind.Object)
-            {
-                foreach (var property in clips.EnumerateObject())
-                {
-                    return GetClipByName(property.Name);
-                }
-            }
-            return null;
-        }
-    }
 
     public bool Playing { get { return _playing && !_paused; } }
 
@@ -157,15 +135,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
     public void Resume()
     {
         _paused = false;
-    }
-
-    private void Start()
-    {
-        // A clip played before Start (by another behaviour's Awake or Start) is kept.
-        if (playAutomatically && _currentClip == null)
-        {
-            Play(DefaultClip);
-        }
     }
 
     private void Update()

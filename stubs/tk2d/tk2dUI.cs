@@ -10,11 +10,10 @@ public class tk2dUIItem : MonoBehaviour
     public string SendMessageOnClickMethodName;
 
     public event Action OnDown;
-    public event Action OnUp;
     public event Action OnClick;
 
     /// <summary>
-    /// A finger pressed and released on the button: OnDown, OnUp, OnClick, then the click message
+    /// A finger pressed and released on the button: OnDown, OnClick, then the click message
     /// to the target when both are set.
     /// </summary>
     public void SimulateClick()
@@ -22,10 +21,6 @@ public class tk2dUIItem : MonoBehaviour
         if (OnDown != null)
         {
             OnDown();
-        }
-        if (OnUp != null)
-        {
-            OnUp();
         }
         if (OnClick != null)
         {

@@ -12,7 +12,6 @@ namespace UnityEngine
         public float volume = 1f;
         public bool loop;
         public bool mute;
-        public bool playOnAwake;
 
         [SerializeField]
         private AudioClip _clip;
@@ -59,14 +58,6 @@ namespace UnityEngine
             _playing = true;
             _playedTime = 0;
             _length = length;
-        }
-
-        private void Awake()
-        {
-            if (playOnAwake)
-            {
-                Play();
-            }
         }
 
         // Sound runs on real time, whatever Time.timeScale is.

@@ -1,28 +1,8 @@
 // Namespaces the platform and Fugu files import; nothing they use lives in them.
-namespace Api.Billing
-{
-    internal static class BillingNamespace
-    {
-    }
-}
+namespace Api.Billing { }
 
-namespace Api.Facebook
-{
-    internal static class FacebookNamespace
-    {
-    }
-}
+namespace Api.Facebook { }
 
-namespace Api.Analytics
-{
-    internal static class AnalyticsNamespace
-    {
-    }
-}
+namespace Api.Analytics { }
 
-namespace Extensions
-{
-    internal static class ExtensionsNamespace
-    {
-    }
-}
+namespace Extensions { }

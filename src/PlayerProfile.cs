@@ -6,16 +6,15 @@ public class PlayerProfile
     private readonly PersistedInt _totalMoney = new PersistedInt("PlayerProfile.TotalMoney", 0);
     private readonly PersistedInt _unlockedGame = new PersistedInt("PlayerProfile.UnlockedGame", 0);
 
-    // Attack and life decide how long a run lasts, so they cost full price; speed and food less.
     private readonly UpgradeMeta _upgradeAttack = new UpgradeMeta("upgrade_attack", "Attack",
         "Hit the monsters harder", "PlayerProfile.UpgradeAttack", 1f, GameBalance.MinDuckAttack, GameBalance.MaxDuckAttack);
     private readonly UpgradeMeta _upgradeLife = new UpgradeMeta("upgrade_life", "Life",
         "More lives for the duck", "PlayerProfile.UpgradeLife", 1f, GameBalance.MinDuckLife, GameBalance.MaxDuckLife);
     private readonly UpgradeMeta _upgradeSpeed = new UpgradeMeta("upgrade_speed", "Speed",
-        "Fly faster through hell", "PlayerProfile.UpgradeSpeed", 0.8f, GameBalance.MinDuckSpeed, GameBalance.MaxDuckSpeed);
+        "Fly faster through hell", "PlayerProfile.UpgradeSpeed", 1f, GameBalance.MinDuckSpeed, GameBalance.MaxDuckSpeed);
     // Food speed is how fast food burns: the upgrade lowers it, from MinFoodSpeed to the slowest rate.
     private readonly UpgradeMeta _upgradeFoodSpeed = new UpgradeMeta("upgrade_food", "Food",
-        "The duck gets hungry slower", "PlayerProfile.UpgradeFoodSpeed", 0.8f, GameBalance.MinFoodSpeed, GameBalance.ComputeMaxFoodSpeed());
+        "The duck gets hungry slower", "PlayerProfile.UpgradeFoodSpeed", 1f, GameBalance.MinFoodSpeed, GameBalance.ComputeMaxFoodSpeed());
 
     public PersistedInt TotalMoney { get { return _totalMoney; } }
     public PersistedInt UnlockedGame { get { return _unlockedGame; } }

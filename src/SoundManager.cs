@@ -38,7 +38,6 @@ public class SoundManager : MonoBehaviour
         set
         {
             PlayerPrefs.SetInt(SoundsOption, value ? 1 : 0);
-            _loops.RemoveAll(loop => loop == null);
             foreach (AudioSource loop in _loops)
             {
                 loop.mute = !value;

@@ -23,7 +23,7 @@ public class TimeManager
 		{
 			_pauseCount++;
 		}
-		else if (_pauseCount > 0)
+		else
 		{
 			_pauseCount--;
 		}

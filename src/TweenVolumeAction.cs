@@ -24,11 +24,6 @@ public class TweenVolumeAction : ITimeAction
 
 	public void Update(float deltaTime)
 	{
-		if (!_source)
-		{
-			_active = false;
-			return;
-		}
 		float volume = MathUtils.Move(_source.volume, _volume, _source.volume, _speed * deltaTime);
 		_source.volume = volume;
 		_active = volume != _volume;

@@ -1,5 +1,6 @@
 // The host's scene table: for each scene the game loads, what the editor scene holds and no code
-// creates (the camera, the scene's root with its serialized fields, the few objects its jobs need).
+// creates (the camera, the scene's root with its serialized fields, the few objects its jobs need;
+// the game's first scene, StartMenuScene, holds InitGameBehaviour).
 // Each entry is a view in the format of src/Resources (see README.md), or "@Path" for a shared view.
 using System.Collections.Generic;
 using UnityEngine;
@@ -32,7 +33,7 @@ public static class SceneTable
             """{ "name": "Gifts", "components": [ { "type": "GiftsCounterBehaviour", "_giftCounter": "Gifts/Counter" } ], """ +
             """ "children": [ { "name": "Counter", "children": [ { "name": "GiftsCount", "components": [ { "type": "tk2dTextMesh" } ] } ] } ] }, """ +
             """{ "name": "SoundPanel", "components": [ { "type": "SoundPanelBehaviour", "_buttonSound": "SoundPanel/OnClickSound", "_buttonMusic": "SoundPanel/OnClickMusic" } ], """ +
-            """ "children": [ """ + Button("OnClickSound", "Sound", "SoundPanel", Toggle) + "," + Button("OnClickMusic", "Music", "SoundPanel", Toggle) + " ] } ] }" } },
+            """ "children": [ """ + Button("OnClickSound", "Sound", "SoundPanel", Toggle) + "," + Button("OnClickMusic", "Music", "SoundPanel", Toggle) + " ] } ] }", InitGame } },
         { "GameScene", new[] { Camera,
             """{ "name": "GameScene", "components": [ { "type": "GameSceneBehaviour", "_duckProto": "@Characters/Duck", "_debugObjects": [], "_gameOverDelay": 2 } ] }""",
             """{ "name": "MonstersSpawner", "components": [ { "type": "MonstersSpawnerBehaviour" } ] }""",
@@ -46,7 +47,7 @@ public static class SceneTable
         { "AchivScene", new[] { Camera,
             """{ "name": "Achievements", "components": [ { "type": "AchievementsSceneBehaviour", "_itemProto": "Content/Item", "_itemStep": 120, """ +
             """ "_content": "Content", "_scollArea": "ScrollArea", "_bottomEdge": "BottomEdge", "_buttonDebugClear": "OnClickClear" } ], "children": [ """ +
-            """{ "name": "ScrollArea", "position": [0, 900, 0], "components": [ { "type": "tk2dUIScrollableArea" }, { "type": "BoxCollider", "size": [768, 800, 1] } ] }, """ +
+            """{ "name": "ScrollArea", "position": [0, 900, 0], "components": [ { "type": "tk2dUIScrollableArea" }, { "type": "BoxCollider" } ] }, """ +
             """{ "name": "BottomEdge", "position": [0, 100, 0] }, """ +
             """{ "name": "Content", "position": [384, 900, 0], "children": [ { "name": "Item", "children": [ { "name": "View", "components": [ """ +
             """{ "type": "AchivItemBehaviour", "_icon": "Content/Item/View/Icon", "_name": "Content/Item/View/Name", "_desc": "Content/Item/View/Desc", """ +
@@ -68,8 +69,6 @@ public static class SceneTable
 
     public static readonly string[] Names = new List<string>(Scenes.Keys).ToArray();
 
-    static bool _booted;
-
     /// <summary>The object holding the loaded scene's root behaviour (the one after the camera).</summary>
     public static GameObject Root { get; private set; }
 
@@ -88,13 +87,6 @@ public static class SceneTable
             if (i == 1)
             {
                 Root = obj;
-            }
-            if (i == 0 && !_booted)
-            {
-                // The first scene the host enters also runs InitGameBehaviour, as the game's first scene does.
-                _booted = true;
-                var init = Object.Instantiate(Resources.FromJson(InitGame)) as GameObject;
-                init.name = "InitGame";
             }
         }
         return true;

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -6,14 +7,9 @@ public class AchievementsTests
 {
     static IAchievementSystem System { get { return IPlatform.AchivSystem; } }
 
-    static string Icon(AchievementPopupView notice)
-    {
-        return notice.GetComponentsInChildren<tk2dSprite>().First(s => s.gameObject.name == "Icon").spriteName;
-    }
-
     static GameObject RedeemRow(string id)
     {
-        return Object.FindObjectsOfType<AchivRedeemGoldButton>().Select(b => b.gameObject)
+        return TestGame.All<AchivRedeemGoldButton>().Select(b => b.gameObject)
             .First(b => b.transform.parent.parent.GetComponentInChildren<tk2dTextMesh>().text == System.GetAchievement(id).Name);
     }
 
@@ -22,50 +18,41 @@ public class AchievementsTests
         return row.GetComponentsInChildren<Transform>(true).First(t => t.gameObject.name == child).gameObject.activeSelf;
     }
 
-    [Fact]
-    public void ActionsUnlockSaveAndSlideInNoticesNegativeActionResets()
+    /// <summary>A run of 100 meters with two deaths, from no achievements: fly_1 and die_1 unlock.</summary>
+    static void EarnTwo(Action atHundredMeters = null)
     {
-        TestGame.Run("load GameScene", "wait 0.2");
         System.ClearData();
-
-        System.LogAction("next_circle");
-        System.LogAction("next_circle");
-        System.LogAction("damage");
-        System.LogAction("next_circle");
-        System.LogAction("next_circle");
-        Assert.True(System.GetAchievement("fly_hell_1").Unlocked);
-        Assert.False(System.GetAchievement("fly_hell_X_nodamage").Unlocked);
-        System.LogAction("next_circle");
-        Assert.True(System.GetAchievement("fly_hell_X_nodamage").Unlocked);
-
+        TestGame.StartGame();
+        var session = GameSession.Instance;
+        TestGame.Press("G");
+        Assert.True(TestGame.Until(() => GameBalance.UnitsToMeters(session.Distance) >= 100, 60));
         TestGame.Run("wait 0.7");
-        var notice = Object.FindObjectsOfType<AchievementPopupView>().Single();
-        Assert.Equal("fly_hell_1", Icon(notice));
-        Assert.Equal(868 - 330, notice.transform.position.x, 0);
-        TestGame.Run("wait 2.6");
-        Assert.Equal("fly_hell_2", Icon(Object.FindObjectsOfType<AchievementPopupView>().Single()));
-
-        PlayerPrefs.UseFile(TestGame.PrefsFile);
-        Assert.True(System.GetAchievement("fly_hell_1").Unlocked);
-        Assert.Equal(3, IPlatform.Instance.NumGifts);
-        TestGame.Run("wait 1.5");
-        if (Object.FindObjectOfType<HelpPopup>() != null)
-        {
-            TestGame.Run("click OnClickNext", "click OnClickNext", "click OnClickNext");
-        }
-        System.ClearData();
+        atHundredMeters?.Invoke();
+        TestGame.EndRun(true);
+        TestGame.Run("wait 2.5");
     }
 
     [Fact]
-    public void SceneShowsOneRowPerAchievementWithLockLookSizesScrollAndGoesBack()
+    public void PlayingUnlocksSavesAndSlidesInTheNotices()
     {
-        TestGame.Run("load StartMenuScene", "wait 0.2");
-        System.ClearData();
-        System.LogAction("die");
-        System.LogAction("die");
+        EarnTwo(() =>
+        {
+            var notice = TestGame.All<AchievementPopupView>().Single();
+            Assert.Equal("fly_1", notice.GetComponentsInChildren<tk2dSprite>().First(s => s.gameObject.name == "Icon").spriteName);
+            Assert.Equal(868 - 330, notice.transform.position.x, 0);
+        });
+        Assert.True(System.GetAchievement("die_1").Unlocked);
+        Assert.Equal(new[] { "die_1", "fly_1" }, Enumerable.Range(0, System.Count).Select(i => System.GetAchievement(i)).Where(a => a.Unlocked).Select(a => a.Id).OrderBy(id => id));
+        Assert.Contains("Achievement.fly_1=1", GameHost.Show());
+    }
+
+    [Fact]
+    public void SceneShowsOneRowPerAchievementWithLockLookSizesTheScrollAndClears()
+    {
+        EarnTwo();
         TestGame.Run("load AchivScene", "wait 0.5");
 
-        var rows = Object.FindObjectsOfType<AchivItemBehaviour>();
+        var rows = TestGame.All<AchivItemBehaviour>();
         Assert.Equal(System.Count, rows.Length);
         var screen = GameHost.Show();
         Assert.Contains("View/Name = Fried Duck", screen);
@@ -78,71 +65,52 @@ public class AchievementsTests
         Assert.Equal(Color.white, RedeemRow("die_1").transform.parent.parent.GetComponentInChildren<tk2dSprite>().color);
         Assert.NotEqual(Color.white, RedeemRow("die_2").transform.parent.parent.GetComponentInChildren<tk2dSprite>().color);
 
-        var area = Object.FindObjectOfType<tk2dUIScrollableArea>();
+        var area = TestGame.All<tk2dUIScrollableArea>().Single();
         Assert.InRange(area.ContentLength, (System.Count - 1) * 120, (System.Count + 1) * 120);
         Assert.Equal(800, area.VisibleAreaLength, 1);
         Assert.Equal(800, area.GetComponent<BoxCollider>().size.y, 1);
+        Assert.Equal(-400, area.GetComponent<BoxCollider>().center.y, 1);
+
+        TestGame.Run("click OnClickClear", "wait 0.5");
+        Assert.Contains("It will erase all your earned achievements!", GameHost.Show());
+        TestGame.Run("click Yes", "wait 0.5");
+        Assert.False(System.GetAchievement("die_1").Unlocked);
+        Assert.Equal(0, IPlatform.Instance.NumGifts);
+        Assert.Equal(System.Count, TestGame.All<AchivItemBehaviour>().Length);
+        Assert.True(Active(RedeemRow("die_1"), "Locked"));
 
         TestGame.Run("click OnClickBack", "wait 3");
         Assert.Equal("StartMenuScene", Engine.LoadedLevelName);
-        System.ClearData();
     }
 
     [Fact]
-    public void GiftCollectsUnclaimedGoldAfterTheVideoAndClearsTheClaimed()
+    public void GiftsCollectTheUnclaimedGoldAfterTheVideoFromTheMenuOrEveryThirdUpgradesVisit()
     {
+        EarnTwo();
         TestGame.Run("load StartMenuScene", "wait 0.2");
-        System.ClearData();
-        System.LogAction("die");
-        System.LogAction("die");
-        System.LogAction("next_circle");
-        System.LogAction("next_circle");
-        TestGame.Run("wait 0.2");
         Assert.Contains("Counter/GiftsCount = 2", GameHost.Show());
         var money = GameSession.Instance.Profile.TotalMoney;
         int before = money.Value;
 
-        TestGame.Mark();
         TestGame.Run("click OnClickGift", "wait 0.5");
-        Assert.Contains("get ^Cffff00ff500^cffff gold", GameHost.Show());
+        Assert.Contains("get ^Cffff00ff400^cffff gold", GameHost.Show());
         Assert.Equal(before, money.Value);
-        TestGame.Run("click Watch", "wait 0.5");
-        Assert.Contains("ShowVideoAd", TestGame.LogSinceMark);
-        Assert.Equal(before + 300 + 200, money.Value);
+        Assert.Contains("ShowVideoAd", TestGame.Run("click Watch", "wait 0.5"));
+        Assert.Equal(before + 400, money.Value);
         Assert.Equal(0, System.UnclaimedGold);
         Assert.False(System.GetAchievement("die_1").Unlocked);
         TestGame.Run("click OK", "wait 0.5");
         Assert.DoesNotContain("GiftsCount", GameHost.Show());
 
-        TestGame.Run("click OnClickGift", "wait 0.5");
-        Assert.Contains("You have not earned any achievements", GameHost.Show());
-        TestGame.Run("click OK", "wait 0.5");
-        Assert.Equal(before + 500, money.Value);
-        money.Value = before;
-    }
-
-    [Fact]
-    public void DebugClearResetsAllAchievementData()
-    {
-        TestGame.Run("load AchivScene", "wait 0.2");
-        System.ClearData();
-        System.LogAction("die");
-        System.LogAction("die");
-        System.LogAction("die");
-        Assert.True(System.GetAchievement("die_1").Unlocked);
-
-        TestGame.Run("click OnClickClear", "wait 0.5");
-        Assert.Contains("It will erase all your earned achievements!", GameHost.Show());
-        TestGame.Run("click Yes", "wait 0.5");
-
-        Assert.False(System.GetAchievement("die_1").Unlocked);
-        Assert.Equal(0, System.UnclaimedGold);
-        Assert.Equal(0, IPlatform.Instance.NumGifts);
-        Assert.Equal(System.Count, Object.FindObjectsOfType<AchivItemBehaviour>().Length);
-        Assert.True(Active(RedeemRow("die_1"), "Locked"));
-        System.LogAction("die");
-        System.LogAction("die");
-        Assert.False(System.GetAchievement("die_3").Unlocked);
+        // The gift button counts played visits to the upgrades scene from none; the third offers the gold.
+        EarnTwo();
+        TestGame.Run("load StartMenuScene", "wait 0.2", "click OnClickGift", "wait 0.5", "click Cancel", "wait 0.5");
+        for (int visit = 1; visit <= 3; visit++)
+        {
+            TestGame.Run("load GameScene", "wait 0.2", "load UpgradesScene", "wait 0.6");
+            Assert.Equal(visit == 3, GameHost.Show().Contains("gold for your achievements?"));
+        }
+        TestGame.Run("click Cancel", "wait 0.5");
         System.ClearData();
     }
 }

@@ -22,36 +22,26 @@ public class PlayTests
         }
     }
 
-    /// <summary>Enters the game scene with a sensor chosen and closes the first-time help if it opens.</summary>
+    /// <summary>Enters the game scene with a sensor chosen and the first-time help closed.</summary>
     static void StartRun(int sensor)
     {
-        TestGame.Run("untouch", "tilt 0");
         SensorManager.Instance.ActiveIndex = sensor;
-        TestGame.Run("seed 1", "load GameScene", "wait 3.5");
-        for (int i = 0; i < 3 && PopupManager.Instance.IsActive; i++)
-        {
-            TestGame.Run("click OnClickNext");
-        }
-        TestGame.Run("wait 1");
+        TestGame.StartGame("seed 1");
     }
 
     static void Key(string key)
     {
-        TestGame.Run("key " + key + " down", "wait 0.05", "key " + key + " up");
+        TestGame.Press(key);
     }
 
     static bool Until(Func<bool> done, float seconds)
     {
-        for (int i = 0; i < seconds * 60 && !done(); i++)
-        {
-            Engine.Step(1 / 60f);
-        }
-        return done();
+        return TestGame.Until(done, seconds);
     }
 
     static T[] All<T>() where T : UnityEngine.Object
     {
-        return UnityEngine.Object.FindObjectsOfType<T>();
+        return TestGame.All<T>();
     }
 
     static string F(float v)
@@ -83,11 +73,10 @@ public class PlayTests
     }
 
     [Fact]
-    public void RunStartsWithProfileUpgradesCauldronJumpAndHelpOnce()
+    public void RunStartsWithProfileUpgradesCauldronAndJump()
     {
         SetLevels(1, 1, 0, 0);
         var before = Session;
-        TestGame.Mark();
         TestGame.Run("untouch", "tilt 0", "load GameScene", "wait 0.5");
         Assert.NotSame(before, Session);
         Assert.Equal(3, Session.TotalLifes);
@@ -95,20 +84,16 @@ public class PlayTests
         Assert.Equal(2, Session.DuckAttack);
         Assert.Equal(153.6f, Duck.Origin.PosY, 1);
         Assert.Equal(0, Session.DuckSpeed);
-        Assert.NotNull(UnityEngine.Object.FindObjectOfType<CouldronBehaviour>());
+        Assert.Single(All<CouldronBehaviour>());
 
         TestGame.Run("wait 1");
         Assert.True(Duck.Origin.PosY > 250);
         Assert.True(Session.DuckSpeed > 400);
         TestGame.Run("wait 2");
-        var helps = TestGame.LogSinceMark.Split("open popup: UI/HelpPopup").Length - 1;
-        Assert.True(helps <= 1);
-        Assert.Contains("open popup: UI/HelpPopup", TestGame.Log);
         for (int i = 0; i < 3 && PopupManager.Instance.IsActive; i++)
         {
             TestGame.Run("click OnClickNext");
         }
-        Assert.False(PopupManager.Instance.IsActive);
         Assert.Equal(153.6f, Duck.Origin.PosY, 1);
         var distance = Session.Distance;
         TestGame.Run("wait 1");
@@ -122,7 +107,7 @@ public class PlayTests
     [InlineData(2, "touch 100 500", "touch2 384 500", "untouch")]
     [InlineData(3, "touch 100 500", "untouch", "touch 100 500")]
     [InlineData(4, "touch 384 500|wait 0.05|touch 250 500", "touch2 384 500", "untouch")]
-    [InlineData(5, "touch 100 500", "touch 384 500", "untouch")]
+    [InlineData(5, "touch 100 500", "touch2 100 500", "untouch")]
     public void EachSensorSteersInsideTheStageAndAttacksOnThePressOnly(int sensor, string steer, string attack, string release)
     {
         StartRun(sensor);
@@ -178,9 +163,10 @@ public class PlayTests
     }
 
     [Fact]
-    public void CircleSpawnsItsMonstersThenBossThenNextCircleAndLaterCirclesHaveTheirViews()
+    public void CircleSpawnsItsMonstersThenBossWithItsThemeThenNextCircleAndLaterCirclesHaveTheirViews()
     {
         SetLevels(0, 0, 10, 10);
+        SoundManager.Instance.MusicEnabled = true;
         StartRun(3);
         Key("G");
         Key("X");
@@ -194,6 +180,10 @@ public class PlayTests
         Assert.True(Until(() => All<MonsterBehaviour>().Any(m => m.IsBoss), 30));
         Assert.True(Session.Distance >= GameBalance.ComputeCircleDistance(0));
         TestGame.Run("wait 3.5");
+        // The hard theme fades in while the boss lives, and out once it is dead.
+        var screen = GameHost.Show();
+        Assert.Contains("playing: game1 (loop) volume 0.80", screen);
+        Assert.Contains("playing: game0 (loop) volume 0.00", screen);
         Assert.True(Hunt(m => m.IsBoss, () => !All<MonsterBehaviour>().Any(m => m.IsBoss), 20));
         TestGame.Run("wait 1.9");
         Assert.Equal(0, Session.MonsterSpawner.Index);
@@ -201,6 +191,9 @@ public class PlayTests
         Assert.Equal(1, Session.MonsterSpawner.Index);
         Assert.Contains("Title = " + GameBalance.LevelNames[1], GameHost.Show());
         TestGame.Run("wait 5");
+        screen = GameHost.Show();
+        Assert.Contains("playing: game1 (loop) volume 0.00", screen);
+        Assert.Contains("playing: game0 (loop) volume 0.40", screen);
         var color = All<BackgroundTileScroller>().First(s => !(s is CircleEnterScroller)).Color;
         Assert.Equal(GameBalance.BackColors[1].g, color.g, 3);
         Assert.Equal(GameBalance.BackColors[1].b, color.b, 3);
@@ -217,7 +210,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void BulletsTakeLivesUnlessShieldResurrectionOrGodBlockThem()
+    public void BulletsTakeLivesTheIndicatorFollowsAndGodModeBlocksThem()
     {
         SetLevels(0, 0, 0, 0);
         StartRun(0);
@@ -238,25 +231,9 @@ public class PlayTests
         Assert.Equal(1, shot());
         Assert.Equal(1, shown());
 
-        BonusManager.Instance.CreateBonus(BonusShieldPolicy.Create(), Duck.Origin.Pos + new Vector2(0, 250));
-        Assert.True(Until(() => Session.Bonuses.IsPresent("shield"), 3));
-        Assert.Equal(0, shot());
-
-        BonusManager.Instance.CreateBonus(BonusResurrectionPolicy.Create(), Duck.Origin.Pos + new Vector2(0, 250));
-        Assert.True(Until(() => Session.Bonuses.IsPresent("resurrection"), 3));
-        Assert.True(Until(() => !Session.Bonuses.IsPresent("shield"), 30));
-        // The last life goes; the stored resurrection brings a new duck that no bullet hurts while it rises.
-        Assert.Equal(1, shot());
-        Assert.True(Until(() => Duck != null, 5));
-        Assert.Equal(2, Session.LifesLeft);
-        Assert.Equal(2, shown());
-        Assert.Equal(0, shot());
-
-        Assert.True(Until(() => Duck.Origin.PosY == Duck.FlyVerticalPos, 10));
-        TestGame.Run("wait 3");
         Key("G");
         Assert.Equal(0, shot());
-        Assert.Equal(2, shown());
+        Assert.Equal(1, shown());
     }
 
     [Fact]

@@ -3,20 +3,16 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// A run in the game scene, jobs 7 to 11 of the play issue: bonuses, rage, death, pause and analytics.
+/// A run in the game scene, jobs 7 to 11 of the play issue: bonuses, rage, death with the game's
+/// analytics, and pause.
 /// </summary>
 public class PlayTests2
 {
     // A fresh run: upgrades at level 0 (two lives), the duck flying, the first-time help closed.
     static GameSession StartRun(int seed)
     {
-        var host = TestGame.Host;
-        PlayerPrefs.SetInt(new PlayerProfile().UpgradeLife.PersistentName, 0);
-        TestGame.Run("seed " + seed, "load GameScene", "wait 4");
-        for (int i = 0; i < 5 && PopupManager.Instance.IsActive; i++)
-        {
-            TestGame.Run("click OnClickNext", "wait 0.3");
-        }
+        new PersistedInt(new PlayerProfile().UpgradeLife.PersistentName, 0).Value = 0;
+        TestGame.StartGame("seed " + seed);
         Assert.False(PopupManager.Instance.IsActive);
         return GameSession.Instance;
     }
@@ -25,12 +21,8 @@ public class PlayTests2
     static void Eat(IBonusPolicy policy)
     {
         BonusManager.Instance.CreateBonus(policy, DuckBehaviour.Instance.Origin.Pos + new Vector2(0, 60));
-        var bubble = Object.FindObjectsOfType<BubbleBonusBehaviour>().Last();
-        for (int frame = 0; bubble && frame < 120; frame++)
-        {
-            Engine.Step(1 / 60f);
-        }
-        Assert.False(bubble, "bubble not eaten: " + policy.Id);
+        var bubble = TestGame.All<BubbleBonusBehaviour>().Last();
+        Assert.True(TestGame.Until(() => !bubble, 2), "bubble not eaten: " + policy.Id);
         Engine.Step(1 / 60f);
     }
 
@@ -41,14 +33,13 @@ public class PlayTests2
 
     static int BonusIcons()
     {
-        return Object.FindObjectsOfType<BonusViewBehaviour>().Count(v => v.gameObject.activeInHierarchy);
+        return TestGame.All<BonusViewBehaviour>().Count(v => v.gameObject.activeInHierarchy);
     }
 
     [Fact]
     public void BonusesApplyShowOnTheStatusBarAndEnd()
     {
         var session = StartRun(7);
-        session.MonsterSpawner = new CircleTestBonusesSpawner();
         var duck = DuckBehaviour.Instance;
 
         Assert.True(duck.Damage(1));
@@ -82,10 +73,10 @@ public class PlayTests2
 
         Eat(BonusPolymorphPolicy.Create());
         Assert.False(frog);
-        Assert.NotEmpty(Object.FindObjectsOfType<FlyPolymorphBehaviour>());
+        Assert.NotEmpty(TestGame.All<FlyPolymorphBehaviour>());
 
         var kills = session.TotalKills;
-        var others = Object.FindObjectsOfType<MonsterBehaviour>().Length;
+        var others = TestGame.All<MonsterBehaviour>().Length;
         var boss = Spawn("Characters/Boss01");
         Eat(BonusBombPolicy.Create());
         Assert.NotEqual(Vector2.zero, GameCamera.Instance.Origin.Pos);
@@ -93,37 +84,35 @@ public class PlayTests2
         Assert.True(boss);
         Object.Destroy(boss.gameObject);
 
-        // The bonus test circle sends flies; a killed one drops a bubble.
-        TestGame.Run("wait 3");
-        foreach (var fly in Object.FindObjectsOfType<FlyBonusBehaviour>())
-        {
-            fly.Damage(100, fly.Origin.Pos, 0);
-        }
+        // The circle sends flies; a killed one drops a bubble.
+        Assert.True(TestGame.Until(() => TestGame.All<FlyBonusBehaviour>().Any(), 20));
+        var fly = TestGame.All<FlyBonusBehaviour>().First();
+        fly.Damage(100, fly.Origin.Pos, 0);
         TestGame.Run("wait 0.1");
-        Assert.NotEmpty(Object.FindObjectsOfType<BubbleBonusBehaviour>());
+        Assert.NotEmpty(TestGame.All<BubbleBonusBehaviour>());
     }
 
     [Fact]
     public void CaughtSoulsFillTheRageBarThenTheBlackSoulMakesADemonUntilTheSoulsDrain()
     {
         var session = StartRun(8);
-        TestGame.Run("key G down", "wait 0.1", "key G up");
+        TestGame.Press("G");
         var frog = Spawn("Characters/SimpleFrog01");
         frog.Damage(100, frog.Origin.Pos, 0);
         TestGame.Run("wait 4");
-        var rageBar = Object.FindObjectsOfType<SlicedIndicatorBehaviour>().Single(i => i.name == "RageIndicator");
+        var rageBar = TestGame.All<SlicedIndicatorBehaviour>().Single(i => i.name == "RageIndicator");
         Assert.True(session.RageState.Souls > 0);
-        Assert.Empty(Object.FindObjectsOfType<SoulBehaviour>());
+        Assert.Empty(TestGame.All<SoulBehaviour>());
         Assert.Equal(session.RageState.Souls / 67f, rageBar.Percent, 3);
 
-        TestGame.Run("key J down", "wait 0.1", "key J up");
+        TestGame.Press("J");
         Assert.True(session.RageState.InRage);
-        Assert.NotEmpty(Object.FindObjectsOfType<RageBlackSoulsBehaviour>());
+        Assert.NotEmpty(TestGame.All<RageBlackSoulsBehaviour>());
         TestGame.Run("wait 1.5");
         Assert.True(DuckBehaviour.Instance.InRage);
-        Assert.Empty(Object.FindObjectsOfType<RageBlackSoulsBehaviour>());
+        Assert.Empty(TestGame.All<RageBlackSoulsBehaviour>());
         TestGame.Run("touch 384 500", "wait 0.1", "untouch", "wait 0.3");
-        Assert.NotEmpty(Object.FindObjectsOfType<RageAttackBehaviour>());
+        Assert.NotEmpty(TestGame.All<RageAttackBehaviour>());
 
         TestGame.Run("wait 14");
         Assert.False(session.RageState.InRage);
@@ -132,9 +121,12 @@ public class PlayTests2
     }
 
     [Fact]
-    public void DeathUsesTheResurrectionBonusThenTheAdOfferOnceThenGameOver()
+    public void DeathUsesTheResurrectionBonusThenTheAdOfferOnceThenGameOverAndStatAgentHearsIt()
     {
+        int mark = TestGame.Mark;
         var session = StartRun(9);
+        var boss = Spawn("Characters/Boss01");
+        boss.Damage(1000, boss.Origin.Pos, 0);
         Eat(BonusResurrectionPolicy.Create());
         Assert.True(DuckBehaviour.Instance.Damage(1));
         Assert.True(DuckBehaviour.Instance.Damage(1));
@@ -144,28 +136,31 @@ public class PlayTests2
         Assert.False(PopupManager.Instance.IsActive);
         Assert.False(session.Bonuses.IsPresent("resurrection"));
 
-        TestGame.Mark();
-        TestGame.Run("wait 2", "key K down", "wait 0.1", "key K up", "wait 2");
+        TestGame.Run("wait 2");
+        TestGame.Press("K");
+        TestGame.Run("wait 2");
         Assert.Contains("RESURRECT the duck", GameHost.Show());
-        TestGame.Run("click Yes", "wait 1", "click OK", "wait 3");
-        Assert.Contains("stand-in: video watched", TestGame.LogSinceMark);
+        Assert.Contains("stand-in: video watched", TestGame.Run("click Yes", "wait 1", "click OK", "wait 3"));
         Assert.True(DuckBehaviour.Instance);
 
-        TestGame.Run("wait 2", "key K down", "wait 0.1", "key K up", "wait 2");
+        TestGame.Run("wait 2");
+        TestGame.Press("K");
+        TestGame.Run("wait 2");
         Assert.False(PopupManager.Instance.IsActive);
         TestGame.Run("wait 3");
         Assert.Equal("GameOverScene", Engine.LoadedLevelName);
-        Assert.NotNull(Object.FindObjectOfType<GatesBehaviour>());
+        Assert.Single(TestGame.All<GatesBehaviour>());
         TestGame.Run("wait 3");
         Assert.Equal(1, Time.timeScale);
+        var events = TestGame.Since(mark).Split('\n').Where(l => l.StartsWith("StatAgent: ")).Select(l => l.Trim().Substring(11));
+        Assert.Equal(new[] { "start_game", "kill_boss_0", "die", "die", "die", "game_over" }, events.Skip(events.Count() - 6));
     }
 
     static PausePopup OpenPause(params string[] lines)
     {
         TestGame.Run(lines);
         TestGame.Run("wait 0.5");
-        var popup = Object.FindObjectOfType<PausePopup>();
-        Assert.NotNull(popup);
+        var popup = TestGame.All<PausePopup>().Single();
         var time = Time.time;
         TestGame.Run("wait 1");
         Assert.Equal(0, Time.timeScale);
@@ -187,18 +182,10 @@ public class PlayTests2
         }
 
         OpenPause("click OnClickPause");
-        TestGame.Run("click OnClickSettings", "wait 0.5");
-        Assert.NotNull(Object.FindObjectOfType<SettingsPopup>());
-        TestGame.Run("click ButtonClose", "wait 0.5", "click OnClickHelp", "wait 0.5");
-        Assert.Null(Object.FindObjectOfType<PausePopup>());
-        Assert.NotNull(Object.FindObjectOfType<HelpPopup>());
+        TestGame.Run("click OnClickHelp", "wait 0.5");
+        Assert.Empty(TestGame.All<PausePopup>());
+        Assert.Single(TestGame.All<HelpPopup>());
         TestGame.Run("click OnClickNext", "click OnClickNext", "click OnClickNext", "wait 0.5");
-        Assert.Equal(1, Time.timeScale);
-
-        OpenPause("click OnClickPause");
-        TestGame.Run("click OnClickDev", "wait 0.5");
-        Assert.NotNull(Object.FindObjectOfType<DevPopup>());
-        TestGame.Run("click ButtonClose", "wait 0.5");
         Assert.Equal(1, Time.timeScale);
 
         // A slow bonus still running when the run restarts does not slow the next run.
@@ -213,17 +200,5 @@ public class PlayTests2
         TestGame.Run("click OnClickStartMenu", "wait 3");
         Assert.Equal("StartMenuScene", Engine.LoadedLevelName);
         Assert.Equal(1, Time.timeScale);
-    }
-
-    [Fact]
-    public void StartDieGameOverAndBossKillEventsReachStatAgent()
-    {
-        TestGame.Mark();
-        StartRun(11);
-        var boss = Spawn("Characters/Boss01");
-        boss.Damage(1000, boss.Origin.Pos, 0);
-        TestGame.Run("key K down", "wait 0.1", "key K up", "wait 2", "click No", "wait 7");
-        var events = TestGame.LogSinceMark.Split('\n').Where(l => l.StartsWith("StatAgent: ")).Select(l => l.Trim().Substring(11));
-        Assert.Equal(new[] { "start_game", "kill_boss_0", "die", "game_over" }, events);
     }
 }

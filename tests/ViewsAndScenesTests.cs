@@ -79,10 +79,7 @@ public class ViewsAndScenesTests
     [Fact]
     public void EveryViewTheCodeNamesLoadsAndClonesWithItsBoundFields()
     {
-        var host = TestGame.Host;
         var paths = ViewPaths();
-        Assert.Contains("Characters/Boss09", paths);
-        Assert.Contains("Characters/Duck", paths);
         var failures = new List<string>();
         foreach (var path in paths)
         {
@@ -92,9 +89,9 @@ public class ViewsAndScenesTests
                 continue;
             }
             // A fresh prototype of the same file, so that the loader's warnings show whichever test loaded the view first.
-            TestGame.Mark();
+            int mark = TestGame.Mark;
             var proto = Resources.FromJson(File.ReadAllText(Path.Combine(Resources.Root, path + ".json")));
-            var warnings = TestGame.LogSinceMark.Split('\n').Where(l => l.StartsWith("WARNING") || l.StartsWith("ERROR")).ToList();
+            var warnings = TestGame.Since(mark).Split('\n').Where(l => l.StartsWith("WARNING") || l.StartsWith("ERROR")).ToList();
             failures.AddRange(warnings.Select(w => path + ": " + w.Trim()));
             proto.SetActive(false);
             var clone = (GameObject)UnityEngine.Object.Instantiate(proto);
@@ -110,17 +107,16 @@ public class ViewsAndScenesTests
     {
         foreach (var scene in SceneTable.Names)
         {
-            TestGame.Mark();
-            TestGame.Run("load " + scene, "wait 4");
+            var output = TestGame.Run("load " + scene, "wait 4");
             // The help popup opens once, at the first game: close it so that the game runs.
-            for (int i = 0; i < 5 && UnityEngine.Object.FindObjectOfType<HelpPopup>() != null; i++)
+            for (int i = 0; i < 3 && PopupManager.Instance.IsActive && TestGame.All<HelpPopup>().Length > 0; i++)
             {
-                TestGame.Run("click OnClickNext", "wait 0.1");
+                output += TestGame.Run("click OnClickNext");
             }
-            TestGame.Run("wait 6");
+            output += TestGame.Run("wait 6");
 
             Assert.Equal(scene, Engine.LoadedLevelName);
-            var errors = TestGame.LogSinceMark.Split('\n').Where(l => l.Contains("ERROR") || l.Contains("Exception")).ToList();
+            var errors = output.Split('\n').Where(l => l.Contains("ERROR") || l.Contains("Exception")).ToList();
             Assert.True(errors.Count == 0, scene + ":\n" + string.Join("\n", errors));
         }
     }

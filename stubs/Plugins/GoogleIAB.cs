@@ -51,19 +51,6 @@ public static class GoogleIABManager
     internal static void RaisePurchaseFailed(string error, int response) => purchaseFailedEvent?.Invoke(error, response);
     internal static void RaiseConsumeSucceeded(GooglePurchase purchase) => consumePurchaseSucceededEvent?.Invoke(purchase);
     internal static void RaiseConsumeFailed(string error) => consumePurchaseFailedEvent?.Invoke(error);
-
-    /// <summary>Test hook only (GoogleIABTestHooks.Reset): drops every subscriber.</summary>
-    internal static void ClearSubscribers()
-    {
-        billingSupportedEvent = null;
-        billingNotSupportedEvent = null;
-        queryInventorySucceededEvent = null;
-        queryInventoryFailedEvent = null;
-        purchaseSucceededEvent = null;
-        purchaseFailedEvent = null;
-        consumePurchaseSucceededEvent = null;
-        consumePurchaseFailedEvent = null;
-    }
 }
 
 public static class GoogleIAB
@@ -133,9 +120,9 @@ public static class GoogleIAB
 }
 
 /// <summary>
-/// TEST HOOKS ONLY: called by tests, never by the game, the host or a setting. Without them the store answers unpaid.
+/// TEST HOOKS ONLY: visible to the tests alone, never to the game, the host or a setting. Without them the store answers unpaid.
 /// </summary>
-public static class GoogleIABTestHooks
+internal static class GoogleIABTestHooks
 {
     /// <summary>Test hook: purchaseProduct answers with a purchase (of AnswerState's state) instead of failing.</summary>
     public static void AnswerPaid(bool paid)
@@ -155,12 +142,11 @@ public static class GoogleIABTestHooks
         GoogleIAB.owned.Add(new GooglePurchase(productId, GooglePurchase.GooglePurchaseState.Purchased));
     }
 
-    /// <summary>Test hook: back to the unpaid store with nothing owned, and no event subscribers.</summary>
+    /// <summary>Test hook: back to the unpaid store with nothing owned.</summary>
     public static void Reset()
     {
         GoogleIAB.answerPaid = false;
         GoogleIAB.answerState = GooglePurchase.GooglePurchaseState.Purchased;
         GoogleIAB.owned.Clear();
-        GoogleIABManager.ClearSubscribers();
     }
 }

@@ -1,6 +1,5 @@
 // The host's scene table: for each scene the game loads, what the editor scene holds and no code
-// creates (the camera, the scene's root with its serialized fields, the few objects its jobs need;
-// the game's first scene, StartMenuScene, holds InitGameBehaviour).
+// creates (the camera, the scene's root with its serialized fields, the few objects its jobs need).
 // Each entry is a view in the format of src/Resources (see README.md), or "@Path" for a shared view.
 using System.Collections.Generic;
 using UnityEngine;
@@ -33,7 +32,7 @@ public static class SceneTable
             """{ "name": "Gifts", "components": [ { "type": "GiftsCounterBehaviour", "_giftCounter": "Gifts/Counter" } ], """ +
             """ "children": [ { "name": "Counter", "children": [ { "name": "GiftsCount", "components": [ { "type": "tk2dTextMesh" } ] } ] } ] }, """ +
             """{ "name": "SoundPanel", "components": [ { "type": "SoundPanelBehaviour", "_buttonSound": "SoundPanel/OnClickSound", "_buttonMusic": "SoundPanel/OnClickMusic" } ], """ +
-            """ "children": [ """ + Button("OnClickSound", "Sound", "SoundPanel", Toggle) + "," + Button("OnClickMusic", "Music", "SoundPanel", Toggle) + " ] } ] }", InitGame } },
+            """ "children": [ """ + Button("OnClickSound", "Sound", "SoundPanel", Toggle) + "," + Button("OnClickMusic", "Music", "SoundPanel", Toggle) + " ] } ] }" } },
         { "GameScene", new[] { Camera,
             """{ "name": "GameScene", "components": [ { "type": "GameSceneBehaviour", "_duckProto": "@Characters/Duck", "_debugObjects": [], "_gameOverDelay": 2 } ] }""",
             """{ "name": "MonstersSpawner", "components": [ { "type": "MonstersSpawnerBehaviour" } ] }""",
@@ -69,6 +68,8 @@ public static class SceneTable
 
     public static readonly string[] Names = new List<string>(Scenes.Keys).ToArray();
 
+    static bool _booted;
+
     /// <summary>The object holding the loaded scene's root behaviour (the one after the camera).</summary>
     public static GameObject Root { get; private set; }
 
@@ -87,6 +88,14 @@ public static class SceneTable
             if (i == 1)
             {
                 Root = obj;
+            }
+            if (i == 0 && !_booted && name != "TestScene")
+            {
+                // The first scene the host enters also runs InitGameBehaviour, as the game's first scene does;
+                // TestScene's own root sets the game up.
+                _booted = true;
+                var init = Object.Instantiate(Resources.FromJson(InitGame)) as GameObject;
+                init.name = "InitGame";
             }
         }
         return true;

@@ -15,7 +15,7 @@ public class BootTests
         Assert.Contains("AdColony: Configure", output);
         Assert.Contains("StubAdsManager->ShowBanner", output);
         Assert.Contains("StubAdsManager->ShowInterstitial", output);
-        Assert.Contains("objects: Camera (0, 0), StartMenu (0, 0), InitGame (0, 0), SoundManager (0, 0), LevelDirector (0, 0), PopupManager (0, 0), TaskManager (0, 0)", output);
+        Assert.Contains("objects: Camera (0, 0), InitGame (0, 0), StartMenu (0, 0), LevelDirector (0, 0), PopupManager (0, 0), SoundManager (0, 0), TaskManager (0, 0)", output);
         Assert.Contains("playing: main_menu (loop)", output);
     }
 

@@ -11,7 +11,10 @@ public class PlayTests2
     // A fresh run: upgrades at level 0 (two lives), the duck flying, the first-time help closed.
     static GameSession StartRun(int seed)
     {
-        new PersistedInt(new PlayerProfile().UpgradeLife.PersistentName, 0).Value = 0;
+        foreach (var upgrade in new PlayerProfile().Upgrades)
+        {
+            new PersistedInt(upgrade.PersistentName, 0).Value = 0;
+        }
         TestGame.StartGame("seed " + seed);
         Assert.False(PopupManager.Instance.IsActive);
         return GameSession.Instance;

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Debug: log lines go to standard output (and to Engine.LogSink), the message
+// Stand-in for UnityEngine.Debug: log lines go to standard output, the message
 // as is, warnings prefixed "WARNING: ", errors "ERROR: ". A debug build, so the dev tools are on.
 using System;
 
@@ -38,11 +38,6 @@ namespace UnityEngine
         private static void Write(string line)
         {
             Console.Out.WriteLine(line);
-            Action<string> sink = Engine.LogSink;
-            if (sink != null)
-            {
-                sink(line);
-            }
         }
     }
 }

@@ -14,8 +14,6 @@ namespace UnityEngine
         public static Func<string, bool> SceneBuilder;
         /// <summary>Set by the host: OnLevelWasLoaded gets the position of the scene's name here.</summary>
         public static string[] SceneNames = new string[0];
-        /// <summary>Optional: receives every line Debug writes.</summary>
-        public static Action<string> LogSink;
 
         public static string LoadedLevelName { get; private set; } = "";
         internal static int LoadedLevelIndex = -1;

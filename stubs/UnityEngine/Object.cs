@@ -59,12 +59,5 @@ namespace UnityEngine
         }
 
         public static T[] FindObjectsOfType<T>() where T : Object => Engine.FindLive(typeof(T)).ConvertAll(o => (T)o).ToArray();
-        public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-
-        public static Object FindObjectOfType(Type type)
-        {
-            List<Object> found = Engine.FindLive(type);
-            return found.Count > 0 ? found[0] : null;
-        }
     }
 }

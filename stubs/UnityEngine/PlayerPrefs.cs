@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.PlayerPrefs: int values kept in a JSON file so that they survive between
 // runs: the file named by the environment variable PLAYERPREFS_FILE (default playerprefs.json in the
 // working folder), read on first use, written on every change. Ints are JSON integers; a float or string
-// the file holds is kept (floats always carry a decimal point). UseFile(path) switches file (null: memory only).
+// the file holds is kept (floats always carry a decimal point).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -14,16 +14,7 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         private static Dictionary<string, object> _values;
-        private static bool _fileChosen;
         private static string _file;
-
-        /// <summary>For tests: keep the values in that file from now on (read on next use); null keeps them in memory only.</summary>
-        public static void UseFile(string path)
-        {
-            _fileChosen = true;
-            _file = path == null ? null : Path.GetFullPath(path);
-            _values = null;
-        }
 
         /// <summary>Every key with its value (int, float or string), sorted by key, for the host's "show".</summary>
         public static IEnumerable<KeyValuePair<string, object>> Entries => Values.OrderBy(p => p.Key, StringComparer.Ordinal).ToList();
@@ -33,13 +24,10 @@ namespace UnityEngine
             get
             {
                 if (_values != null) return _values;
-                if (!_fileChosen)
-                {
-                    string name = Environment.GetEnvironmentVariable("PLAYERPREFS_FILE");
-                    UseFile(string.IsNullOrEmpty(name) ? "playerprefs.json" : name);
-                }
+                string name = Environment.GetEnvironmentVariable("PLAYERPREFS_FILE");
+                _file = Path.GetFullPath(string.IsNullOrEmpty(name) ? "playerprefs.json" : name);
                 _values = new Dictionary<string, object>();
-                if (_file == null || !File.Exists(_file)) return _values;
+                if (!File.Exists(_file)) return _values;
                 try
                 {
                     using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(_file)))
@@ -71,7 +59,6 @@ namespace UnityEngine
         private static void Write()
         {
             Dictionary<string, object> values = Values;
-            if (_file == null) return;
             string dir = Path.GetDirectoryName(_file);
             if (!string.IsNullOrEmpty(dir)) Directory.CreateDirectory(dir);
             IEnumerable<string> lines = values.OrderBy(p => p.Key, StringComparer.Ordinal).Select(p => "  " + JsonSerializer.Serialize(p.Key) + ": " + Json(p.Value));
@@ -89,11 +76,5 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue = 0) => Get(key, defaultValue);
         public static void SetInt(string key, int value) => Set(key, value);
         public static bool HasKey(string key) => Values.ContainsKey(key);
-
-        public static void DeleteKey(string key)
-        {
-            Values.Remove(key);
-            Write();
-        }
     }
 }

@@ -95,8 +95,6 @@ namespace UnityEngine
             _parent = null;
         }
 
-        public int childCount => _children.Count;
-        public Transform GetChild(int index) => _children[index];
         public IEnumerator GetEnumerator() => new List<Transform>(_children).GetEnumerator();
     }
 }

@@ -1,4 +1,4 @@
-// Namespaces the platform and Fugu files import; nothing they use lives in them.
+// Namespaces the platform, Fugu, camera and duck state files import; nothing they use lives in them.
 namespace Api.Billing { }
 
 namespace Api.Facebook { }
@@ -6,3 +6,7 @@ namespace Api.Facebook { }
 namespace Api.Analytics { }
 
 namespace Extensions { }
+
+namespace Vexe.Runtime.Extensions { }
+
+namespace Holoville.HOTween.Core { }

@@ -1,20 +1,10 @@
-// Stand-in for HOTween (Holoville.HOTween.HOTween, Tweener, Core.ABSTweenComponent): a small working tween engine.
+// Stand-in for HOTween (Holoville.HOTween.HOTween, Tweener): a small working tween engine.
 // HOTween.To tweens named fields or properties (public or not) of type float, int, Vector2, Vector3 and Color
 // by reflection; the engine's frame loop calls HOTween.Tick once per frame.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using Holoville.HOTween.Core;
 using UnityEngine;
-
-namespace Holoville.HOTween.Core
-{
-    public abstract class ABSTweenComponent
-    {
-        internal bool completed;
-        internal bool killed;
-    }
-}
 
 namespace Holoville.HOTween
 {
@@ -96,8 +86,11 @@ namespace Holoville.HOTween
         }
     }
 
-    public class Tweener : ABSTweenComponent
+    public class Tweener
     {
+        internal bool completed;
+        internal bool killed;
+
         private sealed class Channel
         {
             public MemberInfo Member;

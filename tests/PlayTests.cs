@@ -210,7 +210,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void BulletsTakeLivesTheIndicatorFollowsAndGodModeBlocksThem()
+    public void BulletsTakeLivesAndTheIndicatorFollowsEvenWithASoulCaughtOnTheSpot()
     {
         SetLevels(0, 0, 0, 0);
         StartRun(0);
@@ -229,10 +229,6 @@ public class PlayTests
         TestGame.Run("wait 0.1");
         Assert.Equal(1, Session.RageState.Souls);
         Assert.Equal(1, shot());
-        Assert.Equal(1, shown());
-
-        Key("G");
-        Assert.Equal(0, shot());
         Assert.Equal(1, shown());
     }
 

@@ -29,21 +29,6 @@ public class PlayTests
         TestGame.StartGame("seed 1");
     }
 
-    static void Key(string key)
-    {
-        TestGame.Press(key);
-    }
-
-    static bool Until(Func<bool> done, float seconds)
-    {
-        return TestGame.Until(done, seconds);
-    }
-
-    static T[] All<T>() where T : UnityEngine.Object
-    {
-        return TestGame.All<T>();
-    }
-
     static string F(float v)
     {
         return v.ToString("0", CultureInfo.InvariantCulture);
@@ -58,7 +43,7 @@ public class PlayTests
         for (int i = 0; i < seconds * 60 && !done(); i++)
         {
             var duck = Duck;
-            var target = duck == null ? null : All<MonsterBehaviour>().Where(m => pick(m) && m.Origin.GlobalPos.y > 300 &&
+            var target = duck == null ? null : TestGame.All<MonsterBehaviour>().Where(m => pick(m) && m.Origin.GlobalPos.y > 300 &&
                 m.Origin.GlobalPos.y < 1000 && m.Origin.GlobalPos.x > 90 && m.Origin.GlobalPos.x < 678)
                 .OrderBy(m => Mathf.Abs(m.Origin.GlobalPos.x - duck.Origin.Pos.x)).FirstOrDefault();
             if (target != null)
@@ -84,7 +69,7 @@ public class PlayTests
         Assert.Equal(2, Session.DuckAttack);
         Assert.Equal(153.6f, Duck.Origin.PosY, 1);
         Assert.Equal(0, Session.DuckSpeed);
-        Assert.Single(All<CouldronBehaviour>());
+        Assert.Single(TestGame.All<CouldronBehaviour>());
 
         TestGame.Run("wait 1");
         Assert.True(Duck.Origin.PosY > 250);
@@ -130,27 +115,27 @@ public class PlayTests
     {
         SetLevels(1, 0, 0, 0);
         StartRun(3);
-        Key("Q");
-        Assert.True(Until(() => All<MonsterBehaviour>().Any(m => m.IsBoss), 6));
-        Key("G");
-        var boss = All<MonsterBehaviour>().First(m => m.IsBoss);
+        TestGame.Press("Q");
+        Assert.True(TestGame.Until(() => TestGame.All<MonsterBehaviour>().Any(m => m.IsBoss), 6));
+        TestGame.Press("G");
+        var boss = TestGame.All<MonsterBehaviour>().First(m => m.IsBoss);
         Assert.True(Hunt(m => m.IsBoss, () => boss.LifespanLeft < boss.TotalLife, 15));
         Assert.Equal(boss.TotalLife - 2, boss.LifespanLeft);
 
         Assert.True(Hunt(m => m.IsBoss, () => boss == null, 20));
         TestGame.Run("wait 0.05");
         Assert.Equal(1, Session.TotalKills);
-        Assert.True(All<MonsterFallingPartBehaviour>().Length >= 2);
-        Assert.NotEmpty(All<BloodAlphaTestBehaviour>());
-        Assert.InRange(All<SoulBehaviour>().Length, 4, 6);
+        Assert.True(TestGame.All<MonsterFallingPartBehaviour>().Length >= 2);
+        Assert.NotEmpty(TestGame.All<BloodAlphaTestBehaviour>());
+        Assert.InRange(TestGame.All<SoulBehaviour>().Length, 4, 6);
 
         // A killed FlySlave drops its fuel; the duck eats it and gains a food portion.
-        Key("Alpha1");
+        TestGame.Press("Alpha1");
         TestGame.Run("wait 4");
-        Key("G");
-        Assert.True(Hunt(m => m is FlySlaveBehaviour, () => All<FuelBehaviour>().Any(f => f.transform.parent == null), 40));
-        var fuel = All<FuelBehaviour>().First(f => f.transform.parent == null);
-        Key("F");
+        TestGame.Press("G");
+        Assert.True(Hunt(m => m is FlySlaveBehaviour, () => TestGame.All<FuelBehaviour>().Any(f => f.transform.parent == null), 40));
+        var fuel = TestGame.All<FuelBehaviour>().First(f => f.transform.parent == null);
+        TestGame.Press("F");
         var food = Session.GetFoodPercent();
         for (int i = 0; i < 180 && fuel; i++)
         {
@@ -168,23 +153,23 @@ public class PlayTests
         SetLevels(0, 0, 10, 10);
         SoundManager.Instance.MusicEnabled = true;
         StartRun(3);
-        Key("G");
-        Key("X");
+        TestGame.Press("G");
+        TestGame.Press("X");
         TestGame.Run("wait 8");
         var circle1 = new[] { "Fly", "FlySlave", "SimpleFrog01", "Fugu01", "Shooter01" };
-        var names = All<MonsterBehaviour>().Select(m => m.name.Replace("(Clone)", "")).Distinct().ToArray();
+        var names = TestGame.All<MonsterBehaviour>().Select(m => m.name.Replace("(Clone)", "")).Distinct().ToArray();
         Assert.NotEmpty(names);
         Assert.All(names, n => Assert.Contains(n, circle1));
-        Assert.DoesNotContain(All<MonsterBehaviour>(), m => m.IsBoss);
+        Assert.DoesNotContain(TestGame.All<MonsterBehaviour>(), m => m.IsBoss);
 
-        Assert.True(Until(() => All<MonsterBehaviour>().Any(m => m.IsBoss), 30));
+        Assert.True(TestGame.Until(() => TestGame.All<MonsterBehaviour>().Any(m => m.IsBoss), 30));
         Assert.True(Session.Distance >= GameBalance.ComputeCircleDistance(0));
         TestGame.Run("wait 3.5");
         // The hard theme fades in while the boss lives, and out once it is dead.
         var screen = GameHost.Show();
         Assert.Contains("playing: game1 (loop) volume 0.80", screen);
         Assert.Contains("playing: game0 (loop) volume 0.00", screen);
-        Assert.True(Hunt(m => m.IsBoss, () => !All<MonsterBehaviour>().Any(m => m.IsBoss), 20));
+        Assert.True(Hunt(m => m.IsBoss, () => !TestGame.All<MonsterBehaviour>().Any(m => m.IsBoss), 20));
         TestGame.Run("wait 1.9");
         Assert.Equal(0, Session.MonsterSpawner.Index);
         TestGame.Run("wait 0.2");
@@ -194,16 +179,16 @@ public class PlayTests
         screen = GameHost.Show();
         Assert.Contains("playing: game1 (loop) volume 0.00", screen);
         Assert.Contains("playing: game0 (loop) volume 0.40", screen);
-        var color = All<BackgroundTileScroller>().First(s => !(s is CircleEnterScroller)).Color;
+        var color = TestGame.All<BackgroundTileScroller>().First(s => !(s is CircleEnterScroller)).Color;
         Assert.Equal(GameBalance.BackColors[1].g, color.g, 3);
         Assert.Equal(GameBalance.BackColors[1].b, color.b, 3);
 
         foreach (var circle in new[] { 7, 8, 9 })
         {
-            Key("Alpha" + circle);
+            TestGame.Press("Alpha" + circle);
             TestGame.Run("wait 12");
             Assert.Equal(circle - 1, Session.MonsterSpawner.Index);
-            var own = All<MonsterBehaviour>().Select(m => m.name).Where(n => n.Contains("0" + circle)).ToArray();
+            var own = TestGame.All<MonsterBehaviour>().Select(m => m.name).Where(n => n.Contains("0" + circle)).ToArray();
             Assert.NotEmpty(own);
         }
         SetLevels(0, 0, 0, 0);
@@ -221,7 +206,7 @@ public class PlayTests
             TestGame.Run("wait 0.7");
             return lives - Session.LifesLeft;
         };
-        Func<int> shown = () => All<LifeIndicatorBehaviour>()[0].GetComponentsInChildren<tk2dSprite>().Count(s => s.color.a == 1);
+        Func<int> shown = () => TestGame.All<LifeIndicatorBehaviour>()[0].GetComponentsInChildren<tk2dSprite>().Count(s => s.color.a == 1);
 
         Assert.Equal(2, shown());
         // A soul caught on the spot does not stay there to shield the duck.

@@ -164,7 +164,7 @@ public class BetweenRunsTests
         }
     }
 
-    static readonly string[] Run = { "load GameScene", "wait 4", "key K down", "wait 0.1", "key K up", "wait 2", "click No", "wait 12", "show" };
+    static readonly string[] RunToGameOver = { "load GameScene", "wait 4", "key K down", "wait 0.1", "key K up", "wait 2", "click No", "wait 12", "show" };
     static readonly string[] FirstRun = { "load GameScene", "wait 4", "click OnClickNext", "click OnClickNext", "click OnClickNext" };
 
     [Fact]
@@ -173,7 +173,7 @@ public class BetweenRunsTests
         var prefs = TestGame.NewPrefsFile();
         var first = TestGame.Process(prefs, new[] { "load StartMenuScene", "wait 0.5", "click OnClickSound", "click OnClickSettings", "wait 0.5",
             "click OnClickControlls", "click Close", "wait 0.5" }.Concat(FirstRun).Concat(new[] { "key M down", "wait 0.1", "key M up" })
-            .Concat(Run.Skip(2)).Concat(Run).Concat(Run).Concat(new[] { "click Never", "wait 1", "load UpgradesScene", "wait 1", "click 715", "wait 0.5", "show" }).ToArray());
+            .Concat(RunToGameOver.Skip(2)).Concat(RunToGameOver).Concat(RunToGameOver).Concat(new[] { "click Never", "wait 1", "load UpgradesScene", "wait 1", "click 715", "wait 0.5", "show" }).ToArray());
         var shows = first.Split("> show").Skip(1).ToArray();
         Assert.DoesNotContain("Rating", shows[0] + shows[1]);
         Assert.Contains("MessagePopup(Clone)/Message = Do you like the game? | Please rate it!", shows[2]);
@@ -181,7 +181,7 @@ public class BetweenRunsTests
         Assert.Contains("PlayerProfile.UpgradeAttack=1", shows[3]);
 
         var second = TestGame.Process(prefs, new[] { "load UpgradesScene", "wait 1", "show", "load StartMenuScene", "wait 0.5", "click OnClickSettings", "wait 0.5", "show" }
-            .Concat(FirstRun).Concat(Run.Skip(2)).Concat(Run).Concat(Run).ToArray());
+            .Concat(FirstRun).Concat(RunToGameOver.Skip(2)).Concat(RunToGameOver).Concat(RunToGameOver).ToArray());
         shows = second.Split("> show").Skip(1).ToArray();
         Assert.Contains("UpgradesScene/Gold = " + gold, shows[0]);
         Assert.Contains("ButtonBuy/Cost = 1415", shows[0]);

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.ParticleSystem: no particles, only the timing the callers read back.
-// It plays from its activation when playOnAwake is set (as the engine does), a play lasts `duration`
+// It plays from its activation (play on awake, as no view turns it off), a play lasts `duration`
 // seconds unless `loop` is set, and after Stop the last particles live `duration` seconds more.
 using System;
 
@@ -9,10 +9,9 @@ namespace UnityEngine
     {
         public float duration = 1f;
         public bool loop;
-        public bool playOnAwake = true;
         public bool enableEmission = true;
 
-        // Until Play or Stop is called, the system follows playOnAwake from its activation.
+        // Until Play or Stop is called, the system plays from its activation.
         [NonSerialized]
         private bool _controlled;
         [NonSerialized]
@@ -26,7 +25,7 @@ namespace UnityEngine
         {
             get
             {
-                if (_controlled ? _stopped : !playOnAwake)
+                if (_controlled && _stopped)
                 {
                     return false;
                 }

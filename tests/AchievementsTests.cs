@@ -101,6 +101,10 @@ public class AchievementsTests
         Assert.False(System.GetAchievement("die_1").Unlocked);
         TestGame.Run("click OK", "wait 0.5");
         Assert.DoesNotContain("GiftsCount", GameHost.Show());
+        // The hidden badge shows again when a gift comes in.
+        System.GetAchievement("die_1").Unlocked = true;
+        TestGame.Run("wait 0.1");
+        Assert.Contains("Counter/GiftsCount = 1", GameHost.Show());
 
         // The gift button counts played visits to the upgrades scene from none; the third offers the gold.
         EarnTwo();

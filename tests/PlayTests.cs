@@ -222,6 +222,14 @@ public class PlayTests
     {
         SetLevels(0, 0, 5, 0);
         StartRun(0);
+        // A portion caught near full food fills it to the top and no further.
+        var slave = UGameObject.Instantiate(FlySlaveBehaviour.PrefabName).GetComponent<MonsterBehaviour>();
+        slave.Origin.Pos = Duck.Origin.Pos + new Vector2(0, 150);
+        var fuel = slave.GetComponentInChildren<FuelBehaviour>();
+        Assert.True(Session.GetFoodPercent() > 0.8f);
+        slave.Damage(100, slave.Origin.Pos, 0);
+        Assert.True(TestGame.Until(() => fuel == null, 2));
+        Assert.InRange(Session.GetFoodPercent(), 0.98f, 1f);
         var profile = Session.Profile;
         var food = Session.GetFoodPercent();
         var distance = Session.Distance;

@@ -34,6 +34,11 @@ public class PlayTests2
         return UGameObject.Instantiate(prefab).GetComponent<MonsterBehaviour>();
     }
 
+    static int Count(string achievement)
+    {
+        return PlayerPrefs.GetInt("Achievement." + achievement + ".Count");
+    }
+
     static int BonusIcons()
     {
         return TestGame.All<BonusViewBehaviour>().Count(v => v.gameObject.activeInHierarchy);
@@ -46,6 +51,9 @@ public class PlayTests2
         var duck = DuckBehaviour.Instance;
 
         Assert.True(duck.Damage(1));
+        Eat(BonusHealthPolicy.Create());
+        Assert.Equal(session.TotalLifes, session.LifesLeft);
+        // At full health it adds none.
         Eat(BonusHealthPolicy.Create());
         Assert.Equal(session.TotalLifes, session.LifesLeft);
 
@@ -100,8 +108,11 @@ public class PlayTests2
     {
         var session = StartRun(8);
         TestGame.Press("G");
+        // Only the kills made as a demon count toward kill_*_asdemon.
+        var demonKills = Count("kill_1_asdemon");
         var frog = Spawn("Characters/SimpleFrog01");
         frog.Damage(100, frog.Origin.Pos, 0);
+        Assert.Equal(demonKills, Count("kill_1_asdemon"));
         TestGame.Run("wait 4");
         var rageBar = TestGame.All<SlicedIndicatorBehaviour>().Single(i => i.name == "RageIndicator");
         Assert.True(session.RageState.Souls > 0);
@@ -114,6 +125,10 @@ public class PlayTests2
         TestGame.Run("wait 1.5");
         Assert.True(DuckBehaviour.Instance.InRage);
         Assert.Empty(TestGame.All<RageBlackSoulsBehaviour>());
+        demonKills = Count("kill_1_asdemon");
+        frog = Spawn("Characters/SimpleFrog01");
+        frog.Damage(100, frog.Origin.Pos, 0);
+        Assert.Equal(demonKills + 1, Count("kill_1_asdemon"));
         TestGame.Run("touch 384 500", "wait 0.1", "untouch", "wait 0.3");
         Assert.NotEmpty(TestGame.All<RageAttackBehaviour>());
 
@@ -131,9 +146,16 @@ public class PlayTests2
         var boss = Spawn("Characters/Boss01");
         boss.Damage(1000, boss.Origin.Pos, 0);
         Eat(BonusResurrectionPolicy.Create());
+        // A hurt ends the run of kills without damage, and a death loses the souls caught.
+        Assert.True(Count("kill_X_nodamage") > 0);
+        UGameObject.Instantiate("Items/Soul", DuckBehaviour.Instance.Origin.Pos, 0f);
+        TestGame.Run("wait 0.1");
+        Assert.True(session.RageState.Souls > 0);
         Assert.True(DuckBehaviour.Instance.Damage(1));
+        Assert.Equal(0, Count("kill_X_nodamage"));
         Assert.True(DuckBehaviour.Instance.Damage(1));
         Assert.False(DuckBehaviour.Instance);
+        Assert.Equal(0, session.RageState.Souls);
         TestGame.Run("wait 3");
         Assert.True(DuckBehaviour.Instance);
         Assert.False(PopupManager.Instance.IsActive);

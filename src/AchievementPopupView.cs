@@ -21,11 +21,11 @@ public class AchievementPopupView : BaseUIBehaviour {
         _onDissmissed = onDismissed;
 
         Origin.Pos = new Vector2(0, 0);
-        // Slides left by _showDistance over 0.5 seconds; unlike the other tweens here, this one
-        // uses the default update type.
+        // Slides left by _showDistance over 0.5 seconds, on unscaled time like the other tweens here.
         Holoville.HOTween.HOTween.To(Origin, 0.5f, new Holoville.HOTween.TweenParms()
             .NewProp("PosX", -_showDistance)
-            .Ease(Holoville.HOTween.EaseType.EaseOutQuad));
+            .Ease(Holoville.HOTween.EaseType.EaseOutQuad)
+            .UpdateType(Holoville.HOTween.UpdateType.TimeScaleIndependentUpdate));
         // Dismiss is scheduled _showTime after Init.
         CallLater(_showTime, Dismiss);
     }

@@ -77,9 +77,13 @@ public class AchivRedeemGoldButton : BaseUIBehaviour
                 IPlatform.Instance.ShowWarningNoAds();
                 return;
             }
-            // ClearData runs before the gold is added, so unclaimed gold is reset and the same
-            // gold cannot be claimed twice.
-            IPlatform.AchivSystem.ClearData();
+            // The unlocked achievements are locked again before the gold is added, so the same
+            // gold cannot be claimed twice; progress toward the next unlocks stays.
+            var system = IPlatform.AchivSystem;
+            for (int i = 0; i < system.Count; i++)
+            {
+                system.GetAchievement(i).Unlocked = false;
+            }
             GameSession.Instance.Profile.TotalMoney.Value += allGold;
             SoundManager.PlaySound("gold_buy");
             MessagePopup.ShowInfo("Congratulations!", string.Format("You collected ^Cffff00ff{0}^cffff gold!", allGold));

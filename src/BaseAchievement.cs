@@ -57,7 +57,7 @@ public class BaseAchievement
     }
 
     /// <summary>
-    /// Locks the achievement again (its gold was collected, or the player erased the achievements).
+    /// Locks the achievement again when the player erases the achievements.
     /// </summary>
     public virtual void ClearData()
     {

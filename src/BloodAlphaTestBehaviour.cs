@@ -147,13 +147,13 @@ public class BloodAlphaTestBehaviour : BaseBehaviour
 		// The integer Range excludes its upper bound, so the offset is between -5 and 4 degrees.
 		var randAngle = Random.Range(-5, 5);
 		var obj = UGameObject.Instantiate("Effects/BloodSplashAlphaTest", pos, angle - 70 + randAngle);
-		scale += Random.Range(0.05f, 0.05f);
+		scale += Random.Range(-0.05f, 0.05f);
 		obj.GetComponent<BloodAlphaTestBehaviour>().StartTween(scale);
 	}
 
 	public static void CreateHit(Vector3 pos, float angle)
 	{
 		var obj = UGameObject.Instantiate("Effects/BloodHitAlphaTest", pos, angle - 70);
-		obj.GetComponent<BloodAlphaTestBehaviour>().StartTween(1f + Random.Range(0.05f, 0.05f));
+		obj.GetComponent<BloodAlphaTestBehaviour>().StartTween(1f + Random.Range(-0.05f, 0.05f));
 	}
 }

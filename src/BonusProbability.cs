@@ -32,7 +32,7 @@ public static class BonusProbability
 		// Never offered while a resurrection bonus is already held.
 		if (session.Bonuses.IsPresent("resurrection"))
 			return 0;
-		if (session.TotalLifes == 1 && session.GetFoodPercent() < 0.1f)
+		if (session.LifesLeft == 1 && session.GetFoodPercent() < 0.1f)
 			return BaseProbability;
 		return BaseProbability * 0.3f;
 	}
@@ -40,9 +40,9 @@ public static class BonusProbability
 	public static float Attack()
 	{
 		GameSession session = GameSession.Instance;
-		bool hasBoss = false;
-		// The predicate keeps running over bosses so hasBoss is set even when no match is found;
-		// returning true stops the search at the first non-boss that outlives one attack.
+		// Bosses are looked for over all actors, since the search below stops at the first
+		// non-boss that outlives one attack.
+		bool hasBoss = CheckMonstersCount(1, (MonsterBehaviour m) => m.IsBoss) > 0;
 		CollidedActorBehaviour actor = CollidedActorBehaviour.FindActor((CollidedActorBehaviour act) =>
 			{
 				MonsterBehaviour monster = act as MonsterBehaviour;

@@ -30,7 +30,7 @@ public class BossSkills : MonsterSkills
     {
         get
         {
-            return (int)LerpValue(MinBossLife, MaxFlySpeed);
+            return (int)LerpValue(MinBossLife, MaxBossLife);
         }
     }
 

@@ -379,6 +379,9 @@ public class DuckBehaviour : BaseActorBehaviour
 	{
 		Origin.AddChild(ps.TheObject);
 		ps.TheObject.SetActive(true);
+		// Kept until they end, so a kill can stop and detach them.
+		_autoDestroys.Add(ps);
+		ps.ParticlesDestroyed += () => _autoDestroys.Remove(ps);
 	}
 	/// <summary>
 	/// Runs at most once. fireDead=false skips spawning the dead body, used when the falling state
@@ -404,9 +407,10 @@ public class DuckBehaviour : BaseActorBehaviour
 			UGameObject.CloneWithPos(_deadBody);
 		}
 
-		// State and the static instance are cleared before the object is destroyed, so static
-		// lookups see no duck from here on.
+		// State, movement and the static instance are cleared before the object is destroyed, so
+		// the duck does not move again this frame and static lookups see no duck from here on.
 		_state.SetState(null);
+		IsMoving = false;
 		_instance = null;
 		GameObject.Destroy(TheObject);
         

@@ -150,10 +150,14 @@ public class DuckFlyStateParticles
 
     public bool Blinking
     {
-        // Assigned every frame, so each true value enqueues one more blink chain; false clears all
-        // pending blinks and shows the flames again.
+        // Assigned every frame; only a change acts, so true starts one blink chain and false clears
+        // it and shows the flames again.
         set
         {
+            if (_blinking == value)
+            {
+                return;
+            }
             _blinking = value;
             if (_blinking)
             {
@@ -174,11 +178,11 @@ public class DuckFlyStateParticles
         float minTime;
         if (!_blinkActive)
         {
-            minTime = Random.Range(MinBlinkTime, MaxBlinkTime);
+            minTime = Random.Range(MinFireTime, MaxFireTime);
         }
         else
         {
-            minTime = Random.Range(MinBlinkTime, MaxFireTime);
+            minTime = Random.Range(MinBlinkTime, MaxBlinkTime);
         }
 
 

@@ -64,12 +64,14 @@ public class DuckResurrectionState : DuckBaseState
 	}
 
 	/// <summary>
-	/// Kills both tweens so their callbacks cannot restart flying after the state is left.
+	/// Kills both tweens so their callbacks cannot restart flying after the state is left, and
+	/// destroys the rays.
 	/// </summary>
 	public override void Exit()
 	{
 		HOTween.Kill(Origin);
 		HOTween.Kill(_nimbus);
+		GameObject.Destroy(_raysBehaviour.TheObject);
 	}
 
 	public override bool CanAttack

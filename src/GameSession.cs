@@ -160,14 +160,17 @@ public class GameSession {
 
    
     /// <summary>
-    /// Per frame. Distance and food use scaled time, while FlyTime uses unscaled time and keeps
-    /// growing when Time.timeScale is zero.
+    /// Per frame. Distance and food use scaled time, while FlyTime uses unscaled time and stops
+    /// while the game is paused.
     /// </summary>
     public void UpdatePlayerTimeStates()
     {
         _duckSpeed.Update(GetFoodPercent());
         Distance += _duckSpeed.CurrentSpeed*Time.deltaTime;
-        FlyTime += Time.unscaledDeltaTime;
+        if (!TimeManager.Instance.IsPaused())
+        {
+            FlyTime += Time.unscaledDeltaTime;
+        }
         
         _duckCurrentFood -= _foodSpeed * Time.deltaTime;
         if (_duckCurrentFood < 0)

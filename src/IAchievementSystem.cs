@@ -113,8 +113,8 @@ public abstract class IAchievementSystem
     protected abstract BaseAchievement CreateAchievement(string id, string name, string desc);
 
     /// <summary>
-    /// Runs on every lock change of an achievement (an unlock, or ClearData locking it again);
-    /// UnlockedEvent goes out only for an unlock.
+    /// Runs on every lock change of an achievement (an unlock, or a lock again when its gold is
+    /// collected or ClearData runs); UnlockedEvent goes out only for an unlock.
     /// </summary>
     protected virtual void TriggerUnlocked(BaseAchievement a)
     {

@@ -43,7 +43,7 @@ public class MonsterSplineBehaviour : MonsterBehaviour, IMonsterFlyPolicy
 		var newPos = Origin.Pos;
 
         var oldSign = _horzDirection;
-        var newSign = (int)Mathf.Sign(newPos.x - oldPos.x);
+        var newSign = System.Math.Sign(newPos.x - oldPos.x);
 
         if (newSign != 0 && oldSign != newSign)
         {

@@ -14,9 +14,9 @@ public class ProbabilityCalculator < T > where T : IProbabilityItem
     }
 
     /// <summary>
-    /// Each item owns the slice [range, range + Probability) of the summed total. Example: weights
-    /// 1 and 3 give a total of 4, and a roll of 2.5 picks the second item. Zero-weight items are
-    /// never picked.
+    /// Each item owns the slice [range, range + Probability] of the summed total, a shared edge going
+    /// to the first, so a roll of the whole total picks the last. Example: weights 1 and 3 give a
+    /// total of 4, and a roll of 2.5 picks the second item. Zero-weight items are never picked.
     /// </summary>
     public T GetRandom () {
         // An empty list yields default(T).
@@ -33,7 +33,7 @@ public class ProbabilityCalculator < T > where T : IProbabilityItem
 
         float range = 0;
         foreach ( T item in _items ) {
-            if ( value >= range && value < range + item.Probability ) {
+            if ( item.Probability > 0 && value >= range && value <= range + item.Probability ) {
                 return item;
             }
             range += item.Probability;

@@ -172,7 +172,7 @@ public class SessionMAchievementSystem : IAchievementSystem, ISessionMCallback
         base.LogAction(action);
         SessionM.GetInstance().LogAction(action);
 
-        if (GameSession.Instance.RageState.InRage)
+        if (action == "kill" && GameSession.Instance.RageState.InRage)
         {
             SessionM.GetInstance().LogAction("demon_kill");
         }

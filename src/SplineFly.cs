@@ -38,7 +38,7 @@ public class SplineFly
 
 	public bool Update(float deltaTime)
 	{
-        var needRebuild = MathUtils.MoveVector(_pos, _destPos, _currSpeed * Time.deltaTime, out _pos);
+        var needRebuild = MathUtils.MoveVector(_pos, _destPos, _currSpeed * deltaTime, out _pos);
 		_origin.Pos = Vector3.SmoothDamp(_origin.Pos, _pos, ref _vel, _currTargetTime, _currSpeed, deltaTime);
 		return needRebuild;
 	}

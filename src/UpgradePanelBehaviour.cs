@@ -50,8 +50,8 @@ public class UpgradePanelBehaviour : BaseUIBehaviour {
         if (_session != null) {
             _updagradeValue.ChangeHandlers -= OnUpgrateValueChanged;
             _session.Profile.UnlockedGame.ChangeHandlers -= UpdateLockView;
-            base.OnDestroy();
         }
+        base.OnDestroy();
     }
 
     private void UpdateLockView() {

@@ -99,6 +99,8 @@ public class AchievementsTests
         Assert.Equal(before + 400, money.Value);
         Assert.Equal(0, System.UnclaimedGold);
         Assert.False(System.GetAchievement("die_1").Unlocked);
+        // The gold is claimed, and the progress toward the next achievements stays.
+        Assert.Equal(2, PlayerPrefs.GetInt("Achievement.die_2.Count"));
         TestGame.Run("click OK", "wait 0.5");
         Assert.DoesNotContain("GiftsCount", GameHost.Show());
         // The hidden badge shows again when a gift comes in.

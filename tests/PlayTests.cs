@@ -241,6 +241,27 @@ public class PlayTests
         Assert.InRange(Session.DuckSpeed, expected * 0.97f, expected * 1.03f);
         Assert.InRange(Session.Distance - distance, expected * time * 0.97f, expected * time * 1.05f);
         Assert.Equal(GameBalance.UnitsToMeters(Session.Distance) / 10, PlayerPrefs.GetInt("Achievement.fly_4.Count"));
+
+        // At low food the flames flicker: hidden for 0.05 to 0.1 s, shown for 0.05 to 0.3 s.
+        TestGame.Press("D");
+        var fire = Duck.GetComponentsInChildren<MultiParticlesBehaviour>().First(m => m.gameObject.name.StartsWith("FlyParticles"))
+            .GetComponentInChildren<ParticleSystem>();
+        var hidden = new System.Collections.Generic.List<int>();
+        for (int i = 0, frames = 0; i < 240; i++, frames++)
+        {
+            bool shown = fire.enableEmission;
+            Engine.Step(1 / 60f);
+            if (shown != fire.enableEmission)
+            {
+                if (!shown)
+                {
+                    hidden.Add(frames);
+                }
+                frames = 0;
+            }
+        }
+        Assert.InRange(hidden.Count, 8, 40);
+        Assert.InRange(hidden.Max(), 3, 7);
         SetLevels(0, 0, 0, 0);
     }
 }

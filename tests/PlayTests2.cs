@@ -162,7 +162,7 @@ public class PlayTests2
         Assert.False(session.Bonuses.IsPresent("resurrection"));
 
         TestGame.Run("wait 2");
-        TestGame.Press("K");
+        Assert.DoesNotContain("ERROR", TestGame.Press("K"));
         TestGame.Run("wait 2");
         Assert.Contains("RESURRECT the duck", GameHost.Show());
         Assert.Contains("stand-in: video watched", TestGame.Run("click Yes", "wait 1", "click OK", "wait 3"));

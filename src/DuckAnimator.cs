@@ -39,9 +39,9 @@ public class DuckAnimator : BaseBehaviour
 
 	private void HelmetSetActive(bool value)
 	{
-		foreach (var gameObject in _helmetParts)
+		foreach (var helmetPart in _helmetParts)
 		{
-			gameObject.SetActive(value);
+			helmetPart.SetActive(value);
 		}
 	}
 
@@ -156,16 +156,16 @@ public class DuckAnimator : BaseBehaviour
 			// Souls are scaled into horn frames 1..5: 0 souls gives frame 1, about 34 gives frame
 			// 3 and 67 gives frame 5. Counts above 67 produce frames past 5.
 			var soulsCoef = rageState.Souls/67f;
-			var value = Mathf.RoundToInt(4 * soulsCoef + 1);
-			var hornsFrame = "horns_0" + value;
+			var frameNumber = Mathf.RoundToInt(4 * soulsCoef + 1);
+			var hornsFrame = "horns_0" + frameNumber;
 			_skin.HornsView.SetSprite(hornsFrame);
 		}
 	}
 
-	private void PrepareUpgradeView(tk2dSprite s, string prefix, int percent)
+	private void PrepareUpgradeView(tk2dSprite sprite, string prefix, int unitValue)
 	{
-		var frame = prefix + SkinsMapping[percent].ToString();
-		s.SetSprite(frame);
+		var frame = prefix + SkinsMapping[unitValue].ToString();
+		sprite.SetSprite(frame);
 	}
 
 	public void Idle()

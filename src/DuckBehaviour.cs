@@ -250,9 +250,9 @@ public class DuckBehaviour : BaseActorBehaviour
         UGameObject.Instantiate(_jumpFire, _anchorFireRight);
     }
 
-    public void StartEat(BaseBonusBehaviour fuel)
+    public void StartEat(BaseBonusBehaviour bonus)
     {
-        _state.SetState(new DuckEatState(this, fuel, _eatParticlesProto));
+        _state.SetState(new DuckEatState(this, bonus, _eatParticlesProto));
     }
 
     public void StartRessurection()
@@ -289,11 +289,11 @@ public class DuckBehaviour : BaseActorBehaviour
         {
             var pos = Origin.Pos;
             
-            var normPos = SensorManager.Instance.Current.GetPosition();
+            var targetX = SensorManager.Instance.Current.GetPosition();
             
             // Only X follows the sensor; Y is left to state tweens. Speed is capped at _maxSpeed,
             // with _smoothDump as smoothing time.
-            pos.x = Mathf.SmoothDamp(Origin.Pos.x, normPos, ref _currentVelcity, _smoothDump, _maxSpeed, Time.deltaTime);
+            pos.x = Mathf.SmoothDamp(Origin.Pos.x, targetX, ref _currentVelcity, _smoothDump, _maxSpeed, Time.deltaTime);
 
             Origin.Pos = pos;
             // Collisions are checked only in states that allow steering.

@@ -128,13 +128,13 @@ public class DuckFlyStateParticles
 
     public DuckFlyStateParticles(Transform anchorLeft, Transform anchorRight, GameObject particlesProto)
     {
-        var es = UGameObject.InstantiateInParent(particlesProto, anchorLeft);
-        var lse = es.GetComponent<MultiParticlesBehaviour>();
-        _stateParticles.Add(lse);
+        var flames = UGameObject.InstantiateInParent(particlesProto, anchorLeft);
+        var leftFlames = flames.GetComponent<MultiParticlesBehaviour>();
+        _stateParticles.Add(leftFlames);
 
-        es = UGameObject.InstantiateInParent(particlesProto, anchorRight);
-        var rse = es.GetComponent<MultiParticlesBehaviour>();
-        _stateParticles.Add(rse);
+        flames = UGameObject.InstantiateInParent(particlesProto, anchorRight);
+        var rightFlames = flames.GetComponent<MultiParticlesBehaviour>();
+        _stateParticles.Add(rightFlames);
 
         _isActive = false;
     }
@@ -175,20 +175,20 @@ public class DuckFlyStateParticles
     private void EnqueueBlink()
     {
         // Off phases last 0.05 to 0.1 s; on phases last 0.05 to 0.3 s.
-        float minTime;
+        float phaseTime;
         if (!_blinkActive)
         {
-            minTime = Random.Range(MinFireTime, MaxFireTime);
+            phaseTime = Random.Range(MinFireTime, MaxFireTime);
         }
         else
         {
-            minTime = Random.Range(MinBlinkTime, MaxBlinkTime);
+            phaseTime = Random.Range(MinBlinkTime, MaxBlinkTime);
         }
 
 
         // Each timer flips the phase and schedules the next, so the flicker keeps going until
         // Blinking is set false.
-        _actions.AddAction(new TimeActionDeferred(minTime, () =>
+        _actions.AddAction(new TimeActionDeferred(phaseTime, () =>
         {
             _blinkActive = !_blinkActive;
             EnqueueBlink();

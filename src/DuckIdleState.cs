@@ -80,10 +80,10 @@ public class DuckIdleState : DuckBaseState
             // Only the first bonus found is eaten; the state change ends this idle state.
             foreach (var col in collision)
             {
-                var fuel = col as BaseBonusBehaviour;
-                if (fuel)
+                var bonus = col as BaseBonusBehaviour;
+                if (bonus)
                 {
-                    Duck.StartEat(fuel);
+                    Duck.StartEat(bonus);
                     break;
                 }
             }

@@ -50,9 +50,9 @@ public class Boss05Behaviour : BaseMonsterWingBehaviour
 		StartLoop();
     }
 
-	void SetLightsAlpha(float a)
+	void SetLightsAlpha(float alpha)
 	{
-		_light.color = new Color(1, 1, 1, a);
+		_light.color = new Color(1, 1, 1, alpha);
 	}
 
 	void ActivateAngry(bool active)

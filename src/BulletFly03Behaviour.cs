@@ -92,8 +92,8 @@ public class BulletFly03Behaviour : BaseSplineBulletBehaviour
 
 	public static GameObject Create(float angle, Vector3 pos, Vector3 targetPos)
 	{
-		GameObject obj = UGameObject.Instantiate(PrefabName, pos, 0f);
-		obj.GetComponent<BulletFly03Behaviour>().Activate(angle, targetPos);
-		return obj;
+		GameObject bullet = UGameObject.Instantiate(PrefabName, pos, 0f);
+		bullet.GetComponent<BulletFly03Behaviour>().Activate(angle, targetPos);
+		return bullet;
 	}
 }

@@ -8,21 +8,21 @@ public static class BulletsFactory
 		// The coin is created at its default place, then moved to pos, and its velocity is taken
 		// from the speed rolled in Awake.
 		var clone = UGameObject.Instantiate("Bullets/BulletCoin");
-		var component = clone.GetComponent<GravityBulletBehaviour>();
-		component.Origin.Pos = pos;
-		component.SetDirectionAngle(directionAngle);
+		var bullet = clone.GetComponent<GravityBulletBehaviour>();
+		bullet.Origin.Pos = pos;
+		bullet.SetDirectionAngle(directionAngle);
 	}
 
 	public static void CreateBulletLava(Transform anchor, float addAngle = 0)
 	{
 		var clone = UGameObject.Instantiate("Bullets/BulletLava", anchor.position, 0f);
-		var component = clone.GetComponent<GravityBulletBehaviour>();
+		var bullet = clone.GetComponent<GravityBulletBehaviour>();
 		
-		component.SetDirectionAngle(MathUtils.DirToAngle(anchor.up) + addAngle);
+		bullet.SetDirectionAngle(MathUtils.DirToAngle(anchor.up) + addAngle);
 
 		// Random.Range with ints excludes the upper bound, so frame is 1, 2 or 3.
 		int frame = UnityEngine.Random.Range(1, 4);
-		component.Sprite.SetSprite( "shot05_0" + frame);
+		bullet.Sprite.SetSprite( "shot05_0" + frame);
 	}
 	
 	public static void CreateBlade(Transform anchor)

@@ -69,13 +69,13 @@ public class DevPopup : DuckBasePopup
     /// </summary>
     tk2dUIItem CreateButton(string label, GameObject proto, float offset)
     {
-        var obj = UGameObject.CloneInParent(proto);
-        var pos = obj.transform.position;
+        var buttonObject = UGameObject.CloneInParent(proto);
+        var pos = buttonObject.transform.position;
         pos.x += offset;
-        obj.transform.position = pos;
-        var labelObj = obj.GetComponentInChildren<tk2dTextMesh>();
-        labelObj.text = label;
-        return obj.GetComponent<tk2dUIItem>();
+        buttonObject.transform.position = pos;
+        var labelMesh = buttonObject.GetComponentInChildren<tk2dTextMesh>();
+        labelMesh.text = label;
+        return buttonObject.GetComponent<tk2dUIItem>();
     }
 
 	void CreateLevelButton(int level)

@@ -61,7 +61,7 @@ public class Boss02Behaviour : MonsterSplineBehaviour
 	{
 		// With padding 20 and 3 shots, the gap is (768 - 40) / 2 = 364, so shots land at x = 20,
 		// 384 and 748.
-		float spliceSize = (768f - Boss02Consts.BulletSidePadding * 2f) / (Boss02Consts.NumShoots - 1f);
+		float spliceSize = (Common.ScreenWidth - Boss02Consts.BulletSidePadding * 2f) / (Boss02Consts.NumShoots - 1f);
 		
 		// _bulletProto needs at least NumShoots entries.
 		GameObject shoot = _bulletProto[protoIndex].CloneWithPos();

@@ -13,7 +13,7 @@ public class BulletBehaviour : CollidedActorBehaviour
 		base.Awake();
 
 		// Bullets sit at depth -10 so they draw in front of actors left at the default depth.
-		Origin.Depth = -10;
+		Origin.Depth = Common.DepthBullets;
 	}
 
 	public int Damage { get { return _damage; } }
@@ -43,7 +43,7 @@ public class BulletBehaviour : CollidedActorBehaviour
 		}
 		// The hit effect is placed at z -50 so it renders in front of the bullet and actors.
 		var effectPos = (Vector3)Origin.Pos;
-		effectPos.z = -50f;
+		effectPos.z = Common.DepthEffects;
 		
 		var instanceEffect = (GameObject)Instantiate(_hitEffectProto, effectPos, Quaternion.identity);
 		instanceEffect.SetActive(true);

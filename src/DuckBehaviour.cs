@@ -92,13 +92,13 @@ public class DuckBehaviour : BaseActorBehaviour
     {
         base.Awake();
 		_nimbus.color = new Color(1,1,1,0);
-        Origin.Depth = 0;
+        Origin.Depth = Common.DepthPlayer;
         // The Y position at scene load becomes the resting flight height that attacks and eating
         // return to.
         _flyVerticalPos = Origin.Pos.y;
         // Horizontal start is fixed at 384, the same fallback X used by GetDownTargetPos and
         // GetLookTargetPos when no duck exists.
-        Origin.PosX = 384;
+        Origin.PosX = DuckLogic.HalfStageWidth;
 		_attackColliderTransform = new Transform2D(_attackCollider.gameObject);
         _bodyColliderTransform = new Transform2D(_bodyCollider.gameObject);
         _eatColliderTransform = new Transform2D(_eatCollider.gameObject);
@@ -433,7 +433,7 @@ public class DuckBehaviour : BaseActorBehaviour
         }
         else
         {
-            pos = new Vector2(384f, 0);
+            pos = new Vector2(DuckLogic.HalfStageWidth, 0);
         }
         return pos;
     }
@@ -443,7 +443,7 @@ public class DuckBehaviour : BaseActorBehaviour
     /// </summary>
     public static Vector2 GetLookTargetPos()
     {
-        return _instance ? _instance.Origin.Pos : new Vector2(384f, 0);
+        return _instance ? _instance.Origin.Pos : new Vector2(DuckLogic.HalfStageWidth, 0);
     }
 
     private void OnRageStateChanged()

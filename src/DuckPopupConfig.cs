@@ -22,7 +22,7 @@ public class DuckPopupConfig : IPopupConfig
 
     public Vector2 ScreenSize()
     {
-        return new Vector2(768, 1024);
+        return new Vector2(Common.ScreenWidth, Common.ScreenHeight);
     }
 
     public GameObject CreateWindowBack()

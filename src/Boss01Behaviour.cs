@@ -31,7 +31,7 @@ public class Boss01Behaviour : BaseMonsterJumpAttackBehaviour
 	}
 
 	/// <summary>
-	/// MakeShoot and StartIdle are not called in this file.
+	/// MakeShoot and StartIdle are called by events of the boss01_attack animation.
 	/// </summary>
 	private void MakeShoot()
 	{

@@ -1,5 +1,5 @@
 /// <summary>
-/// BottomFlyEdge is not used in this file.
+/// Nothing reads BottomFlyEdge.
 /// </summary>
 public class Boss03Consts
 {

@@ -127,8 +127,8 @@ public class Boss06Behaviour : MonsterSplineBehaviour
     }
 
     /// <summary>
-    /// Not called in this class; presumably an animation event. It acts on the swirl at the head of
-    /// the queue.
+    /// Called by an event of the swirl's attack animation. It acts on the swirl at the head of the
+    /// queue.
     /// </summary>
     void OnMakeShoot()
     {

@@ -209,8 +209,7 @@ public class DuckAnimator : BaseBehaviour
 	}
 
 	/// <summary>
-	/// Raises StartKillHandler; it is not called from the shown code, so it may be invoked through
-	/// an animation event.
+	/// Raises StartKillHandler; called by the event at the end of the duck_attack_slash animation.
 	/// </summary>
 	private void TirggerStartKill()
 	{

@@ -1,5 +1,5 @@
 // The host's scene table: for each scene the game loads, what the editor scene holds and no code
-// creates (the camera, the scene's root with its serialized fields, the few objects its jobs need).
+// creates (the camera, the scene's root with its serialized fields, the few other objects its code expects).
 // Each entry is a view in the format of src/Resources (see README.md), or "@Path" for a shared view.
 using System.Collections.Generic;
 using UnityEngine;

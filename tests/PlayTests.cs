@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// A run in the game scene, jobs 1 to 6: start, sensors, attack and eating, spawning, damage, food and distance.
+/// A run in the game scene: start, sensors, attack and eating, spawning, damage, food and distance.
 /// </summary>
 public class PlayTests
 {

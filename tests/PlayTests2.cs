@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// A run in the game scene, jobs 7 to 11 of the play issue: bonuses, rage, death with the game's
+/// A run in the game scene: bonuses, rage, death with the game's
 /// analytics, and pause.
 /// </summary>
 public class PlayTests2

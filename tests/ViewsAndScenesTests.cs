@@ -10,7 +10,7 @@ using Xunit;
 
 public class ViewsAndScenesTests
 {
-    // Bound fields the code checks for null before use (wiring.md): a view may leave them empty.
+    // Bound fields the code checks for null before use: a view may leave them empty.
     static readonly string[] OptionalFields =
     {
         "BaseMonsterWingBehaviour._wingAnimator", "BlastEffect._customAnimator", "BlastEffectAlpha._customSprite",

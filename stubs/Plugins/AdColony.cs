@@ -1,5 +1,5 @@
 // Stand-in for the AdColony video ad SDK: prints what was asked. A video is always available and showing it
-// reports it was watched (ShowVideoAd returns true), so the rewarded jobs run. Nothing is fetched from the network.
+// reports it was watched (ShowVideoAd returns true), so the rewards for watching are given. Nothing is fetched from the network.
 using UnityEngine;
 
 public static class AdColony

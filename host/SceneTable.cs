@@ -83,7 +83,7 @@ public static class SceneTable
         for (int i = 0; i < entries.Length; i++)
         {
             var proto = entries[i].StartsWith("@") ? Resources.Load(entries[i].Substring(1)) as GameObject : Resources.FromJson(entries[i]);
-            var obj = Object.Instantiate(proto) as GameObject;
+            var obj = Object.Instantiate(proto);
             obj.name = proto.name;
             if (i == 1)
             {
@@ -94,7 +94,7 @@ public static class SceneTable
                 // The first scene the host enters also runs InitGameBehaviour, as the game's first scene does;
                 // TestScene's own root sets the game up.
                 _booted = true;
-                var init = Object.Instantiate(Resources.FromJson(InitGame)) as GameObject;
+                var init = Object.Instantiate(Resources.FromJson(InitGame));
                 init.name = "InitGame";
             }
         }

@@ -94,7 +94,7 @@ public class ViewsAndScenesTests
             var warnings = TestGame.Since(mark).Split('\n').Where(l => l.StartsWith("WARNING") || l.StartsWith("ERROR")).ToList();
             failures.AddRange(warnings.Select(w => path + ": " + w.Trim()));
             proto.SetActive(false);
-            var clone = (GameObject)UnityEngine.Object.Instantiate(proto);
+            var clone = UnityEngine.Object.Instantiate(proto);
             failures.AddRange(NullBoundFields(clone).Select(f => path + ": " + f + " is null"));
             UnityEngine.Object.Destroy(clone);
         }

@@ -130,9 +130,9 @@ public class GameHost
         return text.ToString();
     }
 
-    static string Position(GameObject obj)
+    static string Position(GameObject gameObject)
     {
-        var pos = obj.transform.position;
+        var pos = gameObject.transform.position;
         return string.Format(CultureInfo.InvariantCulture, "({0:0}, {1:0})", pos.x, pos.y);
     }
 

@@ -83,11 +83,11 @@ public static class SceneTable
         for (int i = 0; i < entries.Length; i++)
         {
             var proto = entries[i].StartsWith("@") ? Resources.Load(entries[i].Substring(1)) as GameObject : Resources.FromJson(entries[i]);
-            var obj = Object.Instantiate(proto);
-            obj.name = proto.name;
+            var instance = Object.Instantiate(proto);
+            instance.name = proto.name;
             if (i == 1)
             {
-                Root = obj;
+                Root = instance;
             }
             if (i == 0 && !_booted && name != "TestScene")
             {

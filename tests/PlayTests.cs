@@ -29,7 +29,7 @@ public class PlayTests
         TestGame.StartGame("seed 1");
     }
 
-    static string F(float v)
+    static string Rounded(float v)
     {
         return v.ToString("0", CultureInfo.InvariantCulture);
     }
@@ -49,7 +49,7 @@ public class PlayTests
             if (target != null)
             {
                 var x = target.Origin.GlobalPos.x;
-                TestGame.Run(Input.touchCount > 0 && Mathf.Abs(duck.Origin.Pos.x - x) < 20 ? "untouch" : "touch " + F(x) + " 500");
+                TestGame.Run(Input.touchCount > 0 && Mathf.Abs(duck.Origin.Pos.x - x) < 20 ? "untouch" : "touch " + Rounded(x) + " 500");
             }
             Engine.Step(1 / 60f);
         }
@@ -139,7 +139,7 @@ public class PlayTests
         var food = Session.GetFoodPercent();
         for (int i = 0; i < 180 && fuel; i++)
         {
-            TestGame.Run("touch " + F(fuel.Origin.GlobalPos.x) + " 500", "wait 0.0167");
+            TestGame.Run("touch " + Rounded(fuel.Origin.GlobalPos.x) + " 500", "wait 0.0167");
         }
         Assert.True(fuel == null);
         Assert.InRange(Session.GetFoodPercent() - food, 0.1f, 0.2f);

@@ -40,7 +40,7 @@ namespace UnityEngine
         }
 
         /// <summary>Host side: the accelerometer reading.</summary>
-        public static void SetAcceleration(Vector3 a) => acceleration = a;
+        public static void SetAcceleration(Vector3 reading) => acceleration = reading;
 
         /// <summary>Host side: one finger at a screen position, or none; also mouse button 0 and mousePosition.</summary>
         public static void SetTouch(bool down, Vector2 screenPos)
@@ -66,11 +66,11 @@ namespace UnityEngine
 
         private static bool TryParseKey(string name, out KeyCode key)
         {
-            string n = name.Trim().ToLowerInvariant();
-            if (n.Length == 1 && char.IsDigit(n[0])) n = "alpha" + n;
-            else if (n == "up" || n == "down" || n == "left" || n == "right") n += "arrow";
-            n = n.Replace("ctrl", "control").Replace("cmd", "command").Replace(" ", "");
-            return Enum.TryParse(n, true, out key) && !char.IsDigit(n[0]);
+            string enumName = name.Trim().ToLowerInvariant();
+            if (enumName.Length == 1 && char.IsDigit(enumName[0])) enumName = "alpha" + enumName;
+            else if (enumName == "up" || enumName == "down" || enumName == "left" || enumName == "right") enumName += "arrow";
+            enumName = enumName.Replace("ctrl", "control").Replace("cmd", "command").Replace(" ", "");
+            return Enum.TryParse(enumName, true, out key) && !char.IsDigit(enumName[0]);
         }
     }
 }

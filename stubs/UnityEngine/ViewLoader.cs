@@ -231,8 +231,8 @@ namespace UnityEngine
             }
             foreach (Assembly asm in assemblies)
             {
-                string an = asm.GetName().Name;
-                if (an.StartsWith("System") || an.StartsWith("Microsoft") || an == "netstandard" || an == "mscorlib") continue;
+                string assemblyName = asm.GetName().Name;
+                if (assemblyName.StartsWith("System") || assemblyName.StartsWith("Microsoft") || assemblyName == "netstandard" || assemblyName == "mscorlib") continue;
                 Type[] types;
                 try
                 {

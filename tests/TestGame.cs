@@ -22,8 +22,7 @@ public static class TestGame
     [ModuleInitializer]
     internal static void Start()
     {
-        var prefs = NewPrefsFile();
-        Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefs);
+        Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", NewPrefsFile());
         Console.SetOut(_out);
     }
 

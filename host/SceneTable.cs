@@ -1,5 +1,5 @@
 // The host's scene table: for each scene the game loads, what the editor scene holds and no code
-// creates (the camera, the scene's root with its serialized fields, the few objects its jobs need).
+// creates (the camera, the scene's root with its serialized fields, the few other objects its code expects).
 // Each entry is a view in the format of src/Resources (see README.md), or "@Path" for a shared view.
 using System.Collections.Generic;
 using UnityEngine;
@@ -83,18 +83,18 @@ public static class SceneTable
         for (int i = 0; i < entries.Length; i++)
         {
             var proto = entries[i].StartsWith("@") ? Resources.Load(entries[i].Substring(1)) as GameObject : Resources.FromJson(entries[i]);
-            var obj = Object.Instantiate(proto) as GameObject;
-            obj.name = proto.name;
+            var instance = Object.Instantiate(proto);
+            instance.name = proto.name;
             if (i == 1)
             {
-                Root = obj;
+                Root = instance;
             }
             if (i == 0 && !_booted && name != "TestScene")
             {
                 // The first scene the host enters also runs InitGameBehaviour, as the game's first scene does;
                 // TestScene's own root sets the game up.
                 _booted = true;
-                var init = Object.Instantiate(Resources.FromJson(InitGame)) as GameObject;
+                var init = Object.Instantiate(Resources.FromJson(InitGame));
                 init.name = "InitGame";
             }
         }

@@ -76,7 +76,7 @@ public class AchievementsSceneBehaviour : BaseUIBehaviour
 
     private void OnClickClear()
     {
-        var message = "Warning!";
+        var caption = "Warning!";
         var text = "Are you sure?\nIt will erase all your earned achievements!";
         var list = new List<ButtonInfo>();
         list.Add(new ButtonInfo("Yes", () =>
@@ -89,7 +89,7 @@ public class AchievementsSceneBehaviour : BaseUIBehaviour
             UpdateLayout();
         }));
         list.Add(new ButtonInfo("No", null));
-        MessagePopup.Show(message, text, list);
+        MessagePopup.Show(caption, text, list);
     }
     
     private void OnClickBack()

@@ -65,7 +65,7 @@ public class AchivRedeemGoldButton : BaseUIBehaviour
         // Does nothing when there is no unclaimed gold.
         if(allGold == 0)return;
         
-        var message = "Gold";
+        var caption = "Gold";
         var text = string.Format("Watch an ad and get ^Cffff00ff{0}^cffff gold for your achievements?", allGold);
         var list = new List<ButtonInfo>();
         list.Add(new ButtonInfo("Watch", () =>
@@ -89,6 +89,6 @@ public class AchivRedeemGoldButton : BaseUIBehaviour
             MessagePopup.ShowInfo("Congratulations!", string.Format("You collected ^Cffff00ff{0}^cffff gold!", allGold));
         }));
         list.Add(new ButtonInfo("Cancel"));
-        MessagePopup.Show(message, text, list);
+        MessagePopup.Show(caption, text, list);
     }
 }

@@ -63,8 +63,8 @@ public class BackColorBehaviour : BaseBehaviour
 		// The fade advances only while the duck moves, so a stopped duck freezes the transition.
 		if (duckSpeed > 0.000000001f && _colorLerp < 1.0f) {
 			// At speed 1000 the fade gains 1 per second and completes in one second.
-			float dtDist = duckSpeed / 500.0f / 2.0f;
-			_colorLerp = Mathf.Clamp01(_colorLerp + dtDist * Time.deltaTime);
+			float fadeSpeed = duckSpeed / 500.0f / 2.0f;
+			_colorLerp = Mathf.Clamp01(_colorLerp + fadeSpeed * Time.deltaTime);
 			BackColor = Color.Lerp(_currentColor, _nextColor, _colorLerp);
 		}
 	}

@@ -43,8 +43,8 @@ public class BackgroundTileScroller : BaseBehaviour
 		if(_currentSprites.Count > 0) {
 			// The last list entry is the most recently appended, so it is the highest, and new
 			// sprites continue above it.
-			var first = _currentSprites[_currentSprites.Count - 1];
-			lastSpritePos = first.Origin.PosY + first.GetSize().y;
+			var last = _currentSprites[_currentSprites.Count - 1];
+			lastSpritePos = last.Origin.PosY + last.GetSize().y;
 		}
 		
 		for(int i = _currentSprites.Count - 1; i >= 0; --i) {

@@ -137,14 +137,14 @@ public class BaseCircleSpawner : BaseMonsterSpawner
 
 	protected virtual void SpawnRandomNext()
 	{
-		MonsterProbability probability = _spawnCalculator.GetRandom();
-		if (probability.InGroup)
+		MonsterProbability monster = _spawnCalculator.GetRandom();
+		if (monster.InGroup)
 		{
-			_spawnGroup.Add(probability.PrefabName);
+			_spawnGroup.Add(monster.PrefabName);
 		}
 		else
 		{
-			SpawnMonster(probability.PrefabName);
+			SpawnMonster(monster.PrefabName);
 		}
 
 		// Non-group picks still run this check, so a group is flushed only once enough grouped

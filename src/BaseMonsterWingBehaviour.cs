@@ -20,14 +20,14 @@ public abstract class BaseMonsterWingBehaviour : MonsterSplineBehaviour
 	{
 		if (_wingAnimator)
 		{
-			float departure = 0;
+			float wingPos = 0;
 			if (_wingAnimator.CurrentClip != null)
 			{
-				departure = tk2dAnimatorUtils.GetCurrentPos(_wingAnimator);
+				wingPos = tk2dAnimatorUtils.GetCurrentPos(_wingAnimator);
 			}
 			// The wing animation position (0..1) bobs the body one full sine wave per cycle, up to
 			// 10 units.
-			computedPos.y += 10 * Mathf.Sin(2*departure*Mathf.PI);
+			computedPos.y += 10 * Mathf.Sin(2*wingPos*Mathf.PI);
 		}
 		// The jump offset is added after the bob, so both apply together.
 		return computedPos + PosCustomOffset;

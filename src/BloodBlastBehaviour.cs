@@ -18,8 +18,8 @@ public class BloodBlastBehaviour : BaseBehaviour
 		base.Awake();
 
 		var angle = StartAngle;
-		var angleDirection = EndAngle - StartAngle;
-		var angleStep = angleDirection/NumParticles;
+		var angleSpan = EndAngle - StartAngle;
+		var angleStep = angleSpan/NumParticles;
 		
 		// The loop uses <=, so it creates 6 copies. Their angles are -10, 12, 34, 56, 78 and 100,
 		// each 70 units from the centre.

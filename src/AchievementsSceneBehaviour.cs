@@ -62,14 +62,14 @@ public class AchievementsSceneBehaviour : BaseUIBehaviour
 	/// </summary>
 	private void UpdateLayout()
 	{
-		var d = _scollArea.transform.position - _bottomEdge.position;
-		_scollArea.VisibleAreaLength = d.y;
+		var gap = _scollArea.transform.position - _bottomEdge.position;
+		_scollArea.VisibleAreaLength = gap.y;
 		
 		var boxCollider = _scollArea.GetComponent<BoxCollider>();
 		var center = boxCollider.center;
 		var size = boxCollider.size;
-		size.y = d.y;
-		center.y = -d.y / 2;
+		size.y = gap.y;
+		center.y = -gap.y / 2;
 		boxCollider.center = center;
 		boxCollider.size = size;
 	}

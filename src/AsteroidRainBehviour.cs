@@ -30,9 +30,9 @@ public class AsteroidRainBehviour : BaseBehaviour
 		// Screen anchors on the light follow the first tk2dCamera found.
 		tk2dCamera camera = FindObjectsOfType<tk2dCamera>()[0];
 		tk2dCameraAnchor[] anchors = _light.gameObject.GetComponentsInChildren<tk2dCameraAnchor>();
-		foreach (tk2dCameraAnchor a in anchors)
+		foreach (tk2dCameraAnchor anchor in anchors)
 		{
-			a.AnchorCamera = camera.GetComponent<Camera>();
+			anchor.AnchorCamera = camera.GetComponent<Camera>();
 		}
 
 		Color clearColor = new Color(1, 1, 1, 0);

@@ -63,7 +63,7 @@ public class BackgroundTileScroller : BaseBehaviour
 		AppendStripSprites(lastSpritePos);
 	}
 	
-	protected virtual void OnSpriteDestroyed(SpriteWrapper s)
+	protected virtual void OnSpriteDestroyed(SpriteWrapper sprite)
 	{
 	}
 	

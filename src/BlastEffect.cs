@@ -45,7 +45,7 @@ public class BlastEffect : BaseActorBehaviour {
 		Origin.Scale = scale;
 	}
 
-	void OnCompleted(tk2dSpriteAnimator arg1, tk2dSpriteAnimationClip arg2) {
+	void OnCompleted(tk2dSpriteAnimator animator, tk2dSpriteAnimationClip clip) {
 		OnCompleted();
 	}
 

@@ -32,15 +32,15 @@ public class BlinkLights
 	private readonly System.Collections.Generic.List<BlinkLight> _lights = new System.Collections.Generic.List<BlinkLight>();
 	public System.Collections.Generic.List<BlinkLight> Lights { get { return _lights; } }
 
-	public void AddLight(tk2dSprite l)
+	public void AddLight(tk2dSprite light)
 	{
-		_lights.Add(new BlinkLight(l, 0, true));
+		_lights.Add(new BlinkLight(light, 0, true));
 	}
 
-	public void AddEye(tk2dSprite l)
+	public void AddEye(tk2dSprite eye)
 	{
 		// Eyes never fade below 0.6 alpha.
-		_lights.Add(new BlinkLight(l, 0.6f, true));
+		_lights.Add(new BlinkLight(eye, 0.6f, true));
 	}
 
 	public void AddEyes(tk2dSprite[] lights)

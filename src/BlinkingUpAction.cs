@@ -22,9 +22,9 @@ public class BlinkingUpAction : BaseDeferredAction
 
 	public BlinkingUpAction(IEnumerable<tk2dSprite> lights, Action onCompleted, float time) : base(time)
 	{
-		foreach (tk2dSprite l in lights)
+		foreach (tk2dSprite light in lights)
 		{
-			_lights.Add(new BlinkLight(l));
+			_lights.Add(new BlinkLight(light));
 		}
 		_onCompleted = onCompleted;
 	}
@@ -55,9 +55,9 @@ public class BlinkingUpAction : BaseDeferredAction
 
 	private void UpdateLights(float value)
 	{
-		foreach (BlinkLight l in _lights)
+		foreach (BlinkLight light in _lights)
 		{
-			l.UpdateLight(value);
+			light.UpdateLight(value);
 		}
 	}
 }

@@ -36,8 +36,7 @@ public class AchievementsPopupsBehaviour : BaseUIBehaviour {
     private void ShowNextAchievement() {
         BaseAchievement item = _itemsQueue[0];
 
-        GameObject obj = UGameObject.CloneInParent(_achivProto);
-        AchievementPopupView behaviour = obj.GetComponent<AchievementPopupView>();
+        AchievementPopupView behaviour = UGameObject.CloneInParent(_achivProto).GetComponent<AchievementPopupView>();
         behaviour.Init(item, () => {
             // The finished item stays at index 0 while it is shown and is removed only when it is
             // dismissed.

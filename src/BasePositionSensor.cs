@@ -40,8 +40,7 @@ public abstract class BasePositionSensor : ISensor {
     if (TimeManager.Instance.IsPaused()) {
       return false;
     }
-    bool pressed = IsAttackPressed();
-    if (pressed) {
+    if (IsAttackPressed()) {
       if (_prevAttack) {
         return false;
       }

@@ -41,8 +41,7 @@ public class BlinkingUpAction : BaseDeferredAction
 		// Uses Time.deltaTime, not the deltaTime argument.
 		_angle += freq * Time.deltaTime;
 		// Maps the cosine into 0..1, starting at 0 so lights begin at their minimum.
-		float v = (-Mathf.Cos(_angle) + 1)*0.5f;
-		UpdateLights(v);
+		UpdateLights((-Mathf.Cos(_angle) + 1)*0.5f);
 		base.Update(deltaTime);
 	}
 

@@ -25,8 +25,7 @@ public class BloodBlastBehaviour : BaseBehaviour
 		// each 70 units from the centre.
 		for (var i = 0; i <= NumParticles; i++)
 		{
-			var obj = UGameObject.CloneInParent(_particlesProto);
-            var trans = obj.transform;
+			var trans = UGameObject.CloneInParent(_particlesProto).transform;
 
 			var objAngle = trans.eulerAngles;
 			var dir = MathUtils.AngleToDir(angle);

@@ -19,8 +19,7 @@ public class BonusBombPolicy : IBonusPolicy
 				MonsterBehaviour monster = entity as MonsterBehaviour;
 				if (monster && !monster.IsBoss)
 				{
-					Vector3 pos = monster.AnchorBlood.position;
-					EffectUtils.MediumBlast(pos);
+					EffectUtils.MediumBlast(monster.AnchorBlood.position);
 					monster.Kill(false);
 				}
 			});

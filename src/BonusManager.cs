@@ -37,8 +37,7 @@ public class BonusManager
 
 	private IBonusPolicy GetRandomPolicy()
 	{
-		var builder = _probability.GetRandom();
-		return builder.Create();
+		return _probability.GetRandom().Create();
 	}
 
 	public void CreateRandomBonus(Vector2 pos)

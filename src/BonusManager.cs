@@ -76,9 +76,9 @@ public class BonusManager
 			get
 			{
 				if (_probability == null) {
-					// A builder given no weight function falls back to a fixed weight of 100, so
-					// it counts the same as a type whose function returns 100.
-					return 100;
+					// A builder given no weight function falls back to the fixed BaseProbability, so
+					// it counts the same as a type whose function returns BaseProbability.
+					return BonusProbability.BaseProbability;
 				}
 				// The weight function runs on every read, so a type's chance can change between
 				// draws without rebuilding the calculator.

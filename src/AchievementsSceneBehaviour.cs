@@ -62,21 +62,21 @@ public class AchievementsSceneBehaviour : BaseUIBehaviour
 	/// </summary>
 	private void UpdateLayout()
 	{
-		var d = _scollArea.transform.position - _bottomEdge.position;
-		_scollArea.VisibleAreaLength = d.y;
+		var gap = _scollArea.transform.position - _bottomEdge.position;
+		_scollArea.VisibleAreaLength = gap.y;
 		
 		var boxCollider = _scollArea.GetComponent<BoxCollider>();
 		var center = boxCollider.center;
 		var size = boxCollider.size;
-		size.y = d.y;
-		center.y = -d.y / 2;
+		size.y = gap.y;
+		center.y = -gap.y / 2;
 		boxCollider.center = center;
 		boxCollider.size = size;
 	}
 
     private void OnClickClear()
     {
-        var message = "Warning!";
+        var caption = "Warning!";
         var text = "Are you sure?\nIt will erase all your earned achievements!";
         var list = new List<ButtonInfo>();
         list.Add(new ButtonInfo("Yes", () =>
@@ -89,7 +89,7 @@ public class AchievementsSceneBehaviour : BaseUIBehaviour
             UpdateLayout();
         }));
         list.Add(new ButtonInfo("No", null));
-        MessagePopup.Show(message, text, list);
+        MessagePopup.Show(caption, text, list);
     }
     
     private void OnClickBack()

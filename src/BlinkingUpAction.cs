@@ -22,9 +22,9 @@ public class BlinkingUpAction : BaseDeferredAction
 
 	public BlinkingUpAction(IEnumerable<tk2dSprite> lights, Action onCompleted, float time) : base(time)
 	{
-		foreach (tk2dSprite l in lights)
+		foreach (tk2dSprite light in lights)
 		{
-			_lights.Add(new BlinkLight(l));
+			_lights.Add(new BlinkLight(light));
 		}
 		_onCompleted = onCompleted;
 	}
@@ -41,8 +41,7 @@ public class BlinkingUpAction : BaseDeferredAction
 		// Uses Time.deltaTime, not the deltaTime argument.
 		_angle += freq * Time.deltaTime;
 		// Maps the cosine into 0..1, starting at 0 so lights begin at their minimum.
-		float v = (-Mathf.Cos(_angle) + 1)*0.5f;
-		UpdateLights(v);
+		UpdateLights((-Mathf.Cos(_angle) + 1)*0.5f);
 		base.Update(deltaTime);
 	}
 
@@ -55,9 +54,9 @@ public class BlinkingUpAction : BaseDeferredAction
 
 	private void UpdateLights(float value)
 	{
-		foreach (BlinkLight l in _lights)
+		foreach (BlinkLight light in _lights)
 		{
-			l.UpdateLight(value);
+			light.UpdateLight(value);
 		}
 	}
 }

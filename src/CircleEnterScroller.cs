@@ -42,7 +42,7 @@ public class CircleEnterScroller : BackgroundTileScroller
 	{
 	}
 	
-	protected override void OnSpriteDestroyed(SpriteWrapper s)
+	protected override void OnSpriteDestroyed(SpriteWrapper sprite)
 	{
 		// Normal time is restored when the banner leaves the screen.
 		_timeScale.Scale = 1;

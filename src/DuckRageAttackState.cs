@@ -17,7 +17,7 @@ public class DuckRageAttackState : DuckAttackState
 	{
 		get
 		{
-			return Duck.FlyVerticalPos + 100f;
+			return Duck.FlyVerticalPos + DuckConsts.RageAttackHeight;
 		}
 	}
 
@@ -25,7 +25,7 @@ public class DuckRageAttackState : DuckAttackState
 	{
 		get
 		{
-			return 0.05f;
+			return DuckConsts.RageAttackTime;
 		}
 	}
 

@@ -22,7 +22,7 @@ public class DuckResurrectionState : DuckBaseState
 	public override void Enter()
 	{
 		// Starts 200 below the camera bottom, so the rise begins off screen.
-		Origin.Pos = new Vector2(384f, GameCamera.Instance.Bottom - BottomStart);
+		Origin.Pos = new Vector2(DuckLogic.HalfStageWidth, GameCamera.Instance.Bottom - BottomStart);
 		
 		_raysBehaviour = EffectUtils.ResurrectionRays();
 		HOTween.To(Origin, ActionTime,

@@ -27,8 +27,8 @@ public class FlyBehaviour : MonsterBehaviour
 		_direction = -Common.WindVelocity.normalized;
 		_speed = Random.Range(MinSpeed, MaxSpeed);
 
-		// 768 is taken as the screen width; a fly spawns 100 outside the right edge, at 868.
-		Vector2 pos = new Vector2(768f + AppearBound, Random.Range(AppearMinY, AppearMaxY));
+		// A fly spawns 100 outside the right edge of the screen, at 868.
+		Vector2 pos = new Vector2(Common.ScreenWidth + AppearBound, Random.Range(AppearMinY, AppearMaxY));
 		if (!_fromRight)
 		{
 			Origin.Flip(true);
@@ -55,7 +55,7 @@ public class FlyBehaviour : MonsterBehaviour
 		}
 		else
 		{
-			if (Origin.Pos.x > 768f + AppearBound)
+			if (Origin.Pos.x > Common.ScreenWidth + AppearBound)
 			{
 				Destroy(TheObject);
 			}

@@ -51,5 +51,5 @@ public class GameCamera : BaseBehaviour {
   /// <summary>
   /// A screen 1024 high by 768 wide leaves value unchanged; taller screens scale it up.
   /// </summary>
-  public float CorrectProportion(float value) { return value * ScreenAspect / 1.3333334f; }
+  public float CorrectProportion(float value) { return value * ScreenAspect / Common.ScreenAspect; }
 }

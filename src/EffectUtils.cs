@@ -57,7 +57,7 @@ public static class EffectUtils
 	{
 		var objPos = (Vector3)pos;
 		// z of -50 puts the blast further forward than the -10 effects.
-		objPos.z = -50;
+		objPos.z = Common.DepthEffects;
 		UGameObject.Instantiate("Effects/MediumBlast", objPos, 0);
 	}
 

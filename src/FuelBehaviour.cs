@@ -19,7 +19,7 @@ public class FuelBehaviour : BaseBonusBehaviour
 		// Detaches from the fly so it keeps falling after the fly is destroyed.
 		Origin.Transform.parent = null;
 		_isFalling = true;
-		Origin.Depth = -20f;
+		Origin.Depth = Common.DepthBonuses;
 		Origin.Angle = 0f;
 	}
 

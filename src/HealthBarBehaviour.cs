@@ -16,7 +16,7 @@ public class HealthBarBehaviour : BaseBehaviour
     {
         base.Awake();
         Alpha = 0;
-        Origin.Depth = -5;
+        Origin.Depth = Common.DepthHealthBar;
     }
 
     public float Percents

@@ -59,14 +59,14 @@ public class GameSession {
 
     public void AddFoodPortion() {
         // Food stays within 0..100; each portion adds 20, so five portions fill an empty duck.
-        _duckCurrentFood = Mathf.Clamp(_duckCurrentFood + 20, 0, 100);
+        _duckCurrentFood = Mathf.Clamp(_duckCurrentFood + GameBalance.PotFoodPortion, 0, GameBalance.DuckTotalFood);
     }
 
     /// <summary>
     /// Returns 0..1, the form DuckSpeed.Update takes.
     /// </summary>
     public float GetFoodPercent() {
-        return _duckCurrentFood/100f;
+        return _duckCurrentFood/GameBalance.DuckTotalFood;
     }
 
     public GameEvents Events
@@ -198,7 +198,7 @@ public class GameSession {
         LifesLeft = _totalLifes;
         // The flag must be cleared first, or the desired speed would stay zero.
         ComputePlayerSpeed();
-        _duckCurrentFood = 100;
+        _duckCurrentFood = GameBalance.DuckTotalFood;
     }
 
     private void ComputePlayerSpeed()
@@ -236,11 +236,11 @@ public class GameSession {
     }
 
     public void DebugMinSpeed() {
-        _duckSpeed.SetDesiredSpeed(500);
+        _duckSpeed.SetDesiredSpeed(GameBalance.MinDuckSpeed);
     }
 
     public void DebugMaxSpeed() {
-        _duckSpeed.SetDesiredSpeed(1500);
+        _duckSpeed.SetDesiredSpeed(GameBalance.MaxDuckSpeed);
     }
 
     public void DebugLowFood() {

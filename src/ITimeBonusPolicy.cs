@@ -3,7 +3,7 @@ abstract public class ITimeBonusPolicy : IBonusPolicy
 	/// <summary>
 	/// Every timed bonus lasts 10 seconds from OnCatch.
 	/// </summary>
-	private readonly float _totalTime = 10.0f;
+	private readonly float _totalTime = GameBalance.BonusTime;
 	private float _timeLeft;
 	private bool _active = true;
 

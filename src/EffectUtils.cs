@@ -76,7 +76,7 @@ public static class EffectUtils
 
 	public static void SlowEffect(Vector2 pos)
 	{
-		UGameObject.Instantiate("Effects/SlowEffect", (Vector3)pos, 0);
+		UGameObject.Instantiate("Effects/SlowEffect", pos, 0);
 	}
 
 	/// <summary>

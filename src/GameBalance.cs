@@ -107,7 +107,7 @@ public class GameBalance {
   /// Scales linearly from 500 in circle 0 to 1500 in circle 8, 125 per circle.
   /// </summary>
   private static float ComputeCircleSpeed(int circleIndex) {
-    float lerp = (float)circleIndex / (NumCircles - 1);
+    float lerp = circleIndex / (NumCircles - 1);
     return Mathf.Lerp(MinDuckSpeed, MaxDuckSpeed, lerp);
   }
 
@@ -154,7 +154,7 @@ public class GameBalance {
   }
 
   public static float ComputeSpawnInterval(int circleIndex) {
-    float lerp = (float)circleIndex / (NumCircles - 1);
+    float lerp = circleIndex / (NumCircles - 1);
     return Mathf.Lerp(MinSpawnInterval, MaxSpawnInterval, lerp);
   }
 

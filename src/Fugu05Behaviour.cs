@@ -43,8 +43,7 @@ public class Fugu05Behaviour : MonsterSplineBehaviour
 
 		GetComponent<Animator>().Play("fugu05_attack");
 		_attacking = true;
-		Vector2 p = DuckBehaviour.GetDownTargetPos();
-		_attackDir = p - Origin.Pos;
+		_attackDir = DuckBehaviour.GetDownTargetPos() - Origin.Pos;
 		// Direction is taken once when the charge starts; later hero movement does not steer it.
 		_attackDir.Normalize();
 	}

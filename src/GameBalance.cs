@@ -177,8 +177,7 @@ public class GameBalance {
 
   public static void DebugInfo() {
     Log.Info("================= BALANCE BEGIN ================");
-    float minFoodSpeed = GameBalance.MinFoodSpeed;
-    Log.Info("min food speed: " + minFoodSpeed);
+    Log.Info("min food speed: " + GameBalance.MinFoodSpeed);
     Log.Info("max food speed: " + GameBalance.ComputeMaxFoodSpeed());
     Log.Info("total distance: " + GameBalance.ComputeTotalDistance());
     Log.Info("total fly time: " + GameBalance.ComputeTotalDistance() / GameBalance.MaxDuckSpeed);

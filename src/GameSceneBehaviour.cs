@@ -113,8 +113,7 @@ public class GameSceneBehaviour : BaseBehaviour {
       MusicManager.Instance.Update();
     }
 
-    var session = GameSession.Instance;
-    session.UpdatePlayerTimeStates();
+    GameSession.Instance.UpdatePlayerTimeStates();
     if (_debugger != null) {
       _debugger.Update();
     }

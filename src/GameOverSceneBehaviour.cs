@@ -44,10 +44,10 @@ public class GameOverSceneBehaviour : BaseUIBehaviour
         _fieldTime.text = string.Empty;
         _displayMoney = new DisplayMoney(_fieldMoney) { Value = prevGold };
         
-        var maxMeters = GameBalance.MaxPotencialGoldPerDistance() * IPlatform.Instance.MetersToGoldFactor();
+        var maxMetersGold = GameBalance.MaxPotencialGoldPerDistance() * IPlatform.Instance.MetersToGoldFactor();
         // Counter duration grows with the share of the maximum gold: half the maximum gives 1 +
         // 0.5*2 = 2 seconds, clamped between 1 and 3.
-        var counterTime = Mathf.Lerp(MinTimeGoldCounter, MaxTimeGoldCounter, Mathf.Clamp01(metersGold / maxMeters));
+        var counterTime = Mathf.Lerp(MinTimeGoldCounter, MaxTimeGoldCounter, Mathf.Clamp01(metersGold / maxMetersGold));
 
         // After 2.5 s the fields appear one by one, and the counter starts last.
         CallLater(2.5f, () =>

@@ -30,9 +30,9 @@ public class HelpPopup : DuckBasePopup
     private void ShowStep(int step)
     {
         // Every step is hidden first so that exactly one stays active.
-        foreach (GameObject t in _steps)
+        foreach (GameObject stepView in _steps)
         {
-            t.SetActive(false);
+            stepView.SetActive(false);
         }
         _steps[_currentStep].SetActive(true);
         if (_currentStep < _steps.Length - 1)

@@ -116,11 +116,11 @@ public abstract class IAchievementSystem
     /// Runs on every lock change of an achievement (an unlock, or a lock again when its gold is
     /// collected or ClearData runs); UnlockedEvent goes out only for an unlock.
     /// </summary>
-    protected virtual void TriggerUnlocked(BaseAchievement a)
+    protected virtual void TriggerUnlocked(BaseAchievement achievement)
     {
-        if (a.Unlocked && UnlockedEvent != null)
+        if (achievement.Unlocked && UnlockedEvent != null)
         {
-            UnlockedEvent(a);
+            UnlockedEvent(achievement);
         }
     }
 }

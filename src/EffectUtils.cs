@@ -57,7 +57,7 @@ public static class EffectUtils
 	{
 		var objPos = (Vector3)pos;
 		// z of -50 puts the blast further forward than the -10 effects.
-		objPos.z = -50;
+		objPos.z = Common.DepthEffects;
 		UGameObject.Instantiate("Effects/MediumBlast", objPos, 0);
 	}
 
@@ -76,7 +76,7 @@ public static class EffectUtils
 
 	public static void SlowEffect(Vector2 pos)
 	{
-		UGameObject.Instantiate("Effects/SlowEffect", (Vector3)pos, 0);
+		UGameObject.Instantiate("Effects/SlowEffect", pos, 0);
 	}
 
 	/// <summary>

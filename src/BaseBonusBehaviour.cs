@@ -22,7 +22,7 @@ public class BaseBonusBehaviour : CollidedActorBehaviour
 	
 	protected virtual void PrepareDepth()
 	{
-		Origin.Depth = -20;
+		Origin.Depth = Common.DepthBonuses;
 	}
 	
 	protected override void Move()

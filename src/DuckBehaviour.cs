@@ -96,7 +96,7 @@ public class DuckBehaviour : BaseActorBehaviour
         // The Y position at scene load becomes the resting flight height that attacks and eating
         // return to.
         _flyVerticalPos = Origin.Pos.y;
-        // Horizontal start is fixed at 384, the same fallback X used by GetDownTargetPos and
+        // Horizontal start is the stage centre, the same fallback X used by GetDownTargetPos and
         // GetLookTargetPos when no duck exists.
         Origin.PosX = DuckLogic.HalfStageWidth;
 		_attackColliderTransform = new Transform2D(_attackCollider.gameObject);

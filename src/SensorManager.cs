@@ -24,23 +24,23 @@ public class SensorManager {
 	}
 
 	private void InitMobile() {
-		_sensors.Add(new AccelerometerSensor(100f, 800f));
-		_sensors.Add(new ThreeButtonsSensor(100f, 800f));
-		_sensors.Add(new DoubleTouchSensor(100f, 800f));
-		_sensors.Add(new TouchReleaseSensor(100f, 800f));
-		_sensors.Add(new JoystickSensor(100f, 800f));
-		_sensors.Add(new SideButtonsSensor(100f, 800f));
+		_sensors.Add(new AccelerometerSensor(DuckConsts.Padding, DuckConsts.TargetPointSpeed));
+		_sensors.Add(new ThreeButtonsSensor(DuckConsts.Padding, DuckConsts.TargetPointSpeed));
+		_sensors.Add(new DoubleTouchSensor(DuckConsts.Padding, DuckConsts.TargetPointSpeed));
+		_sensors.Add(new TouchReleaseSensor(DuckConsts.Padding, DuckConsts.TargetPointSpeed));
+		_sensors.Add(new JoystickSensor(DuckConsts.Padding, DuckConsts.TargetPointSpeed));
+		_sensors.Add(new SideButtonsSensor(DuckConsts.Padding, DuckConsts.TargetPointSpeed));
 	}
 
 	private void InitStandalone() {
-		_sensors.Add(new MouseSensor(100f, 800f));
-		_sensors.Add(new KeyboardSensor(100f, 800f));
+		_sensors.Add(new MouseSensor(DuckConsts.Padding, DuckConsts.TargetPointSpeed));
+		_sensors.Add(new KeyboardSensor(DuckConsts.Padding, DuckConsts.TargetPointSpeed));
 	}
 
 	private void InitEditor() {
 		InitStandalone();
 		InitMobile();
-		_sensors.Add(new MouseReleaseSensor(100f, 800f));
+		_sensors.Add(new MouseReleaseSensor(DuckConsts.Padding, DuckConsts.TargetPointSpeed));
 	}
 
 	public int Count {

@@ -17,7 +17,7 @@ public class SlowEffectBehaviour : BaseActorBehaviour
 		base.Awake();
 
 		_currTime = _time;
-		Origin.Depth = -50;
+		Origin.Depth = Common.DepthEffects;
 	}
 
 	protected override void Move()

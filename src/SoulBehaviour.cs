@@ -29,7 +29,7 @@ public class SoulBehaviour : CollidedActorBehaviour
 		Vector2 sideDest = Origin.Pos + sideDir*1000;
 		_fly.SetDestination(sideDest);
 
-		Origin.Depth = 10;
+		Origin.Depth = Common.DepthSouls;
 
 		ScheduleReposition();
 	}

@@ -46,7 +46,7 @@ public class StatusBarBehaviour : BaseUIBehaviour {
         base.Update();
         GameSession session = GameSession.Instance;
         _boostIndicator.Percent = session.GetFoodPercent();
-        const float MaxRage = 67f;
+        const float MaxRage = GameBalance.MaxSouls;
         // Souls are scaled by 67. For example, 33.5 souls gives 0.5; the value is not clamped
         // above 67.
         float rageMeter = (session.RageState.Souls / MaxRage);

@@ -40,13 +40,13 @@ public class ShieldsController : IShieldBulletListener
 		var cloneBullet = (GameObject) UnityEngine.Object.Instantiate(proto);
 		cloneBullet.SetActive(true);
 
-		var fireballBehaviour = cloneBullet.GetComponent<ShieldBulletBehaviour>();
-		fireballBehaviour.StartFrom(globalPos, this);
-		fireballBehaviour.Origin.Depth = depth;
+		var shield = cloneBullet.GetComponent<ShieldBulletBehaviour>();
+		shield.StartFrom(globalPos, this);
+		shield.Origin.Depth = depth;
 
 		// If no slot is free the index is -1 and the assignment throws, so callers must check for
 		// a free slot first.
-		_shields[ShiledFreeIndex()] = fireballBehaviour;
+		_shields[ShiledFreeIndex()] = shield;
 	}
 
 	public void OnShieldDestroyed(ShieldBulletBehaviour shield)
@@ -62,9 +62,9 @@ public class ShieldsController : IShieldBulletListener
 		// Each slot is placed 180 degrees from the previous one, so two shields sit on opposite
 		// sides; with more slots the extras share those two points.
 		float currentAngle = _shieldAngle;
-		foreach (var fireball in _shields)
+		foreach (var shield in _shields)
 		{
-			if (fireball)
+			if (shield)
 			{
 				// Sin gives x and Cos gives y, so angle 0 is straight above the center and the
 				// angle grows clockwise.
@@ -74,7 +74,7 @@ public class ShieldsController : IShieldBulletListener
 					_shieldDistance * Mathf.Cos(angle));
 				var destPos = shieldsCenter + dirOffset;
 
-				fireball.UpdateDestPos(destPos);
+				shield.UpdateDestPos(destPos);
 			}
 			// The step advances even for empty slots, so the remaining shields keep their
 			// positions.
@@ -84,12 +84,12 @@ public class ShieldsController : IShieldBulletListener
 
 	public void KillProperly()
 	{
-		foreach (var fireball in _shields)
+		foreach (var shield in _shields)
 		{
-			if (fireball)
+			if (shield)
 			{
-				EffectUtils.MediumBlast(fireball.Origin.Pos);
-				fireball.DestroyBullet();
+				EffectUtils.MediumBlast(shield.Origin.Pos);
+				shield.DestroyBullet();
 			}
 		}
 	}
@@ -100,9 +100,9 @@ public class ShieldsController : IShieldBulletListener
 	public int DeadShieldsAmount()
 	{
 		int count = 0;
-		foreach (var fireball in _shields)
+		foreach (var shield in _shields)
 		{
-			if (!fireball)
+			if (!shield)
 			{
 				count++;
 			}

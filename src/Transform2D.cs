@@ -26,9 +26,9 @@ public class Transform2D
             return _transform.localPosition.z;
         }
         set {
-            Vector3 a = _transform.localPosition;
-            a.z = value;
-            _transform.localPosition = a;
+            Vector3 pos = _transform.localPosition;
+            pos.z = value;
+            _transform.localPosition = pos;
         }
     }
     
@@ -38,9 +38,9 @@ public class Transform2D
             return _transform.localEulerAngles.z;
         }
         set {
-            Vector3 a = _transform.localEulerAngles;
-            a.z = value;
-            _transform.localEulerAngles = a;
+            Vector3 angles = _transform.localEulerAngles;
+            angles.z = value;
+            _transform.localEulerAngles = angles;
         }
     }
     
@@ -49,9 +49,9 @@ public class Transform2D
             return _transform.eulerAngles.z;
         }
         set {
-            Vector3 a = _transform.eulerAngles;
-            a.z = value;
-            _transform.eulerAngles = a;
+            Vector3 angles = _transform.eulerAngles;
+            angles.z = value;
+            _transform.eulerAngles = angles;
         }
     }
 
@@ -61,9 +61,9 @@ public class Transform2D
 		}
 		set {
             // Goes through Pos so that z is preserved.
-            Vector2 v = Pos;
-            v.y = value;
-            Pos = v;
+            Vector2 pos = Pos;
+            pos.y = value;
+            Pos = pos;
 		}
 	}
 
@@ -72,9 +72,9 @@ public class Transform2D
             return Pos.x;
         }
         set {
-            Vector2 v = Pos;
-            v.x = value;
-            Pos = v;
+            Vector2 pos = Pos;
+            pos.x = value;
+            Pos = pos;
         }
     }
 
@@ -130,13 +130,13 @@ public class Transform2D
     /// Mirrors by turning 180 degrees about the local Y axis.
     /// </summary>
     public void Flip ( bool flip ) {
-        float scaleX, angleY;
+        float scaleZ, angleY;
         if ( flip ) {
-            scaleX = -1;
+            scaleZ = -1;
             angleY = 180;
         }
         else {
-            scaleX = 1;
+            scaleZ = 1;
             angleY = 0;
         }
 
@@ -145,7 +145,7 @@ public class Transform2D
         _transform.localEulerAngles = angles;
 
         Vector3 scale = _transform.localScale;
-        scale.z = scaleX;
+        scale.z = scaleZ;
         _transform.localScale = scale;
 
         _flipped = flip;
@@ -156,10 +156,10 @@ public class Transform2D
             return _transform.localScale;
         }
         set {
-            Vector3 s = value;
+            Vector3 scale = value;
             // z is forced to 1.
-            s.z = 1;
-            _transform.localScale = s;
+            scale.z = 1;
+            _transform.localScale = scale;
         }
     }
 

@@ -58,10 +58,10 @@ public class StatusBarBehaviour : BaseUIBehaviour {
         _lifeIndicator.LifesLeft = session.LifesLeft;
     }
 
-    private void SetIndicatorValue(tk2dClippedSprite s, float percent) {
-        Rect rect = s.ClipRect;
+    private void SetIndicatorValue(tk2dClippedSprite sprite, float percent) {
+        Rect rect = sprite.ClipRect;
         rect.height = percent;
-        s.ClipRect = rect;
+        sprite.ClipRect = rect;
     }
 
     private void OnClickPause() {

@@ -17,9 +17,9 @@ public class TimeHideAction : BaseDeferredAction
 
 	public TimeHideAction(IEnumerable<tk2dSprite> lights, Action onCompleted = null) : base(HideTime)
 	{
-		foreach (tk2dSprite l in lights)
+		foreach (tk2dSprite light in lights)
 		{
-			_lights.Add(new BlinkLight(l, 0, false));
+			_lights.Add(new BlinkLight(light, 0, false));
 		}
 		_onCompleted = onCompleted;
 	}
@@ -33,9 +33,9 @@ public class TimeHideAction : BaseDeferredAction
 	public override void Update(float deltaTime)
 	{
 		base.Update(deltaTime);
-		foreach (BlinkLight l in _lights)
+		foreach (BlinkLight light in _lights)
 		{
-			l.UpdateLight(1-Progress);
+			light.UpdateLight(1-Progress);
 		}
 	}
 

@@ -67,13 +67,13 @@ public static class UGameObject
 	/// </summary>
 	public static GameObject InstantiateInParent(GameObject proto, Transform parent, Vector3 localPos)
 	{
-		Transform t = proto.transform;
-		var clone = (GameObject)Object.Instantiate(proto, t.position, t.rotation);
-		Transform ct = clone.transform;
-		ct.parent = parent;
-		ct.localPosition = localPos;
-		ct.localEulerAngles = t.localEulerAngles;
-		ct.localScale = t.localScale;
+		Transform protoTransform = proto.transform;
+		var clone = (GameObject)Object.Instantiate(proto, protoTransform.position, protoTransform.rotation);
+		Transform cloneTransform = clone.transform;
+		cloneTransform.parent = parent;
+		cloneTransform.localPosition = localPos;
+		cloneTransform.localEulerAngles = protoTransform.localEulerAngles;
+		cloneTransform.localScale = protoTransform.localScale;
 		return Activate(clone);
 	}
 

@@ -4,11 +4,11 @@ using UnityEngine;
 public static class UVec2
 {
     public static Vector2 Direction ( Vector2 from, Vector2 to, float length = 1 ) {
-        Vector2 temp = to - from;
+        Vector2 dir = to - from;
         // Unity's Normalize turns a near-zero vector into zero, so equal points give a zero
         // result.
-        temp.Normalize ();
-        return temp * length;
+        dir.Normalize ();
+        return dir * length;
     }
 
     public static Vector2 Random ( float length = 1 ) {

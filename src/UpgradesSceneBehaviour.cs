@@ -28,10 +28,10 @@ public class UpgradesSceneBehaviour : BaseUIBehaviour
         Vector3 pos = _panelProto.transform.localPosition;
         foreach (UpgradeMeta meta in _profile.Upgrades)
         {
-            GameObject obj = UGameObject.CloneInParent(_panelProto);
-            obj.transform.localPosition = pos;
+            GameObject panel = UGameObject.CloneInParent(_panelProto);
+            panel.transform.localPosition = pos;
             pos.y -= _panelStep;
-            obj.GetComponent<UpgradePanelBehaviour>().Init(meta);
+            panel.GetComponent<UpgradePanelBehaviour>().Init(meta);
         }
 
         _profile.TotalMoney.ChangeHandlers += UpdateFieldMoney;

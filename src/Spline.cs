@@ -91,9 +91,7 @@ public class SplineMove
         //v = d/t     t*v=d
         //d/v=t
         float dist = ( destPos - pos1.Pos ).magnitude;
-        float time = dist / speed;
-
-        _maxTime = time;
+        _maxTime = dist / speed;
 
         //v = dx*speed/d
         //because vel of point is direction - vel of move
@@ -122,9 +120,7 @@ public class SplineMove
 
         float dist = ( destPos - pos1.Pos ).magnitude;
         // The segment's duration comes from the magnitude of the arrival velocity.
-        float time = dist / speed;
-
-        _maxTime = time;
+        _maxTime = dist / speed;
 
         _destPoint = new MovePoint ( destPos, vel );
 

@@ -35,8 +35,7 @@ public class StatusBarBehaviour : BaseUIBehaviour {
     }
 
     protected override void OnDestroy() {
-        GameSession session = GameSession.Instance;
-        session.Events.LifeUpdated -= UpdateLifeView;
+        GameSession.Instance.Events.LifeUpdated -= UpdateLifeView;
         // Releases the bonus event subscriptions held by the view.
         _bonusCollectionView.Destroy();
         base.OnDestroy();
@@ -49,13 +48,11 @@ public class StatusBarBehaviour : BaseUIBehaviour {
         const float MaxRage = GameBalance.MaxSouls;
         // Souls are scaled by 67. For example, 33.5 souls gives 0.5; the value is not clamped
         // above 67.
-        float rageMeter = (session.RageState.Souls / MaxRage);
-        _rageIndicator.Percent = rageMeter;
+        _rageIndicator.Percent = session.RageState.Souls / MaxRage;
     }
 
     private void UpdateLifeView() {
-        GameSession session = GameSession.Instance;
-        _lifeIndicator.LifesLeft = session.LifesLeft;
+        _lifeIndicator.LifesLeft = GameSession.Instance.LifesLeft;
     }
 
     private void SetIndicatorValue(tk2dClippedSprite sprite, float percent) {

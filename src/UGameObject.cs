@@ -23,7 +23,7 @@ public static class UGameObject
 
 	public static GameObject Instantiate(GameObject proto)
 	{
-		return Activate((GameObject)Object.Instantiate(proto));
+		return Activate(Object.Instantiate(proto));
 	}
 
 	public static GameObject Instantiate(GameObject proto, Vector3 pos)
@@ -49,7 +49,7 @@ public static class UGameObject
 	/// </summary>
 	public static GameObject InstantiateAsset(string path)
 	{
-		var clone = (GameObject)Object.Instantiate(Load(path));
+		var clone = Object.Instantiate(Load(path));
 		clone.SetActive(false);
 		return clone;
 	}

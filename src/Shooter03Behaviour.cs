@@ -49,7 +49,7 @@ public class Shooter03Behaviour : BaseMonsterJumpAttackBehaviour
     }
 
     /// <summary>
-    /// Not called in this class; presumably wired as an animation event. It hides the lights, then
+    /// Called by the event at the end of the shooter03_attack animation. It hides the lights, then
     /// schedules the next attack with no delay.
     /// </summary>
     void TriggerAttackCompleted()

@@ -63,7 +63,7 @@ public class Shooter06Behavour : MonsterSplineBehaviour
     }
 
 	/// <summary>
-	/// Not called in this class; presumably an animation event. It fires two lava bullets at +10
+	/// Called by an event of the shooter06_attack animation. It fires two lava bullets at +10
 	/// and -10 degrees.
 	/// </summary>
 	void TriggerShoot()
@@ -76,8 +76,8 @@ public class Shooter06Behavour : MonsterSplineBehaviour
 	}
 
 	/// <summary>
-	/// Not called in this class; presumably an animation event. It fades the lights and queues the
-	/// next loop.
+	/// Called by the event at the end of the shooter06_attack animation. It fades the lights and
+	/// queues the next loop.
 	/// </summary>
 	void TriggerIdle()
 	{

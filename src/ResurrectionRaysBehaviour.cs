@@ -33,7 +33,7 @@ public class ResurrectionRaysBehaviour : BaseBehaviour
         // The sprite starts one sprite-height below the bottom of the camera. Scaling by
         // 1/normalHeight stretches it to the camera height plus two sprite heights.
         var normalHeight = size.y / (camera.Height + size.y * 2f);
-        Origin.Pos = new Vector2(384f, camera.Bottom - size.y);
+        Origin.Pos = new Vector2(DuckLogic.HalfStageWidth, camera.Bottom - size.y);
         Origin.ScaleY = 1f / normalHeight;
 
         _particleSystem.enableEmission = false;

@@ -64,7 +64,7 @@ public class MonsterFly
         public override void Enter()
         {
             _destPos.x = Random.Range(0, BoundX);
-            _destPos.y = Random.Range(BoundY, 1024);
+            _destPos.y = Random.Range(BoundY, Common.ScreenHeight);
             _currentSpeed = 0;
         }
 

@@ -12,7 +12,7 @@ public class MonsterFlyZone
 		_top = flyRange.Top - flyPadding;
 		_bottom = flyRange.Bottom;
 		_left = flyPadding;
-		_right = 768f - flyPadding;
+		_right = Common.ScreenWidth - flyPadding;
 	}
 
 	public Vector2 GetNextPos()

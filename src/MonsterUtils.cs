@@ -20,7 +20,7 @@ public static class MonsterUtils
 
 	public static Vector2 RandomOutSideRight(float padding, MonsterFlyRange range)
 	{
-		return new Vector2(768f + padding, range.GetRandom());
+		return new Vector2(Common.ScreenWidth + padding, range.GetRandom());
 	}
 	
 	public static Vector2 CorrectSideFlyingPos(bool leftSide, float minEdge, float maxEdge, Vector2 pos)
@@ -30,7 +30,7 @@ public static class MonsterUtils
 		{
 			minEdge = -minEdge;
 			maxEdge = -maxEdge;
-			x = 768f;
+			x = Common.ScreenWidth;
 		}
 		
 		pos.x = x + Random.Range(minEdge, maxEdge);

@@ -19,7 +19,7 @@ public class MouseSensor : BasePositionSensor {
 
 	public override float GetPosition() {
 		var result = tk2dCamera.Instance.ScreenCamera.ScreenToWorldPoint(Input.mousePosition);
-		return Mathf.Clamp(result.x, _padding, 768f - _padding);
+		return Mathf.Clamp(result.x, _padding, Common.ScreenWidth - _padding);
 	}
 
 	protected override float ComputeDirection() {

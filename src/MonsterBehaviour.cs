@@ -269,10 +269,10 @@ public class MonsterDepthStack
             _stack = new Stack<float>();
 
             var depth = 0f;
-            for (var i = 0; i < 1000; ++i)
+            for (var i = 0; i < Common.MonsterDepthLayers; ++i)
             {
                 _stack.Push(depth);
-                depth += .01f;
+                depth += Common.MonsterDepthStep;
             }
         }
     }

@@ -10,11 +10,11 @@ public class MonsterDeadBehaviour : MonsterFallingPartBehaviour
 		base.Prepare(flipped);
 		if (Type == PartType.Left)
 		{
-			Origin.Depth = 100f;
+			Origin.Depth = Common.DepthLeftDead;
 		}
 		else if (Type == PartType.Right)
 		{
-			Origin.Depth = -100f;
+			Origin.Depth = Common.DepthRightDead;
 		}
 	}
 }

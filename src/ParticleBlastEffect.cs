@@ -8,8 +8,8 @@ public class ParticleBlastEffect : BaseActorBehaviour
 	protected override void Awake()
 	{
 		base.Awake();
-		// Depth -50 matches the other blast effects.
-		Origin.Depth = -50;
+		// Drawn at the effects depth, like the other blast effects.
+		Origin.Depth = Common.DepthEffects;
 	}
 
 	protected override void Start()

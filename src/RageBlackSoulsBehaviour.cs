@@ -44,7 +44,7 @@ public class RageBlackSoulsBehaviour : BaseActorBehaviour
                 {
                     // выпускаем облако
                     var pos3 = duck.Origin.Transform.position;
-                    pos3.z -= 0.1f;
+                    pos3.z -= Common.DepthMinStep;
                     UGameObject.Instantiate(_poofEffect, pos3, 0f);
                     // включаем ярость
                     duck.InRage = true;
@@ -64,10 +64,10 @@ public class RageBlackSoulsBehaviour : BaseActorBehaviour
         var duck = DuckBehaviour.Instance;
         if (duck)
         {
-            // Spawned StartOffset units above the camera top at the duck's X, and at z -50 to draw
-            // in front.
+            // Spawned StartOffset units above the camera top at the duck's X, and at the effects
+            // depth to draw in front.
             UGameObject.Instantiate("Effects/BlackSoulEffect",
-                                    new Vector3(duck.Origin.Pos.x, GameCamera.Instance.Top + StartOffset, -50),
+                                    new Vector3(duck.Origin.Pos.x, GameCamera.Instance.Top + StartOffset, Common.DepthEffects),
                                     0f);
         }
     }

@@ -49,9 +49,9 @@ public class MoneySceneBehaviour : BaseUIBehaviour {
         ShopItemDesc[] items = new ShopItemDesc[] {
             new ShopItemDesc(String.Format("Buy ^Cffff00ff{0} ^cffffgold", 100000), String.Format("^Cffff00ff${0}", 0.99f), OnClickBuySmall),
             new ShopItemDesc(String.Format("Buy ^Cffff00ff{0} ^cffffgold", 300000), String.Format("^Cffff00ff${0}", 1.99f), OnClickBuyBig),
-            new ShopItemDesc(String.Format("Watch a video ad and get\n^Cffff00ff{0} ^cffffgold", 1500), "Watch", OnAdsClick),
-            new ShopItemDesc(String.Format("Like us on facebook and get\n^Cffff00ff{0} ^cffffgold", 1000), "Like", OnFacebookClick),
-            new ShopItemDesc(String.Format("Follow us on twitter and get\n^Cffff00ff{0} ^cffffgold", 1000), "Follow", OnTwitterClick),
+            new ShopItemDesc(String.Format("Watch a video ad and get\n^Cffff00ff{0} ^cffffgold", GameBalance.FreeMoneyForAds), "Watch", OnAdsClick),
+            new ShopItemDesc(String.Format("Like us on facebook and get\n^Cffff00ff{0} ^cffffgold", GameBalance.FreeMoneyForSocialAction), "Like", OnFacebookClick),
+            new ShopItemDesc(String.Format("Follow us on twitter and get\n^Cffff00ff{0} ^cffffgold", GameBalance.FreeMoneyForSocialAction), "Follow", OnTwitterClick),
         };
         _itemProto.SetActive(false);
         // The row step is corrected for the camera proportion, so the spacing follows the screen
@@ -94,7 +94,7 @@ public class MoneySceneBehaviour : BaseUIBehaviour {
             IPlatform.Instance.OpenExternalUrl("http://www.facebook.com/pages/Sample-Studio/100000000000000");
             // The gold is granted after a delay of Delay, which is 1 second, and whether the page
             // was actually liked is not checked.
-            TaskManager.Instance.AddAction(new TimeActionDeferred(Delay, () => AddFreeMoney(1000)));
+            TaskManager.Instance.AddAction(new TimeActionDeferred(Delay, () => AddFreeMoney(GameBalance.FreeMoneyForSocialAction)));
         } else {
             MessagePopup.ShowInfo("Free gold", "You already got gold for this action!");
         }
@@ -104,7 +104,7 @@ public class MoneySceneBehaviour : BaseUIBehaviour {
         if (!_followed) {
             _followed = true;
             IPlatform.Instance.OpenExternalUrl("http://twitter.com/SampleStudio");
-            TaskManager.Instance.AddAction(new TimeActionDeferred(Delay, () => AddFreeMoney(1000)));
+            TaskManager.Instance.AddAction(new TimeActionDeferred(Delay, () => AddFreeMoney(GameBalance.FreeMoneyForSocialAction)));
         } else {
             MessagePopup.ShowInfo("Free gold", "You already got gold for this action!");
         }
@@ -115,7 +115,7 @@ public class MoneySceneBehaviour : BaseUIBehaviour {
         // shows the same no-ads warning.
         if (!_adShown && InterstitialAdManager.ShowAd(true, false)) {
             _adShown = true;
-            TaskManager.Instance.AddAction(new TimeActionDeferred(Delay, () => AddFreeMoney(1500)));
+            TaskManager.Instance.AddAction(new TimeActionDeferred(Delay, () => AddFreeMoney(GameBalance.FreeMoneyForAds)));
         } else {
             IPlatform.Instance.ShowWarningNoAds();
         }

@@ -47,8 +47,8 @@ public class MoneySceneBehaviour : BaseUIBehaviour {
 
         _profile = GameSession.Instance.Profile;
         ShopItemDesc[] items = new ShopItemDesc[] {
-            new ShopItemDesc(String.Format("Buy ^Cffff00ff{0} ^cffffgold", 100000), String.Format("^Cffff00ff${0}", 0.99f), OnClickBuySmall),
-            new ShopItemDesc(String.Format("Buy ^Cffff00ff{0} ^cffffgold", 300000), String.Format("^Cffff00ff${0}", 1.99f), OnClickBuyBig),
+            new ShopItemDesc(String.Format("Buy ^Cffff00ff{0} ^cffffgold", GameBalance.GoldSmallPack), String.Format("^Cffff00ff${0}", 0.99f), OnClickBuySmall),
+            new ShopItemDesc(String.Format("Buy ^Cffff00ff{0} ^cffffgold", GameBalance.GoldBigPack), String.Format("^Cffff00ff${0}", 1.99f), OnClickBuyBig),
             new ShopItemDesc(String.Format("Watch a video ad and get\n^Cffff00ff{0} ^cffffgold", GameBalance.FreeMoneyForAds), "Watch", OnAdsClick),
             new ShopItemDesc(String.Format("Like us on facebook and get\n^Cffff00ff{0} ^cffffgold", GameBalance.FreeMoneyForSocialAction), "Like", OnFacebookClick),
             new ShopItemDesc(String.Format("Follow us on twitter and get\n^Cffff00ff{0} ^cffffgold", GameBalance.FreeMoneyForSocialAction), "Follow", OnTwitterClick),

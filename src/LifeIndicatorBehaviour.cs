@@ -25,13 +25,13 @@ public class LifeIndicatorBehaviour : BaseUIBehaviour {
     public void InitSprites(int maxLifes) {
         for (int i = 0; i < maxLifes; i++) {
             GameObject proto = _lifeSpriteProto.gameObject;
-            GameObject obj = UGameObject.CloneInParentWithPos(proto);
-            Vector3 pos = obj.transform.localPosition;
+            GameObject life = UGameObject.CloneInParentWithPos(proto);
+            Vector3 pos = life.transform.localPosition;
             // The sprites are spaced along x. For example, with a step of 20 the fourth sprite is
             // 60 to the right of the prototype.
             pos.x += i * _step;
-            obj.transform.localPosition = pos;
-            _lifes.Add(obj.GetComponent<tk2dSprite>());
+            life.transform.localPosition = pos;
+            _lifes.Add(life.GetComponent<tk2dSprite>());
         }
     }
 

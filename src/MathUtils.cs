@@ -7,9 +7,9 @@ public static class MathUtils
     /// Bounds may come in either order and are inclusive, so InRange(5, 10, 0) is true.
     /// </summary>
     public static bool InRange ( float value, float min, float max ) {
-        float mi = Mathf.Min ( min, max );
-        float ma = Mathf.Max ( min, max );
-        return ( mi <= value ) && ( value <= ma );
+        float lower = Mathf.Min ( min, max );
+        float upper = Mathf.Max ( min, max );
+        return ( lower <= value ) && ( value <= upper );
     }
 
     public static Vector3 Min ( Vector3 a, Vector3 b ) {

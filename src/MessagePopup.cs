@@ -54,11 +54,11 @@ public class MessagePopup : DuckBasePopup {
 	}
 
 	private void AddButton(ButtonInfo info, Vector3 pos) {
-		GameObject obj = UGameObject.InstantiateInParent(_buttonProto, transform, pos);
-		obj.GetComponentInChildren<tk2dTextMesh>().text = info.Caption;
+		GameObject button = UGameObject.InstantiateInParent(_buttonProto, transform, pos);
+		button.GetComponentInChildren<tk2dTextMesh>().text = info.Caption;
 		if (info.OnClick != null) {
 			// The handler is passed to AddCloseAction rather than run right away.
-			obj.GetComponent<tk2dUIItem>().OnClick += () => {
+			button.GetComponent<tk2dUIItem>().OnClick += () => {
 				AddCloseAction(info.OnClick);
 			};
 		}

@@ -17,10 +17,10 @@ public class MobilePromoLinksBehaviour : BaseUIBehaviour
 
     public static GameObject Create()
     {
-        var g = UGameObject.Instantiate("UI/MobilePromoLinks");
-        g.SetActive(true);
+        var links = UGameObject.Instantiate("UI/MobilePromoLinks");
+        links.SetActive(true);
         // Kept alive across scene loads; PromoAdsManager is responsible for destroying it.
-        Object.DontDestroyOnLoad(g);
-        return g;
+        Object.DontDestroyOnLoad(links);
+        return links;
     }
 }

@@ -63,10 +63,10 @@ public class MoneySceneBehaviour : BaseUIBehaviour {
         // lower.
         pos.y += delta * items.Length / 2;
         foreach (ShopItemDesc item in items) {
-            GameObject obj = UGameObject.CloneInParent(_itemProto);
-            obj.transform.localPosition = pos;
+            GameObject shopItem = UGameObject.CloneInParent(_itemProto);
+            shopItem.transform.localPosition = pos;
             pos.y -= delta;
-            obj.GetComponent<ShopItemBehaviour>().Init(item);
+            shopItem.GetComponent<ShopItemBehaviour>().Init(item);
         }
 
         // Subscribes so the label follows later changes to the balance; the call below fills it

@@ -33,9 +33,9 @@ public class MouseReleaseSensor : BasePositionSensor {
 
   protected override float ComputeDirection() {
     var diff = _lastPos - GetCurrentPos();
-    var padness = Mathf.Abs(diff);
+    var distance = Mathf.Abs(diff);
     // Gaps of 1 unit or less give no direction; otherwise the sign of the gap gives ±1.
-    if (padness > 1f) {
+    if (distance > 1f) {
       return diff / Mathf.Abs(diff);
     }
     return 0;

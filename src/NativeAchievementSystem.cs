@@ -170,9 +170,9 @@ public class NativeAchievementSystem : IAchievementSystem
         Log.Info("update unlocked count: " + _unlockedCount);
     }
 
-    protected override void TriggerUnlocked(BaseAchievement a)
+    protected override void TriggerUnlocked(BaseAchievement achievement)
     {
-        base.TriggerUnlocked(a);
+        base.TriggerUnlocked(achievement);
         ComputeUnlockedCount();
     }
 

@@ -33,8 +33,8 @@ public class ParticleBlastEffect : BaseActorBehaviour
 	/// </summary>
 	public static void Create(string prefabName, Vector2 pos)
 	{
-		var obj = (GameObject)Instantiate(Resources.Load(prefabName));
-		obj.transform.position = pos;
-		obj.SetActive(true);
+		var effect = (GameObject)Instantiate(Resources.Load(prefabName));
+		effect.transform.position = pos;
+		effect.SetActive(true);
 	}
 }

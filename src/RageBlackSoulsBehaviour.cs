@@ -32,8 +32,8 @@ public class RageBlackSoulsBehaviour : BaseActorBehaviour
                 Vector2 pos;
                 // The soul stops once MoveVector returns false; that frame also sets the poof and
                 // rage.
-                var reached = MathUtils.MoveVector(Origin.Pos, duck.Origin.Pos, _speed * Time.deltaTime, out pos);
-                if (!reached)
+                var moving = MathUtils.MoveVector(Origin.Pos, duck.Origin.Pos, _speed * Time.deltaTime, out pos);
+                if (!moving)
                 {
                     _stopped = true;
                 }
@@ -43,9 +43,9 @@ public class RageBlackSoulsBehaviour : BaseActorBehaviour
                 if (_stopped)
                 {
                     // выпускаем облако
-                    var pos3 = duck.Origin.Transform.position;
-                    pos3.z -= Common.DepthMinStep;
-                    UGameObject.Instantiate(_poofEffect, pos3, 0f);
+                    var poofPos = duck.Origin.Transform.position;
+                    poofPos.z -= Common.DepthMinStep;
+                    UGameObject.Instantiate(_poofEffect, poofPos, 0f);
                     // включаем ярость
                     duck.InRage = true;
                     SoundManager.PlaySound("duck_to_demon");

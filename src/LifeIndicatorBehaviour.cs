@@ -24,8 +24,7 @@ public class LifeIndicatorBehaviour : BaseUIBehaviour {
     /// </summary>
     public void InitSprites(int maxLifes) {
         for (int i = 0; i < maxLifes; i++) {
-            GameObject proto = _lifeSpriteProto.gameObject;
-            GameObject life = UGameObject.CloneInParentWithPos(proto);
+            GameObject life = UGameObject.CloneInParentWithPos(_lifeSpriteProto.gameObject);
             Vector3 pos = life.transform.localPosition;
             // The sprites are spaced along x. For example, with a step of 20 the fourth sprite is
             // 60 to the right of the prototype.

@@ -25,8 +25,7 @@ public class MonsterSplineBehaviour : MonsterBehaviour, IMonsterFlyPolicy
 
     protected virtual Vector2 InitStartPos()
 	{
-		var res =  MonsterUtils.RandomOutSidePos(_flyPadding, MonsterFlyRange);
-        return CorrectStartPos(res);
+        return CorrectStartPos(MonsterUtils.RandomOutSidePos(_flyPadding, MonsterFlyRange));
 	}
 
     protected virtual Vector2 CorrectStartPos(Vector2 pos)

@@ -37,8 +37,7 @@ public class MonsterSplineFly
     {
         if (!_splineMove.UpdatePos(time))
         {
-            var nextPos = GetNextPos();
-            _splineMove.NextPos(nextPos, GetNextSpeed());
+            _splineMove.NextPos(GetNextPos(), GetNextSpeed());
             _flyPolicy.OnNextPosComputed();
         }
     }

@@ -31,8 +31,7 @@ public class RageAttackBehaviour : CollidedActorBehaviour
             // overlaps.
             if (monster && !_damagedMap.ContainsKey(monster))
             {
-                var attack = GameSession.Instance.DuckAttack;
-                monster.Damage(attack, Origin.GlobalPos, 0);
+                monster.Damage(GameSession.Instance.DuckAttack, Origin.GlobalPos, 0);
                 _damagedMap.Add(monster, true);
             }
         }

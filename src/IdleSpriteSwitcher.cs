@@ -20,7 +20,7 @@ public class IdleSpriteSwitcher
 
 	public void UpdateView(int direction)
 	{
-		if (_inIdle && _inIdle)
+		if (_inIdle)
 		{
 			// Zero direction keeps the current sprite.
 			if (direction > 0)

@@ -29,7 +29,7 @@ public class ProbabilityCalculator < T > where T : IProbabilityItem
             max += item.Probability;
         }
 
-        float value = UnityEngine.Random.value * max * 1;
+        float value = UnityEngine.Random.value * max;
 
         float range = 0;
         foreach ( T item in _items ) {

@@ -29,7 +29,7 @@ public class PlatformPromoVersion : BasePlatformMivaTro
 
     public override void BuyItem(string itemId)
     {
-        var message = "Warning!";
+        var caption = "Warning!";
         var text = "Purchases are only available in a mobile version";
         var list = new List<ButtonInfo>();
         list.Add(new ButtonInfo("iPhone", () =>
@@ -41,7 +41,7 @@ public class PlatformPromoVersion : BasePlatformMivaTro
             OpenExternalUrl("http://play.google.com/store/apps/details?id=com.mivatro.DucksInferno");
         }));
 
-        MessagePopup.Show(message, text, list);
+        MessagePopup.Show(caption, text, list);
     }
 
     public override void MoreGames()
@@ -59,7 +59,7 @@ public class PlatformPromoVersion : BasePlatformMivaTro
     /// </summary>
     public override void ShowWarningNoAds(Action onClose = null)
     {
-        var message = "Warning!";
+        var caption = "Warning!";
         var text = "Ads are only available in a mobile version";
         var list = new List<ButtonInfo>();
         list.Add(new ButtonInfo("iPhone", () =>
@@ -71,7 +71,7 @@ public class PlatformPromoVersion : BasePlatformMivaTro
             OpenUrl("http://play.google.com/store/apps/details?id=com.mivatro.DucksInferno", onClose);
         }));
 
-        MessagePopup.Show(message, text, list);
+        MessagePopup.Show(caption, text, list);
     }
 
     /// <summary>

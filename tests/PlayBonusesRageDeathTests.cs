@@ -6,7 +6,7 @@ using Xunit;
 /// A run in the game scene: bonuses, rage, death with the game's
 /// analytics, and pause.
 /// </summary>
-public class PlayTests2
+public class PlayBonusesRageDeathTests
 {
     // A fresh run: upgrades at level 0 (two lives), the duck flying, the first-time help closed.
     static GameSession StartRun(int seed)
